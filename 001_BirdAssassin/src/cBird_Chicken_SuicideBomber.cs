@@ -1,0 +1,90 @@
+using System;
+using Bird_Assassin;
+using GameEngine;
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Graphics;
+
+namespace Bird_Assassin
+{
+    class cBird_Chicken_SuicideBomber : cBird_Chicken
+    {
+        public override void Initialize()
+        {
+            mBirdGraphic = cGameEngine.Content.Load<Texture2D>("Birds/Chicken/Chicken_SuicideBomber");
+            mBirdDeadGraphic = cGameEngine.Content.Load<Texture2D>("Birds/Chicken/ChickenDead_Blood");
+
+            Speed = Global.Birds[(int)Global.Options.Difficulty].BirdChickenSuicideBomber.Speed;
+            DamageAmount = Global.Birds[(int)Global.Options.Difficulty].BirdChickenSuicideBomber.Damage;
+            AttackRangeToCauseDamage = Global.Birds[(int)Global.Options.Difficulty].BirdChicken.AttackRangeToCauseDamage;
+            AttackRangeToStartAttack = Global.Birds[(int)Global.Options.Difficulty].BirdChicken.AttackRangeToStartAttack;
+
+            CenterOffset = new Vector2(50, 50);
+            CenterOffsetDead = new Vector2(140, 140);
+
+            HitBox.Width = 50;
+            HitBox.Height = 90;
+
+            Hitpoints = Global.Birds[(int)Global.Options.Difficulty].BirdChicken.Hitpoints;
+
+            SM.Add(new cState_Chicken_SuicideBomber_Charge_Left(this));
+            SM.Add(new cState_SuicideBomber_Explode_On_Ground(this));
+        }
+
+        /// <summary>
+        /// Damage always lowers hitpoints, but the blow-up happens only when they drop to zero
+        /// while in state 27.
+        /// </summary>
+        public override void Damage(cBullet Bullet)
+        {
+            Hitpoints -= Bullet.Damage;
+            if ((Hitpoints <= 0) && (SM.CurrentState().StateId == 27))
+            {
+                SM.SetStateById((int)cGameDefines.STATES.Bird_Chicken_SuicideBomber_Blowup_On_Ground);
+
+                Bullet.Player.KillCount.ChickenSuicideBomber++;
+                Bullet.Player.KillCount.TotalAll++;
+                Global.Hud.LastPickupMoney = Global.Birds[(int)Global.Options.Difficulty].BirdChickenSuicideBomber.Money;
+
+                if (Global.CurrentRound.RoundNumber == 1)
+                {
+                    cGameEngine.AudioManager.PlayQuick("player_Game_Phrases_FirstTerrorist");
+                }
+                else
+                {
+                    cGameEngine.AudioManager.PlayQuick("player_Game_Phrases_KillsExplodingBird");
+                }
+            }
+            else
+            {
+                // A hit that does not kill makes the chicken faster by 2 each time.
+                Speed += 2;
+                TempBloodPos.X = Bullet.Ray.Direction.X;
+                TempBloodPos.Y = Bullet.Ray.Direction.Y;
+                Global.BloodAnimation.Start((Bullet.Position + (TempBloodPos * Range)), Vector2.Zero, Bullet.Angle);
+            }
+        }
+
+        public override void Update()
+        {
+            SM.Update();
+            // Outside state 27 the hitbox is parked at (1600, 1600), off screen, so the bird
+            // cannot be hit again.
+            if (SM.CurrentState().StateId == 27)
+            {
+                HitBox.X = (int)Position.X - HitBox.Width / 2;
+                HitBox.Y = (int)Position.Y - HitBox.Height / 2;
+
+                // The off-screen release is checked only while in state 27.
+                if ((Position.X < -500) || (Position.Y > 820) || (Position.Y < -100))
+                {
+                    InUse = false;
+                }
+            }
+            else
+            {
+                HitBox.X = 1600;
+                HitBox.Y = 1600;
+            }
+        }
+    }
+}

@@ -1,0 +1,100 @@
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Graphics;
+using System;
+using System.Linq;
+using GameEngine;
+
+namespace Bird_Assassin
+{
+    /// <summary>
+    /// Falling death for a bird facing left. The bird slows, drops faster each frame, and hands off
+    /// at ground level.
+    /// </summary>
+    class cState_Bird_Flying_Dying_Left : cState_Bird
+    {
+        private const float mFrameSpeed = 0.1f;
+
+        float mFrameIndex;
+
+        float FallSpeed;
+
+        Rectangle[] mFrames = new Rectangle[3];
+
+        public cState_Bird_Flying_Dying_Left(cBird Bird):base()
+        {
+            mStateId = 37;
+
+            attachedBird = Bird;
+
+            mFrames[0] = attachedBird.DyingLeft.GetFrameRectangle(0);
+            mFrames[1] = attachedBird.DyingLeft.GetFrameRectangle(1);
+            mFrames[2] = attachedBird.DyingLeft.GetFrameRectangle(2);
+        }
+
+        public override void OnEnter()
+        {
+            base.OnEnter();
+
+            mFrameIndex = 0;
+            FallSpeed = 0;
+        }
+
+        public override void OnExit()
+        {
+            base.OnExit();
+
+            cGameEngine.AudioManager.PlayQuick("Body_Hit");
+        }
+
+        public override void Update()
+        {
+            base.Update();
+            // The forward speed drops by 0.01 each frame and is clamped at zero, so the bird never
+            // drifts backwards.
+            attachedBird.Speed -= 0.01f;
+
+            if (attachedBird.Speed < 0)
+            {
+                attachedBird.Speed = 0;
+            }
+
+            // The sonic emitter slows the bird's horizontal drift to 80 percent.
+            if (!Global.ActivePlayer.MP.SonicEmiter)
+            {
+                attachedBird.Position.X -= attachedBird.Speed;
+            }
+            else if (Global.ActivePlayer.MP.SonicEmiter)
+            {
+                attachedBird.Position.X -= attachedBird.Speed * 0.8f;
+            }
+
+            // The fall gets 0.1 faster each frame: 0.1, 0.2, 0.3, and so on.
+            FallSpeed += mFrameSpeed;
+            attachedBird.Position.Y += FallSpeed;
+
+            mFrameIndex += mFrameSpeed;
+
+            // The animation holds on the last of its three frames instead of looping.
+            if (mFrameIndex >= mFrames.Count())
+            {
+                mFrameIndex = mFrames.Count() - 1;
+            }
+
+            // The y value 657 is the ground height where the bird switches to state 39.
+            if (attachedBird.Position.Y >= 657)
+            {
+                mParentStateMachine.SetStateById(39);
+            }
+        }
+
+        public override void Draw2D()
+        {
+            base.Draw2D();
+
+            cGameEngine.SpriteBatch.Draw(attachedBird.BirdDyingGraphic,
+                                            attachedBird.Position - attachedBird.CenterOffset,
+                                            mFrames[(int)mFrameIndex],
+                                            Color.White);
+        }
+    }
+}

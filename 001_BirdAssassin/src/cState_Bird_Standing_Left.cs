@@ -1,0 +1,65 @@
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Audio;
+using Microsoft.Xna.Framework.Content;
+using Microsoft.Xna.Framework.GamerServices;
+using Microsoft.Xna.Framework.Graphics;
+using Microsoft.Xna.Framework.Input;
+using Microsoft.Xna.Framework.Media;
+
+using GameEngine;
+
+namespace Bird_Assassin
+{
+    class cState_Bird_Standing_Left : cState_Bird
+    {
+        public cState_Bird_Standing_Left(cBird Bird)
+        {
+            mStateId = (int)cBird.STATE.Standing_Left;
+            d = Bird;
+        }
+
+        /// <summary>
+        /// Idle state for a bird facing left. It attacks when the player comes close, or picks a
+        /// new state when its time runs out.
+        /// </summary>
+        public override void Update()
+        {
+            base.Update();
+            // The attack side depends on the player's centre: at or right of the bird gives
+            // Attack_Right.
+            if (Vector2.Distance(d.Position, Global.ActivePlayer.PositionCenter) < d.AttackRangeToCauseDamage)
+            {
+                if (Global.ActivePlayer.PositionCenterX >= d.Position.X)
+                    mParentStateMachine.SetStateById((int)cBird.STATE.Attack_Right);
+                else
+                    mParentStateMachine.SetStateById((int)cBird.STATE.Attack_Left);
+            }
+            #region Change state
+            // This check runs even if an attack was just chosen above, so on the same frame it can
+            // replace the attack state.
+            if (mTimeInState.TotalMilliseconds <= 0)
+            {
+                // Any value outside the three cases leaves the bird standing until a later frame.
+                switch (cGameEngine.RandomNum(0, 2))
+                {
+                    case 0:
+                        mParentStateMachine.SetStateById((int)cBird.STATE.Standing_Right);
+                        break;
+                    case 1:
+                        mParentStateMachine.SetStateById((int)cBird.STATE.Walking_Left);
+                        break;
+                    case 2:
+                        mParentStateMachine.SetStateById((int)cBird.STATE.Walking_Right);
+                        break;
+                }
+            }
+            #endregion
+        }
+        public override void Draw2D()
+        {
+            base.Draw2D();
+
+            cGameEngine.SpriteBatch.Draw(d.BirdGraphic, d.Position - d.CenterOffset, Color.White);
+        }
+    }
+}

@@ -1,0 +1,72 @@
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Input;
+using Microsoft.Xna.Framework.Graphics;
+
+using GameEngine;
+
+namespace Bird_Assassin
+{
+    /// <summary>
+    /// Chicken hopping right, id 11: it moves forward only while airborne.
+    /// </summary>
+    class cState_Chicken_Walking_Right : cState_Bird
+    {
+        /// <summary>
+        /// Shifts the flipped sprite 28 pixels left so it lines up with the left-facing drawing.
+        /// </summary>
+        Vector2 PowerOf2Offset = new Vector2(28, 0);
+        public cState_Chicken_Walking_Right(cBird Bird)
+            : base()
+        {
+            mStateId = 11;
+            this.d = Bird;
+        }
+        public override void Update()
+        {
+            base.Update();
+            this.Bounce();
+            if (mBounceDirection != 0)
+            {
+                d.Position.X += d.Speed;
+            }
+            d.Position.Y += mBounceDirection;
+            // Within damage range the bounce is zeroed, which also lets the timed switch below run
+            // in the same update.
+            if (Vector2.Distance(d.Position, Global.ActivePlayer.PositionCenter) < d.AttackRangeToCauseDamage)
+            {
+                this.mBounceDirection = 0;
+                // Attacks toward whichever side of the bird the player is on.
+                if (Global.ActivePlayer.PositionCenterX >= d.Position.X)
+                {
+                    mParentStateMachine.SetStateById((int)BIRD_STATES.BIRD_ATTACK_RIGHT);   
+                }
+                else
+                {
+                    mParentStateMachine.SetStateById((int)BIRD_STATES.BIRD_ATTACK_LEFT);
+                }
+            }
+            if (mTimeInState.TotalMilliseconds <= 0 && mBounceDirection == 0)
+            {
+                switch (cGameEngine.RandomNum(0, 2))
+                {
+                    case 0:
+                        mParentStateMachine.SetStateById((int)BIRD_STATES.BIRD_CHICKEN_WALK_LEFT);
+                        break;
+
+                    case 1:
+                        mParentStateMachine.SetStateById((int)BIRD_STATES.BIRD_OSTRICH_WALK_LEFT);
+                        break;
+
+                    case 2:
+                        mParentStateMachine.SetStateById((int)BIRD_STATES.BIRD_OSTRICH_ATTACK_LEFT);
+                        break;
+                }
+            }
+        }
+        public override void Draw2D()
+        {
+            base.Draw2D();
+            cGameEngine.SpriteBatch.Draw(d.BirdGraphic, d.Position - d.CenterOffset - PowerOf2Offset, null, Color.White, 0, Vector2.Zero, 1, SpriteEffects.FlipHorizontally, 0);
+        }
+    }
+}

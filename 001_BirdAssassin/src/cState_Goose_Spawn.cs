@@ -1,0 +1,48 @@
+using Bird_Assassin;
+using GameEngine;
+
+namespace Bird_Assassin
+{
+    class cState_Goose_Spawn:cState_Bird
+    {
+        public cState_Goose_Spawn(cBird Bird)
+        {
+            mStateId = (int)cGameDefines.STATES.Bird_Goose_Spawn;
+            d = Bird;
+        }
+
+        /// <summary>
+        /// Places the goose above the ground band and off the right edge: X from 1380 to 2560, so
+        /// it always starts beyond x 1200.
+        /// </summary>
+        public override void OnEnter()
+        {
+            base.OnEnter();
+            d.Position.Y = cGameEngine.RandomNum(50, 400);
+            d.Position.X = 1380 + cGameEngine.RandomNum(0, 1180);
+            d.DamageAmount = Global.Birds[(int)Global.Options.Difficulty].BirdGoose.Damage;
+            d.Hitpoints = Global.Birds[(int)Global.Options.Difficulty].BirdGoose.Hitpoints;
+            // Adds 0.1 to 1.0 to the difficulty speed so geese in a wave do not move in lockstep.
+            d.Speed = Global.Birds[(int)Global.Options.Difficulty].BirdGoose.Speed + (cGameEngine.RandomNum(1, 10) / 10f);
+        }
+
+        public override void Update()
+        {
+            base.Update();
+            // The spawn state lasts one frame; a bird left of x 1200 would charge right instead.
+            if (d.Position.X > 1200)
+            {
+                d.SM.SetStateById((int)cGameDefines.STATES.Bird_Goose_Charge_Left);
+            }
+            else
+            {
+                d.SM.SetStateById((int)cGameDefines.STATES.Bird_Goose_Charge_Right);
+            }
+        }
+
+        public override void Draw2D()
+        {
+            base.Draw2D();
+        }
+    }
+}

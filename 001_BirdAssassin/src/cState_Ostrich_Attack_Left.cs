@@ -1,0 +1,85 @@
+using GameEngine;
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Graphics;
+
+namespace Bird_Assassin
+{
+    class cState_Ostrich_Attack_Left : cState_Bird
+    {
+        private Texture2D mAttack;
+        private int mDelay;
+        Vector2 SpecialSize = new Vector2(50, 50);
+
+        public cState_Ostrich_Attack_Left(cBird Bird)
+        {
+            // The damage check, the eating sound and the 20-tick pause all happen once, on entry.
+            mStateId = (int)Constants.BIRD.OSTRICH_FLY_LEFT.STATE_ATTACK;
+            this.Bird = Bird;
+
+            mAttack = cGameEngine.Content.Load<Texture2D>("Birds/Ostrich/Ostrich_Attack");
+        }
+
+        public override void OnEnter()
+        {
+            base.OnEnter();
+
+            if (Vector2.Distance(Global.ActivePlayer.PositionCenter, Bird.Position) < Bird.AttackRangeToCauseDamage)
+            {
+                Global.ActivePlayer.Damage(Bird, Bird.DamageAmount);
+            }
+
+            cGameEngine.AudioManager.PlayQuick("fx_EatingSound");
+
+            mDelay = 20;
+        }
+
+        public override void Update()
+        {
+            base.Update();
+            mDelay--;
+            if (mDelay <= 0)
+            {
+                // The next state is picked at random after the pause.
+                int num = cGameEngine.RandomNum(0, 3);
+                switch (num)
+                {
+                    // Dont move.
+                    case 0:
+                        {
+                            mParentStateMachine.SetStateById((int)Constants.BIRD.OSTRICH_FLY_LEFT.STATE_STOP_AND_SEARCH);
+                            break;
+                        }
+
+                    // Attack left.
+                    case 1:
+                        {
+                            // The raw ids 24, 25 and 9 are taken as they stand; only case 0 uses a
+                            // named constant.
+                            mParentStateMachine.SetStateById(24);
+                            break;
+                        }
+                    // Attack right.
+                    case 2:
+                        {
+                            mParentStateMachine.SetStateById(25);
+                            break;
+                        }
+
+                    // Move forward.
+                    case 3:
+                        {
+                            mParentStateMachine.SetStateById(9);
+                            break;
+                        }
+                }
+            }
+        }
+
+        public override void Draw2D()
+        {
+            base.Draw2D();
+            // The attack frame is drawn 50 pixels up and left of the usual sprite origin.
+            cGameEngine.SpriteBatch.Draw(mAttack, Bird.Position - Bird.CenterOffset - SpecialSize, Color.White);
+        }
+    }
+}

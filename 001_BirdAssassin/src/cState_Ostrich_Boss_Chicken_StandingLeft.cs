@@ -1,0 +1,45 @@
+using System;
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.GamerServices;
+using Microsoft.Xna.Framework.Graphics;
+using GameEngine;
+
+namespace Bird_Assassin
+{
+    /// <summary>
+    /// The bird stands for three seconds, then moves to laying an egg.
+    /// </summary>
+    class cState_Ostrich_Boss_Chicken_StandingLeft : cState_Bird
+    {
+        public cState_Ostrich_Boss_Chicken_StandingLeft(cBird Bird)
+        {
+            mStateId = 49;
+            mBird = Bird;
+
+        }
+
+        /// <summary>
+        /// base.OnEnter is not called here; only the three-second timer is set.
+        /// </summary>
+        public override void OnEnter()
+        {
+            mTimeInState = new TimeSpan(0, 0 , 0, 0, 3000);
+        }
+
+        public override void Update()
+        {
+            base.Update();
+
+            if (mTimeInState.TotalMilliseconds <= 0)
+            {
+                mParentStateMachine.SetStateById((int)cBird.BIRD_AI_STATE.BIRD_STATE_OSTRICH_BOSS_CHICKEN_LAY_EGG);
+            }
+        }
+
+        public override void Draw2D()
+        {
+            base.Draw2D();
+            cGameEngine.SpriteBatch.Draw(mBird.BirdGraphic, mBird.Position - mBird.CenterOffset, Color.White);
+        }
+    }
+}

@@ -1,0 +1,75 @@
+using System;
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Graphics;
+using GameEngine;
+
+namespace Bird_Assassin
+{
+    /// <summary>
+    /// Boss walking state (id 48). It enters from off screen on the right, walks left and hands
+    /// over to state 49 when its timer runs out.
+    /// </summary>
+    class cState_Ostrich_Boss_Chicken_WalkingLeft : cState_Bird
+    {
+        Texture2D mWalking;
+        float mFrameIndex;
+
+        const float mFrameSpeed = .1f;
+
+        GameEngine.cAnimationSpriteSheet2D mAni = new cAnimationSpriteSheet2D();
+
+        public cState_Ostrich_Boss_Chicken_WalkingLeft(cBird Bird)
+        {
+            mWalking = cGameEngine.Content.Load<Texture2D>("Birds/Ostrich/Boss/Boss_Walk");
+            mAni.AddAnimationSpriteSheet(mWalking, 6, 390, 390, true);
+            mStateId = 48;
+            d = Bird;
+        }
+
+        public override void OnEnter()
+        {            
+            mFrameIndex = 0f;
+            // Walk lasts 1500 ms. Because movement is per update, the distance covered depends on
+            // the update rate, not on this time.
+            mTimeInState = new TimeSpan(0, 0, 0, 0, 1500);
+
+            // Combat stats and hitpoints are reloaded for the current difficulty every time this
+            // state is entered, so re-entering resets them.
+            d.AttackRangeToCauseDamage = Global.Birds[(int)Global.Options.Difficulty].BirdOstrichBoss.AttackRangeToCauseDamage;
+            d.AttackRangeToStartAttack = Global.Birds[(int)Global.Options.Difficulty].BirdOstrichBoss.AttackRangeToStartAttack;
+            d.Speed = Global.Birds[(int)Global.Options.Difficulty].BirdOstrichBoss.Speed;
+            d.Position.Y = 569;
+            d.Position.X = 1380; //START OFF THE RIGHT SIDE OF THE SCREEN
+            d.DamageAmount = Global.Birds[(int)Global.Options.Difficulty].BirdOstrichBoss.Damage;
+            d.Hitpoints = Global.Birds[(int)Global.Options.Difficulty].BirdOstrichBoss.Hitpoints;
+        }
+
+        public override void Update()
+        {
+            base.Update();
+
+            d.Position.X -= d.Speed; //NO TIMESPAN FOR THIS SO WILL APPEAR AS FAST OR SLOW AS GAME INTERPRIT TIME
+
+            
+            // 0.1 per update over 6 frames gives one full walk cycle every 60 updates.
+            mFrameIndex += mFrameSpeed; //INCREMENT FRAMES
+            if (mFrameIndex >= 6) //RESET FRAMES AFTER MAX FRAMES
+                mFrameIndex = 0;
+
+            if (mTimeInState.TotalMilliseconds <= 0)
+            {
+                mParentStateMachine.SetStateById(49);
+            }
+        }
+
+        public override void Draw2D()
+        {
+            base.Draw2D();
+
+            cGameEngine.SpriteBatch.Draw(mWalking,
+                d.Position - d.CenterOffset,
+                mAni.GetFrameRectangle((int)mFrameIndex),
+                Color.White); 
+        }
+    }
+}

@@ -1,0 +1,60 @@
+using Microsoft.Xna.Framework;
+using GameEngine._3DObjects;
+using GameEngine.DataTypes;
+using GameEngine;
+
+namespace Bird_Assassin
+{
+    /// <summary>
+    /// Ostrich spawn state, id 32. It places the bird and loads its stats for the current
+    /// difficulty, then hands over to state 9 or state 11 on its first update.
+    /// </summary>
+    class cState_Ostrich_Spawn : cState_Bird
+    {
+        public cState_Ostrich_Spawn(cBird Bird)
+            : base()
+        {
+            mStateId = 32;
+            d = Bird;
+        }
+
+        public override void OnEnter()
+        {
+            base.OnEnter();
+
+            // The ostrich stands at y 569 and starts at an x from 1380 up to 2560, which is to the
+            // right of the 1200 split used in Update.
+            d.Position.Y = 569;
+            d.Position.X = 1380 + cGameEngine.RandomNum(0, 1180);
+            // Difficulty is cast to an index into Global.Birds, so that table needs an entry for
+            // every difficulty value.
+            d.DamageAmount = Global.Birds[(int)Global.Options.Difficulty].BirdOstrich.Damage;
+            d.Hitpoints = Global.Birds[(int)Global.Options.Difficulty].BirdOstrich.Hitpoints;
+            d.AttackRangeToStartAttack = Global.Birds[(int)Global.Options.Difficulty].BirdOstrich.AttackRangeToStartAttack;
+            d.AttackRangeToCauseDamage = Global.Birds[(int)Global.Options.Difficulty].BirdOstrich.AttackRangeToCauseDamage;
+        }
+
+        //update
+        public override void Update()
+        {
+            base.Update();
+
+            // Spawns to the right of x 1200 go to state 9, the rest go to state 11.
+            if (d.Position.X > 1200)
+            {
+                d.SM.SetStateById(9);
+            }
+            else
+            {
+                d.SM.SetStateById(11);
+            }
+        }
+
+        //draw 2d
+        public override void Draw2D()
+        {
+            base.Draw2D();
+            
+        }
+    }
+}

@@ -1,0 +1,49 @@
+using GameEngine;
+
+namespace Bird_Assassin
+{
+    /// <summary>
+    /// One-shot spawn state. It sets stats from the difficulty table, then hands over to an attack
+    /// state on its first update.
+    /// </summary>
+    internal class cState_Pidgeon_Spawn : cState_Bird
+    {
+        public cState_Pidgeon_Spawn( cBird Bird )
+        {
+            mStateId = (int)BIRD_STATES.PIGEON_SPAWN;
+            mBird = Bird;
+        }
+
+        public override void OnEnter()
+        {
+            base.OnEnter();
+            mBird.Speed = Global.Birds[(int)Global.Options.Difficulty].BirdPidgeon.Speed + (cGameEngine.RandomNum(1,10) / 10f);
+            mBird.Position.Y = cGameEngine.RandomNum(50, 400);
+            // Starts between one and two screen widths to the right of the left edge, so arrivals
+            // are staggered.
+            mBird.Position.X = cGameEngine.SCREEN_W + cGameEngine.RandomNum(0, cGameEngine.SCREEN_W);
+            mBird.DamageAmount = Global.Birds[(int)Global.Options.Difficulty].BirdPidgeon.Damage;
+            mBird.Hitpoints = Global.Birds[(int)Global.Options.Difficulty].BirdPidgeon.Hitpoints;
+        }
+
+        public override void Update()
+        {
+            base.Update();
+            // Birds still past x 1200 go to the collision attack, and the rest go to the shooting
+            // attack.
+            if (mBird.Position.X > 1200)
+            {
+                mBird.SM.SetStateById((int)BIRD_STATES.PLAYER_COLLISION);
+            }
+            else
+            {
+                mBird.SM.SetStateById((int)BIRD_STATES.PLAYER_SHOOT);
+            }
+        }
+
+        public override void Draw2D()
+        {
+            base.Draw2D();
+        }
+    }
+}

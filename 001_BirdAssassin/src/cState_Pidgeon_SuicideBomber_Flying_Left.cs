@@ -1,0 +1,102 @@
+using System;
+
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Graphics;
+
+using GameEngine;
+
+namespace Bird_Assassin
+{
+	class cState_Pidgeon_SuicideBomber_Flying_Left : cState_Bird
+	{
+        private const float mFrameSpeed = 0.1f;
+        private float mFrameIndex;
+        private int mFrameCount = 4;
+
+        /// <summary>
+        /// Room for five frames, though only pigeons use the fifth; other birds loop over the first
+        /// four.
+        /// </summary>
+        private Rectangle[] mWalkingFrames = new Rectangle[5];
+        
+        public cState_Pidgeon_SuicideBomber_Flying_Left(cBird Bird)
+        {
+            mWalkingFrames[0] = Bird.MoveLeft.GetFrameRectangle(0);
+            mWalkingFrames[1] = Bird.MoveLeft.GetFrameRectangle(1);
+            mWalkingFrames[2] = Bird.MoveLeft.GetFrameRectangle(2);
+            mWalkingFrames[3] = Bird.MoveLeft.GetFrameRectangle(3);
+
+            if (typeof(cBird_Pidgeon) == Bird.GetType())
+            {
+                mWalkingFrames[4] = Bird.MoveLeft.GetFrameRectangle(4);
+                mFrameCount = 5;
+            }
+                        	
+			mStateId = 6; 
+			
+			d = Bird;
+        }
+        
+        public override void OnEnter()
+        {
+            base.OnEnter();
+            
+            mFrameIndex = 0;
+
+            // The attack check waits until these 500 ms have run out, so the bird flies for at
+            // least that long after entry.
+            mTimeInState = new TimeSpan(0, 0, 0, 0, 500);
+        }
+		
+		public override void Update()
+		{
+            base.Update();
+
+            // With the sonic emitter active, the bird moves at 80% of its speed.
+            if (!Global.ActivePlayer.MP.SonicEmiter)
+            {
+                d.Position.X -= d.Speed;
+            }
+            else if (Global.ActivePlayer.MP.SonicEmiter)
+            {
+                d.Position.X -= (d.Speed * .8f);
+            }
+			
+
+            // At 0.1 per update, each frame shows for 10 updates; a four-frame loop takes 40
+            // updates.
+            mFrameIndex += mFrameSpeed;
+            
+            if (mFrameIndex >= mFrameCount)
+            {
+                mFrameIndex = 0;
+            }
+
+            // Touching the player takes priority; the state is set here but Update still runs to
+            // the end this frame.
+            if (d.HitBox.Intersects(Global.ActivePlayer.CollisionRect))
+            {
+                mParentStateMachine.SetStateById(45);
+            }
+
+            if (mTimeInState.TotalMilliseconds < 0)
+            {
+                float Distance = Vector2.Distance(Global.ActivePlayer.PositionCenter, d.Position);
+
+                // The dive starts only if the player is in range and the distance is at least the
+                // vertical gap to the player.
+                if (Distance < d.AttackRangeToStartAttack && Distance >= Global.ActivePlayer.PositionCenterY - d.Position.Y)
+                {
+                    mParentStateMachine.SetStateById(1);
+                }
+            }
+		}
+		
+		public override void Draw2D()
+		{
+            base.Draw2D();
+
+            cGameEngine.SpriteBatch.Draw(d.BirdGraphic, d.Position - d.CenterOffset, mWalkingFrames[((int)mFrameIndex)], Color.White);
+		}
+	}
+}

@@ -1,0 +1,53 @@
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Audio;
+using Microsoft.Xna.Framework.Content;
+using Microsoft.Xna.Framework.GamerServices;
+using Microsoft.Xna.Framework.Graphics;
+using Microsoft.Xna.Framework.Input;
+using Microsoft.Xna.Framework.Media;
+
+using GameEngine;
+
+namespace Bird_Assassin
+{
+    class cState_Pidgeon_SuicideBomber_Spawn : cState_Bird
+    {
+        public cState_Pidgeon_SuicideBomber_Spawn(cBird Bird)
+        {
+            mStateId = (int)cBird.STATE.Pidgeon_SuicideBomberAttack_Spawn;
+
+            d = Bird;
+        }
+
+        public override void OnEnter()
+        {
+            base.OnEnter();
+
+            // The bird appears at a random height, 1280 to 2560 to the right in X, so it flies in
+            // from the right.
+            d.Position.Y = cGameEngine.RandomNum(50, 400);
+            d.Position.X = 1280 + cGameEngine.RandomNum(0, 1280);
+
+            // Stats are reloaded from the difficulty table on every spawn, so a reused bird does
+            // not keep the hitpoints from its last life.
+            d.DamageAmount = Global.Birds[(int)Global.Options.Difficulty].BirdPidgeonSuicideBomber.Damage;
+            d.Hitpoints = Global.Birds[(int)Global.Options.Difficulty].BirdPidgeonSuicideBomber.Hitpoints;
+            d.Speed = Global.Birds[(int)Global.Options.Difficulty].BirdPidgeonSuicideBomber.Speed;
+            d.AttackRangeToCauseDamage = Global.Birds[(int)Global.Options.Difficulty].BirdPidgeonSuicideBomber.AttackRangeToCauseDamage;
+            d.AttackRangeToStartAttack = Global.Birds[(int)Global.Options.Difficulty].BirdPidgeonSuicideBomber.AttackRangeToStartAttack;
+        }
+
+        public override void Update()
+        {
+            base.Update();
+
+            // Spawn lasts only one update and then hands over to the always-attack state.
+            d.SM.SetStateById((int)cBird.STATE.Pidgeon_SuicideBomberAlwaysAttack);
+        }
+
+        public override void Draw2D()
+        {
+            base.Draw2D();            
+        }
+    }
+}
