@@ -8,8 +8,6 @@ using Microsoft.Xna.Framework.Media;
 using Microsoft.Xna.Framework.Storage;
 using Microsoft.Xna.Framework.GamerServices;
 
-using GameEngine._3DObjects;
-using GameEngine.Collisions;
 using GameEngine.Input;
 using GameEngine;
 

@@ -6,8 +6,6 @@ using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Storage;
 
 using GameEngine;
-using GameEngine.DataTypes;
-using GameEngine._3DObjects;
 
 namespace Bird_Assassin
 {

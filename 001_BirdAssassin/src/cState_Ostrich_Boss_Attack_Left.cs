@@ -2,7 +2,6 @@ using Microsoft.Xna.Framework;
 
 using GameEngine;
 using GameEngine.Input;
-using GameEngine.Audio;
 using Microsoft.Xna.Framework.Graphics;
 
 namespace Bird_Assassin

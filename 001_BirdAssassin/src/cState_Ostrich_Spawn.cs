@@ -1,6 +1,4 @@
 using Microsoft.Xna.Framework;
-using GameEngine._3DObjects;
-using GameEngine.DataTypes;
 using GameEngine;
 
 namespace Bird_Assassin

@@ -256,7 +256,7 @@ namespace GameEngine
             {
                 // A texture sheet draws a source rectangle out of one texture; otherwise two
                 // separate textures are used for the normal and selected looks.
-                if (mButtonMode == BUTTON_MODE.TEXTURESHEET)
+                if (mButtonMode == Button_Mode.SpriteSheet)
                 {
                     // A disabled button always draws normal, even while selected or inside its
                     // highlight window.

@@ -3,7 +3,6 @@ using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;
 
 using GameEngine.Input;
-using GameEngine.Managers.Renders;
 
 namespace GameEngine
 {

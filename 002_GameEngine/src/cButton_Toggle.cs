@@ -115,7 +115,7 @@ namespace GameEngine
 		{
 			if (mVisible)
 			{
-				if (mButtonMode == BUTTON_MODE.SinglePicture)
+				if (mButtonMode == Button_Mode.SpriteSheet)
 				{
 					if (mSelected)
 					{
@@ -143,7 +143,7 @@ namespace GameEngine
 					}
 				}
 				//If we are using a Graphics Verses a SpriteSheet 
-				if (mButtonMode != BUTTON_MODE.SinglePicture)
+				if (mButtonMode != Button_Mode.SpriteSheet)
 				{
 					if (mSelected)
 					{

@@ -199,7 +199,7 @@ namespace GameEngine
 				mRect.Y = (Int32)(mOrigY +  mY);
 				mRect.Width = (Int32)mWidth;
 				mRect.Height = (Int32)mHeight;
-				cGameEngine.SpriteBatch.Draw(mPulseGraphic, mRect, new Color(255, 255, 255, mTransparency));;			
+				cGameEngine.SpriteBatch.Draw(mPulseGraphic, mRect, new Color(255, 255, 255, (int)mTransparency));;			
 			}
 		}
 	}

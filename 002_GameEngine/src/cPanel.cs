@@ -73,7 +73,7 @@ namespace GameEngine
                 }
                 else
                 {
-                    if ( mPanelManager.CycleStyle == cPanelManager.CYCLE_STYLE.Linear_Looping )
+                    if ( mPanelManager.CycleStyle == cPanelManager.CYCLE_STYLE.Looping )
                         mPanelManager.ButtonLeft.Draw();
                 }
             }
@@ -89,7 +89,7 @@ namespace GameEngine
                 }
                 else
                 {
-                    if ( mPanelManager.CycleStyle == cPanelManager.CYCLE_STYLE.Linear_Looping )
+                    if ( mPanelManager.CycleStyle == cPanelManager.CYCLE_STYLE.Looping )
                         mPanelManager.ButtonRight.Draw();
                 }
             }
