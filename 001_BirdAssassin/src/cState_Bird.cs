@@ -8,7 +8,7 @@ namespace Bird_Assassin
 {
 	class cState_Bird : cState //this is the base stuff for a bird, shared by each bird type
 	{
-		protected cBird d;
+		protected cBird mBird;
 		protected int mBounceIndex;
 		protected int mBounceIdleDelay;
 		protected float mBounceDirection;

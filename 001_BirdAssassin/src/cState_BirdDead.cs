@@ -23,7 +23,7 @@ namespace Bird_Assassin
         {
             mStateId = (int)cBird.STATE.stateDead;
 
-            d = Bird;
+            mBird = Bird;
         }
 
         public override void OnEnter()
@@ -46,7 +46,7 @@ namespace Bird_Assassin
             if (FadeOutColor.A > 0) FadeOutColor.A -= 1; else FadeOutColor.A = 0;
 
             if (mTimeInState.TotalMilliseconds <= 0)
-                d.InUse = false;
+                mBird.InUse = false;
         }
         public override void Draw2D()
         {
@@ -56,12 +56,12 @@ namespace Bird_Assassin
             // to match the side it died on.
             if (Facing == cPlayer.PLAYER_FACING.Left)
             {
-                cGameEngine.SpriteBatch.Draw(d.BirdDeadGraphic, d.Position - d.CenterOffsetDead, null, FadeOutColor, 0.0f,
+                cGameEngine.SpriteBatch.Draw(mBird.BirdDeadGraphic, mBird.Position - mBird.CenterOffsetDead, null, FadeOutColor, 0.0f,
                                         Vector2.Zero, 1.0f, SpriteEffects.None, 0.0f);
             }
             else
             {
-                cGameEngine.SpriteBatch.Draw(d.BirdDeadGraphic, d.Position - d.CenterOffsetDead, null, FadeOutColor, 0.0f,
+                cGameEngine.SpriteBatch.Draw(mBird.BirdDeadGraphic, mBird.Position - mBird.CenterOffsetDead, null, FadeOutColor, 0.0f,
                                         Vector2.Zero, 1.0f, SpriteEffects.FlipHorizontally, 0.0f);
             }
         }

@@ -9,14 +9,14 @@ namespace Bird_Assassin
 		public cState_Bird_Flying_Attack_Left(cBird Bird)
 		{
 			mStateId = (int)BIRD_STATES.AttackLeft;
-			d = Bird;
+			mBird = Bird;
 		}
 
 		public override void OnEnter()
 		{
 			base.OnEnter();
 			// Records the bird's height before the dive begins.
-			d.OriginalAltitude = d.Position.Y;
+			mBird.OriginalAltitude = mBird.Position.Y;
 		}
 
 		public override void OnExit()
@@ -24,9 +24,9 @@ namespace Bird_Assassin
 			base.OnExit();
 			// Damage is dealt on leaving this state, and only if the bird is then within
 			// AttackRangeToCauseDamage of the player's centre.
-			if (Vector2.Distance(d.Position, Global.ActivePlayer.PositionCenter) < d.AttackRangeToCauseDamage)
+			if (Vector2.Distance(mBird.Position, Global.ActivePlayer.PositionCenter) < mBird.AttackRangeToCauseDamage)
 			{
-				Global.ActivePlayer.Damage(d, d.DamageAmount);
+				Global.ActivePlayer.Damage(mBird, mBird.DamageAmount);
 			}
 		}
 
@@ -36,19 +36,19 @@ namespace Bird_Assassin
 			base.Update();
 
 			//bird must fly to position 60 above player before it flies at you
-			if (d.Position.Y < Global.ActivePlayer.PositionCenterY-60)
+			if (mBird.Position.Y < Global.ActivePlayer.PositionCenterY-60)
 			{
 				if (!Global.ActivePlayer.MP.SonicEmiter)
 				{
-					d.Position.X -= d.Speed;
+					mBird.Position.X -= mBird.Speed;
 					// Falls 1.5 times as fast as it moves sideways; the sonic emitter slows both
 					// directions to 80 percent.
-					d.Position.Y += d.Speed * 1.5f;
+					mBird.Position.Y += mBird.Speed * 1.5f;
 				}
 				else if (Global.ActivePlayer.MP.SonicEmiter)
 				{
-					d.Position.X -= (d.Speed * 0.8f);
-					d.Position.Y += (d.Speed* 0.8f) * 1.5f;
+					mBird.Position.X -= (mBird.Speed * 0.8f);
+					mBird.Position.Y += (mBird.Speed* 0.8f) * 1.5f;
 
 				}
 
@@ -57,7 +57,7 @@ namespace Bird_Assassin
 			{
 				// Clamps the bird to exactly 60 above the player so an overshoot from the last
 				// step does not carry into the charge.
-				d.Position.Y = Global.ActivePlayer.PositionCenterY-60;
+				mBird.Position.Y = Global.ActivePlayer.PositionCenterY-60;
 				mParentStateMachine.SetStateById((int)BIRD_STATES.AnimationChargeLeft); //atttack the player
 			}
 		}
@@ -66,7 +66,7 @@ namespace Bird_Assassin
 		{
 			base.Draw2D();
 
-			cGameEngine.SpriteBatch.Draw(d.BirdAttackGraphic, d.Position - d.CenterOffset, Color.White);
+			cGameEngine.SpriteBatch.Draw(mBird.BirdAttackGraphic, mBird.Position - mBird.CenterOffset, Color.White);
 		}
 
 	}

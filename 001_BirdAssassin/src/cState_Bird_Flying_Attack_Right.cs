@@ -13,7 +13,7 @@ namespace Bird_Assassin
             // The turkey walking state and others jump here by id 4.
             mStateId = 4;
 
-            d = Bird;
+            mBird = Bird;
         }
 
         public override void OnEnter()
@@ -21,7 +21,7 @@ namespace Bird_Assassin
             base.OnEnter();
 
             // Saves the height before the dive, for states that return the bird to it.
-            d.OriginalAltitude = d.Position.Y;
+            mBird.OriginalAltitude = mBird.Position.Y;
         }
 
         public override void OnExit()
@@ -30,11 +30,11 @@ namespace Bird_Assassin
 
             // Damage is applied on leaving the dive, and only if the bird is still within range at
             // that moment.
-            float fDist = Vector2.Distance(d.Position, Global.ActivePlayer.PositionCenter);
+            float fDist = Vector2.Distance(mBird.Position, Global.ActivePlayer.PositionCenter);
 
-            if (fDist < d.AttackRangeToCauseDamage)
+            if (fDist < mBird.AttackRangeToCauseDamage)
             {
-                Global.ActivePlayer.Damage(d, d.DamageAmount);
+                Global.ActivePlayer.Damage(mBird, mBird.DamageAmount);
             }
         }
 
@@ -43,19 +43,19 @@ namespace Bird_Assassin
             base.Update();
 
             // Dives down and to the right until it is 60 px above the player's centre.
-            if (d.Position.Y < (Global.ActivePlayer.PositionCenterY - 60))
+            if (mBird.Position.Y < (Global.ActivePlayer.PositionCenterY - 60))
             {
                 if (!Global.ActivePlayer.MP.SonicEmiter)
                 {
-                    d.Position.X += d.Speed;
-                    d.Position.Y += d.Speed * 1.5f;
+                    mBird.Position.X += mBird.Speed;
+                    mBird.Position.Y += mBird.Speed * 1.5f;
                 }
                 else if (Global.ActivePlayer.MP.SonicEmiter)
                 {
                     // With the sonic emitter the dive runs at 80% speed, e.g. speed 5 gives 4
                     // across and 6 down.
-                    d.Position.X += d.Speed * 0.80f;
-                    d.Position.Y += (d.Speed * 0.80f) * 1.5f;
+                    mBird.Position.X += mBird.Speed * 0.80f;
+                    mBird.Position.Y += (mBird.Speed * 0.80f) * 1.5f;
                 }
                 
 
@@ -63,7 +63,7 @@ namespace Bird_Assassin
             else
             {
                 // Snaps to the exact height so overshoot does not carry into state 5.
-                d.Position.Y = Global.ActivePlayer.PositionCenterY - 60;
+                mBird.Position.Y = Global.ActivePlayer.PositionCenterY - 60;
                 mParentStateMachine.SetStateById(5);
             }
         }
@@ -72,7 +72,7 @@ namespace Bird_Assassin
         {
             base.Draw2D();
 
-            cGameEngine.SpriteBatch.Draw(d.BirdAttackGraphic, d.Position - d.CenterOffset, null, Color.White, 0, Vector2.Zero, 1.0f, SpriteEffects.FlipHorizontally, 0);
+            cGameEngine.SpriteBatch.Draw(mBird.BirdAttackGraphic, mBird.Position - mBird.CenterOffset, null, Color.White, 0, Vector2.Zero, 1.0f, SpriteEffects.FlipHorizontally, 0);
         }       
     }
 }

@@ -24,11 +24,11 @@ namespace Bird_Assassin
         {
             mStateId = 37;
 
-            attachedBird = Bird;
+            mBird = Bird;
 
-            mFrames[0] = attachedBird.DyingLeft.GetFrameRectangle(0);
-            mFrames[1] = attachedBird.DyingLeft.GetFrameRectangle(1);
-            mFrames[2] = attachedBird.DyingLeft.GetFrameRectangle(2);
+            mFrames[0] = mBird.DyingLeft.GetFrameRectangle(0);
+            mFrames[1] = mBird.DyingLeft.GetFrameRectangle(1);
+            mFrames[2] = mBird.DyingLeft.GetFrameRectangle(2);
         }
 
         public override void OnEnter()
@@ -51,26 +51,26 @@ namespace Bird_Assassin
             base.Update();
             // The forward speed drops by 0.01 each frame and is clamped at zero, so the bird never
             // drifts backwards.
-            attachedBird.Speed -= 0.01f;
+            mBird.Speed -= 0.01f;
 
-            if (attachedBird.Speed < 0)
+            if (mBird.Speed < 0)
             {
-                attachedBird.Speed = 0;
+                mBird.Speed = 0;
             }
 
             // The sonic emitter slows the bird's horizontal drift to 80 percent.
             if (!Global.ActivePlayer.MP.SonicEmiter)
             {
-                attachedBird.Position.X -= attachedBird.Speed;
+                mBird.Position.X -= mBird.Speed;
             }
             else if (Global.ActivePlayer.MP.SonicEmiter)
             {
-                attachedBird.Position.X -= attachedBird.Speed * 0.8f;
+                mBird.Position.X -= mBird.Speed * 0.8f;
             }
 
             // The fall gets 0.1 faster each frame: 0.1, 0.2, 0.3, and so on.
             FallSpeed += mFrameSpeed;
-            attachedBird.Position.Y += FallSpeed;
+            mBird.Position.Y += FallSpeed;
 
             mFrameIndex += mFrameSpeed;
 
@@ -81,7 +81,7 @@ namespace Bird_Assassin
             }
 
             // The y value 657 is the ground height where the bird switches to state 39.
-            if (attachedBird.Position.Y >= 657)
+            if (mBird.Position.Y >= 657)
             {
                 mParentStateMachine.SetStateById(39);
             }
@@ -91,8 +91,8 @@ namespace Bird_Assassin
         {
             base.Draw2D();
 
-            cGameEngine.SpriteBatch.Draw(attachedBird.BirdDyingGraphic,
-                                            attachedBird.Position - attachedBird.CenterOffset,
+            cGameEngine.SpriteBatch.Draw(mBird.BirdDyingGraphic,
+                                            mBird.Position - mBird.CenterOffset,
                                             mFrames[(int)mFrameIndex],
                                             Color.White);
         }

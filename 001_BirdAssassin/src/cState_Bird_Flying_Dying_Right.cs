@@ -24,7 +24,7 @@ namespace Bird_Assassin
 			cState_Bird_Flying_Dying_Right(cBird Bird)
 		{
 			mStateId = 38;
-			d = Bird;
+			mBird = Bird;
 
 			int Offset = 0;
 			// Frames are square cells as wide as the sheet is high, taken in order from left to
@@ -59,18 +59,18 @@ namespace Bird_Assassin
 			base.Update();
 
 			//Slow Bird
-			d.Speed -= 0.01f;
+			mBird.Speed -= 0.01f;
 			// Speed is clamped at zero so the body never drifts backwards.
-			if (d.Speed < 0)
+			if (mBird.Speed < 0)
 			{
-				d.Speed = 0;
+				mBird.Speed = 0;
 			}
-			d.Position.X += d.Speed;
+			mBird.Position.X += mBird.Speed;
 			
 
 			// Fall speed reuses the frame speed constant as its gravity step.
 			FallSpeed += mFrameSpeed;
-			d.Position.Y += FallSpeed;
+			mBird.Position.Y += FallSpeed;
 
 			mFrameIndex += mFrameSpeed;
 			// The frame index stops on the last frame instead of wrapping.
@@ -80,7 +80,7 @@ namespace Bird_Assassin
 			}
 
 			// At Y 657 the body has reached the ground and moves to the dead state.
-			if (d.Position.Y >= 657)
+			if (mBird.Position.Y >= 657)
 			{
 				mParentStateMachine.SetStateById(cState_BirdDead.mGlobalStateId);
 			}
@@ -90,7 +90,7 @@ namespace Bird_Assassin
 			Draw2D()
 		{
 			base.Draw2D();
-            cGameEngine.SpriteBatch.Draw(d.BirdDyingGraphic, d.Position - d.CenterOffset, mFrames[(int)mFrameIndex], Color.White, 0, Vector2.Zero, 1.0f, Microsoft.Xna.Framework.Graphics.SpriteEffects.FlipHorizontally, 0);
+            cGameEngine.SpriteBatch.Draw(mBird.BirdDyingGraphic, mBird.Position - mBird.CenterOffset, mFrames[(int)mFrameIndex], Color.White, 0, Vector2.Zero, 1.0f, Microsoft.Xna.Framework.Graphics.SpriteEffects.FlipHorizontally, 0);
 		}
 
 	}

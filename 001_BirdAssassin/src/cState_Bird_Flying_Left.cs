@@ -42,7 +42,7 @@ namespace Bird_Assassin
             }
 
             mStateId = 6; //flying left
-            d = Bird;
+            mBird = Bird;
         }
 
         //onenter
@@ -62,11 +62,11 @@ namespace Bird_Assassin
             // gives 4.
             if (!Global.ActivePlayer.MP.SonicEmiter)
             {
-                d.Position.X -= d.Speed;
+                mBird.Position.X -= mBird.Speed;
             }
             else if (Global.ActivePlayer.MP.SonicEmiter)
             {
-                d.Position.X -= d.Speed * .8f;
+                mBird.Position.X -= mBird.Speed * .8f;
             }
 
             // At 0.1 per update each frame shows for 10 updates, so four frames loop every 40
@@ -80,13 +80,13 @@ namespace Bird_Assassin
 
             // A gold goose never leaves flight for an attack. Other birds attack only when above
             // the player, to the right of the player, and within AttackRangeToStartAttack.
-            if (mTimeInState.TotalMilliseconds < 0 && d.GetType() != typeof(cBird_Goose_Gold))
+            if (mTimeInState.TotalMilliseconds < 0 && mBird.GetType() != typeof(cBird_Goose_Gold))
             {
-                if (d.Position.Y < Global.ActivePlayer.PositionCenterY && d.Position.X > Global.ActivePlayer.PositionCenterX)
+                if (mBird.Position.Y < Global.ActivePlayer.PositionCenterY && mBird.Position.X > Global.ActivePlayer.PositionCenterX)
                 {
-                    float distance = Vector2.Distance(Global.ActivePlayer.PositionCenter, d.Position);
+                    float distance = Vector2.Distance(Global.ActivePlayer.PositionCenter, mBird.Position);
 
-                    if (distance < d.AttackRangeToStartAttack)
+                    if (distance < mBird.AttackRangeToStartAttack)
                     {
                         mParentStateMachine.SetStateById(1); //attack left
                     }
@@ -98,7 +98,7 @@ namespace Bird_Assassin
         {
             base.Draw2D();
 
-            cGameEngine.SpriteBatch.Draw(d.BirdGraphic, d.Position - d.CenterOffset, mWalkingFrames[(int)mFrameIndex], Color.White);
+            cGameEngine.SpriteBatch.Draw(mBird.BirdGraphic, mBird.Position - mBird.CenterOffset, mWalkingFrames[(int)mFrameIndex], Color.White);
         }
     }
 }

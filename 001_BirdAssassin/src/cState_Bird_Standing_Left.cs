@@ -15,7 +15,7 @@ namespace Bird_Assassin
         public cState_Bird_Standing_Left(cBird Bird)
         {
             mStateId = (int)cBird.STATE.Standing_Left;
-            d = Bird;
+            mBird = Bird;
         }
 
         /// <summary>
@@ -27,9 +27,9 @@ namespace Bird_Assassin
             base.Update();
             // The attack side depends on the player's centre: at or right of the bird gives
             // Attack_Right.
-            if (Vector2.Distance(d.Position, Global.ActivePlayer.PositionCenter) < d.AttackRangeToCauseDamage)
+            if (Vector2.Distance(mBird.Position, Global.ActivePlayer.PositionCenter) < mBird.AttackRangeToCauseDamage)
             {
-                if (Global.ActivePlayer.PositionCenterX >= d.Position.X)
+                if (Global.ActivePlayer.PositionCenterX >= mBird.Position.X)
                     mParentStateMachine.SetStateById((int)cBird.STATE.Attack_Right);
                 else
                     mParentStateMachine.SetStateById((int)cBird.STATE.Attack_Left);
@@ -59,7 +59,7 @@ namespace Bird_Assassin
         {
             base.Draw2D();
 
-            cGameEngine.SpriteBatch.Draw(d.BirdGraphic, d.Position - d.CenterOffset, Color.White);
+            cGameEngine.SpriteBatch.Draw(mBird.BirdGraphic, mBird.Position - mBird.CenterOffset, Color.White);
         }
     }
 }

@@ -9,7 +9,7 @@ namespace Bird_Assassin
         public cState_Bird_Standing_Right(cBird Bird)
         {
             mStateId = (int)Chicken_StateID.Idle;
-            d = Bird;
+            mBird = Bird;
         }
 
         public override void Update()
@@ -18,9 +18,9 @@ namespace Bird_Assassin
 
             // Being close enough to cause damage starts an attack toward the player's side; equal
             // X counts as right.
-            if (Vector2.Distance(d.Position, Global.ActivePlayer.PositionCenter) < d.AttackRangeToCauseDamage)
+            if (Vector2.Distance(mBird.Position, Global.ActivePlayer.PositionCenter) < mBird.AttackRangeToCauseDamage)
             {
-                if (Global.ActivePlayer.PositionCenterX >= d.Position.X)
+                if (Global.ActivePlayer.PositionCenterX >= mBird.Position.X)
                 {
                     mParentStateMachine.SetStateById((int)Chicken_StateID.AttackRight);
                 }
@@ -52,7 +52,7 @@ namespace Bird_Assassin
         public override void Draw2D()
         {
             base.Draw2D();
-            cGameEngine.SpriteBatch.Draw(d.BirdGraphic, d.Position - d.CenterOffset - d.PowerOf2Offset, null, Color.White,
+            cGameEngine.SpriteBatch.Draw(mBird.BirdGraphic, mBird.Position - mBird.CenterOffset - mBird.PowerOf2Offset, null, Color.White,
                                  0, Vector2.Zero, 1, SpriteEffects.FlipHorizontally, 0);
         }
     }

@@ -21,7 +21,7 @@ namespace Bird_Assassin
             // machine.
             mStateId = 23;
 
-            d = Bird;
+            mBird = Bird;
         }
 
         /// <summary>
@@ -50,20 +50,20 @@ namespace Bird_Assassin
             // drift.
             if (mBounceDirection != 0)
             {
-                d.Position.X += d.Speed;
+                mBird.Position.X += mBird.Speed;
             }
 
-            d.Position.Y += mBounceDirection;
+            mBird.Position.Y += mBounceDirection;
 
             // A change waits for both the timer and the end of a bounce, so the bird never
             // switches in mid-air.
             if (mTimeInState.TotalMilliseconds <= 0 && mBounceDirection == 0)
             {
-                float fDist = Vector2.Distance(d.Position, Global.ActivePlayer.PositionCenter);
+                float fDist = Vector2.Distance(mBird.Position, Global.ActivePlayer.PositionCenter);
 
                 // Close to the player the bird attacks straight away (state 4) rather than
                 // choosing at random.
-                if (fDist < d.AttackRangeToCauseDamage)
+                if (fDist < mBird.AttackRangeToCauseDamage)
                 {
                     mParentStateMachine.SetStateById(4);
                 }
@@ -97,7 +97,7 @@ namespace Bird_Assassin
             base.Draw2D();
 
             // Flipped horizontally because this state walks right.
-            cGameEngine.SpriteBatch.Draw(d.BirdGraphic, d.Position - d.CenterOffset, null, Color.White, 0, Vector2.Zero, 1.0f, SpriteEffects.FlipHorizontally, 0);
+            cGameEngine.SpriteBatch.Draw(mBird.BirdGraphic, mBird.Position - mBird.CenterOffset, null, Color.White, 0, Vector2.Zero, 1.0f, SpriteEffects.FlipHorizontally, 0);
         }
     }
 
@@ -110,7 +110,7 @@ namespace Bird_Assassin
         {
             mStateId = 35;
 
-            d = Bird;
+            mBird = Bird;
 
             // The dying sheet is loaded per bird instance, when the state is built.
             mAnimation.AddAnimationSpriteSheet(cGameEngine.Content.Load<Texture2D>("Birds/Turkey/Turkey_Dying"), 3, 200, 200, true);
@@ -132,7 +132,7 @@ namespace Bird_Assassin
         {
             base.OnEnter();
 
-            mAnimation.Start(d.Position, Vector2.Zero, false, out Def);
+            mAnimation.Start(mBird.Position, Vector2.Zero, false, out Def);
         }
 
         public override void Update()
@@ -142,7 +142,7 @@ namespace Bird_Assassin
             // Def comes from Start and may be null; the animation follows the bird while it moves.
             if (Def != null)
             {
-                Def.Position = d.Position;
+                Def.Position = mBird.Position;
             }
 
             ((cAnimation2D)mAnimation).Update();

@@ -21,7 +21,7 @@ namespace Bird_Assassin
         public cState_Bird_Truck_Drive_Right(cBird Bird)
         {
             mStateId = 11;
-            Form_Bird = Bird;
+            mBird = Bird;
 
             // The RUN prompt is built once here, and OnEnter hides it each time the state starts.
             mRun = new cGrowAndShrinkTexture2D(cGameEngine.Content.Load<Texture2D>("Effects/RUN"), 3, 0);
@@ -89,8 +89,8 @@ namespace Bird_Assassin
             if (mTimeInState.TotalMilliseconds > 0)
             {
                 Bounce();
-                Form_Bird.Position.X += Form_Bird.Speed;
-                Form_Bird.Position.Y += mBounceDirection;
+                mBird.Position.X += mBird.Speed;
+                mBird.Position.Y += mBounceDirection;
             }
             if (mTimeInState.TotalMilliseconds <= 0)
             {
@@ -118,7 +118,7 @@ namespace Bird_Assassin
         public override void Draw2D()
         {
             base.Draw2D();
-            cGameEngine.SpriteBatch.Draw(Form_Bird.BirdGraphic, Form_Bird.Position - Form_Bird.CenterOffset, null, Color.White, 0, Vector2.Zero, 1.0f, SpriteEffects.None, 0);
+            cGameEngine.SpriteBatch.Draw(mBird.BirdGraphic, mBird.Position - mBird.CenterOffset, null, Color.White, 0, Vector2.Zero, 1.0f, SpriteEffects.None, 0);
 
             mRun.Draw();
         }

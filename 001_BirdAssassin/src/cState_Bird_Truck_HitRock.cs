@@ -18,7 +18,7 @@ namespace Bird_Assassin
         {
             mStateId = 41;
 
-            attachedBird = Bird;
+            mBird = Bird;
 
             mTruckGraphic = cGameEngine.Content.Load<Texture2D>("Birds/CarChase_01_Wrecked");
         }
@@ -28,7 +28,7 @@ namespace Bird_Assassin
             base.OnEnter();
 
             // Zeroing damage means touching the wreck no longer hurts the player.
-            attachedBird.DamageAmount = 0;
+            mBird.DamageAmount = 0;
 
             cGameEngine.AudioManager.PlayQuick("fx_car_crash");
             // AsAuthored lets the music stop the way its sound cue defines, instead of cutting off
@@ -46,7 +46,7 @@ namespace Bird_Assassin
             base.Draw2D();
 
             cGameEngine.SpriteBatch.Draw(mTruckGraphic,
-                                attachedBird.Position - attachedBird.CenterOffset,
+                                mBird.Position - mBird.CenterOffset,
                                 new Rectangle?(),
                                  Color.White,
                                  0,

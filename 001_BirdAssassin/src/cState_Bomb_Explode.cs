@@ -28,7 +28,7 @@ namespace Bird_Assassin
         {
             mStateId = (int)cBird.BIRD_BOMB_STATES.Bird_Bomb_Explode;
 
-            d = (cBird_Bomb)Bird;
+            mBird = (cBird_Bomb)Bird;
 
             mAnimation.AddAnimationSpriteSheet(cGameEngine.Content.Load<Texture2D>("Effects/Explosion"), 23, 280, 280, true);
             mAnimation.AnimationDoneProcedure = AnimationDone;
@@ -40,7 +40,7 @@ namespace Bird_Assassin
         void AnimationDone()
         {
             // Releases the bomb back to its pool only after the full animation has played.
-            d.InUse = false;
+            mBird.InUse = false;
         }
 
         public override void OnEnter()
@@ -51,7 +51,7 @@ namespace Bird_Assassin
             mDamagedBirds = false;
 
             mAnimation.StopAll();
-            mAnimation.Start(d.Position + Offset, Vector2.Zero, false, ref mDef);
+            mAnimation.Start(mBird.Position + Offset, Vector2.Zero, false, ref mDef);
 
             cGameEngine.AudioManager.PlayQuick("fx_Explode_A");
         }
@@ -69,7 +69,7 @@ namespace Bird_Assassin
 
             if (mDef != null)
             {
-                mDef.Position = d.Position;
+                mDef.Position = mBird.Position;
                 if (mDef.Frame == 6)
                 {
                     // Frame 6 can last for several updates because of the frame delay of 2, so
@@ -77,16 +77,16 @@ namespace Bird_Assassin
                     if (mDamagedBirds == false)
                     {
                         mDamagedBirds = true;
-                        Global.BirdManager.DamageBirdsInRange(d.Position, d.AttackRangeToStartAttack, d.DamageAmount);
+                        Global.BirdManager.DamageBirdsInRange(mBird.Position, mBird.AttackRangeToStartAttack, mBird.DamageAmount);
 
-                        float Dist = Vector2.Distance(d.Position, Global.ActivePlayer.PositionCenter);
-                        if (Dist <= d.AttackRangeToCauseDamage)
+                        float Dist = Vector2.Distance(mBird.Position, Global.ActivePlayer.PositionCenter);
+                        if (Dist <= mBird.AttackRangeToCauseDamage)
                         {
                             // Linear falloff scaled by difficulty: at half range on Hard (index
                             // 2), damage is 0.5 * DamageAmount * 3.
-                            float Perc = 1 - (Dist / d.AttackRangeToCauseDamage);
-                            Perc *= d.DamageAmount * ((int)Global.Options.Difficulty + 1);
-                            Global.ActivePlayer.Damage(d, Perc);
+                            float Perc = 1 - (Dist / mBird.AttackRangeToCauseDamage);
+                            Perc *= mBird.DamageAmount * ((int)Global.Options.Difficulty + 1);
+                            Global.ActivePlayer.Damage(mBird, Perc);
                         }
                     }
                 }

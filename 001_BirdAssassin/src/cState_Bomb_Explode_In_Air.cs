@@ -20,7 +20,7 @@ namespace Bird_Assassin
         {
             mStateId = (int)Bird_States.Bomb_Explode_In_Air;
             // The cast throws if the bird passed in is not a cBird_Bomb.
-            d = (cBird_Bomb)Bird;
+            mBird = (cBird_Bomb)Bird;
 
             mAnimation.AddAnimationSpriteSheet(cGameEngine.Content.Load<Texture2D>("Effects/Explosion_Air"), 23, 280, 280, true);
             mAnimation.AnimationDoneProcedure = AnimationDone;
@@ -32,7 +32,7 @@ namespace Bird_Assassin
         private void AnimationDone()
         {
             // The bomb is freed only when the last frame has played.
-            d.InUse = false; //reset the bird for the next cycle.
+            mBird.InUse = false; //reset the bird for the next cycle.
         }
 
         public override void OnEnter()
@@ -42,7 +42,7 @@ namespace Bird_Assassin
             cGameEngine.AudioManager.PlayQuick("fx_Explode_A");
             // Only one explosion may run at a time, so the old one is stopped first.
             mAnimation.StopAll();
-            mAnimation.Start(d.Position, Vector2.Zero, false, ref mDef);
+            mAnimation.Start(mBird.Position, Vector2.Zero, false, ref mDef);
         }
 
         public override void OnExit()
@@ -57,23 +57,23 @@ namespace Bird_Assassin
 
             if (mDef != null)
             {
-                mDef.Position = d.Position;
+                mDef.Position = mBird.Position;
 
                 // Damage is dealt once, on frame 6; the flag stops it repeating.
                 if (mDef.Frame == 6 && DamagedBirds == false)
                 {
                     DamagedBirds = true;
-                    Global.BirdManager.DamageBirdsInRange(d.Position, d.AttackRangeToStartAttack, d.DamageAmount);
+                    Global.BirdManager.DamageBirdsInRange(mBird.Position, mBird.AttackRangeToStartAttack, mBird.DamageAmount);
 
-                    float Distance = Vector2.Distance(d.Position, Global.ActivePlayer.PositionCenter);
-                    if (Distance <= d.AttackRangeToCauseDamage)
+                    float Distance = Vector2.Distance(mBird.Position, Global.ActivePlayer.PositionCenter);
+                    if (Distance <= mBird.AttackRangeToCauseDamage)
                     {
                         //calculate damage percentage.
-                        float DistancePercentage = 1.0f - (Distance / d.AttackRangeToCauseDamage);
+                        float DistancePercentage = 1.0f - (Distance / mBird.AttackRangeToCauseDamage);
                         // Damage scales with closeness and difficulty: at the very edge of range
                         // it is zero, and at the centre it is DamageAmount times (difficulty + 1).
-                        DistancePercentage *= (d.DamageAmount * ((int)Global.Options.Difficulty + 1));
-                        Global.ActivePlayer.Damage(d, DistancePercentage);
+                        DistancePercentage *= (mBird.DamageAmount * ((int)Global.Options.Difficulty + 1));
+                        Global.ActivePlayer.Damage(mBird, DistancePercentage);
                     }
                 }
             }

@@ -19,7 +19,7 @@ namespace Bird_Assassin
         {
             mStateId = (int)cBird.STATE.Attack_Left;
 
-            d = Bird;
+            mBird = Bird;
 
             mAnimation.AddAnimationSpriteSheet(cGameEngine.Content.Load<Texture2D>("Birds/Chicken/Chicken_Attack")
                                                 , 13, 100, 100, true);
@@ -63,11 +63,11 @@ namespace Bird_Assassin
             // With only one animation allowed at a time, the old one is stopped first so a repeat
             // attack restarts from frame 0.
             mAnimation.StopAll();
-            mAnimation.Start(d.Position, Vector2.Zero, false, ref Def);
+            mAnimation.Start(mBird.Position, Vector2.Zero, false, ref Def);
 
             // The player takes the bird's full DamageAmount as soon as the attack starts, before
             // any frames play.
-            Global.ActivePlayer.Damage(d, d.DamageAmount);
+            Global.ActivePlayer.Damage(mBird, mBird.DamageAmount);
         }
 
         public override void Update()
@@ -77,7 +77,7 @@ namespace Bird_Assassin
             // Def is filled by Start. Copying the bird's position keeps the bite sprite on a
             // moving bird.
             if (Def != null)
-                Def.Position = d.Position;
+                Def.Position = mBird.Position;
 
             mAnimation.Update();
         }

@@ -16,7 +16,7 @@ namespace Bird_Assassin
         {
             mStateId = 4;
 
-            d = Bird;
+            mBird = Bird;
 
             mAnimation.AddAnimationSpriteSheet(cGameEngine.Content.Load<Texture2D>("Birds/Chicken/Chicken_Attack"), 13, 100, 100, true);
             mAnimation.AnimationDoneProcedure = AnimationDone;
@@ -61,11 +61,11 @@ namespace Bird_Assassin
             
             // Def receives the handle of the started animation so that Update can keep it pinned
             // to the bird as it moves.
-            mAnimation.Start(d.Position, Vector2.Zero, 0, false, SpriteEffects.FlipHorizontally, ref Def);
+            mAnimation.Start(mBird.Position, Vector2.Zero, 0, false, SpriteEffects.FlipHorizontally, ref Def);
             
             // Damage is dealt once, on entering the state, not once per frame of the bite
             // animation.
-            Global.ActivePlayer.Damage(d,d.DamageAmount);
+            Global.ActivePlayer.Damage(mBird,mBird.DamageAmount);
         }
 
         public override void Update()
@@ -76,7 +76,7 @@ namespace Bird_Assassin
             // entry.
             if (Def != null)
             {
-                Def.Position = d.Position;
+                Def.Position = mBird.Position;
             }
 
             mAnimation.Update();

@@ -24,8 +24,8 @@ namespace Bird_Assassin
 		{
 
 			mStateId = 39;
-			d = Bird;
-			CB = d as cBird_Chicken_Boss;
+			mBird = Bird;
+			CB = mBird as cBird_Chicken_Boss;
 		}
 
 		public override void
@@ -41,7 +41,7 @@ namespace Bird_Assassin
 			cGameEngine.AudioManager.Stop("Boss_Music", Microsoft.Xna.Framework.Audio.AudioStopOptions.AsAuthored);
 			cGameEngine.AudioManager.Play("Music_Texas");
 
-			Global.BloodAnimation.Start(d.Position + BloodSplatPos, Vector2.Zero, cGameEngine.DegreesToRadians(270), true, SpriteEffects.None, ref Def);
+			Global.BloodAnimation.Start(mBird.Position + BloodSplatPos, Vector2.Zero, cGameEngine.DegreesToRadians(270), true, SpriteEffects.None, ref Def);
 
 			// Clearing the boss reference happens on entry, so the boss counts as gone while the
 			// body is still falling.
@@ -55,14 +55,14 @@ namespace Bird_Assassin
 			base.Update();
 
 			// Falls with growing speed and is clamped so the body stops exactly at Y 430.
-			if (d.Position.Y < 430)
+			if (mBird.Position.Y < 430)
 			{
 				CB.FallingSpeed += 0.1f;
-				d.Position.Y += CB.FallingSpeed;
+				mBird.Position.Y += CB.FallingSpeed;
 
-				if (d.Position.Y > 430)
+				if (mBird.Position.Y > 430)
 				{
-					d.Position.Y = 430;
+					mBird.Position.Y = 430;
 				}
 			}
 
@@ -71,7 +71,7 @@ namespace Bird_Assassin
 			// body.
 			if (Def != null)
 			{
-				Def.Position = d.Position + BloodSplatPos;
+				Def.Position = mBird.Position + BloodSplatPos;
 			}
 		}
 
@@ -81,7 +81,7 @@ namespace Bird_Assassin
 			base.OnExit();
 
 			// Frees the bird slot only once the state is left.
-			d.InUse = false;
+			mBird.InUse = false;
 		}
 
 		public override void
@@ -91,11 +91,11 @@ namespace Bird_Assassin
 
 			if (Facing == cPlayer.PLAYER_FACING.Left)
 			{
-				cGameEngine.SpriteBatch.Draw(d.BirdDeadGraphic, d.Position - d.CenterOffsetDead, null, FadeOutColor, 0, Vector2.Zero, 1.0f, SpriteEffects.None, 0);
+				cGameEngine.SpriteBatch.Draw(mBird.BirdDeadGraphic, mBird.Position - mBird.CenterOffsetDead, null, FadeOutColor, 0, Vector2.Zero, 1.0f, SpriteEffects.None, 0);
 			}
 			else
 			{
-				cGameEngine.SpriteBatch.Draw(d.BirdDeadGraphic, d.Position - d.CenterOffsetDead, null, FadeOutColor, 0, Vector2.Zero, 1.0f, SpriteEffects.FlipHorizontally, 0);
+				cGameEngine.SpriteBatch.Draw(mBird.BirdDeadGraphic, mBird.Position - mBird.CenterOffsetDead, null, FadeOutColor, 0, Vector2.Zero, 1.0f, SpriteEffects.FlipHorizontally, 0);
 			}
 		}
 	}

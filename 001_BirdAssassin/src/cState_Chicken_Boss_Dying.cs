@@ -28,8 +28,8 @@ namespace Bird_Assassin
             mTextures[5] = cGameEngine.Content.Load<Texture2D>("Birds/Chicken/Boss/ChickenBoss_Dead_06");
             mTextures[6] = cGameEngine.Content.Load<Texture2D>("Birds/Chicken/Boss/ChickenBoss_Dead_07");
             mTextures[7] = cGameEngine.Content.Load<Texture2D>("Birds/Chicken/Boss/ChickenBoss_Dead_08");
-            mStateId = (int)Bird_States.Chicken_Boss_Dying; d = Bird;
-            CB = d as cBird_Chicken_Boss;
+            mStateId = (int)Bird_States.Chicken_Boss_Dying; mBird = Bird;
+            CB = mBird as cBird_Chicken_Boss;
             mBloodPos[0] = new Vector2(-84, -27);
             mBloodPos[1] = new Vector2(-85, -24);
             mBloodPos[2] = new Vector2(-120, 5);
@@ -52,13 +52,13 @@ namespace Bird_Assassin
             base.Update();
 
             // The boss falls with speed growing by 0.1 each update and stops at ground line Y 430.
-            if (d.Position.Y < 430)
+            if (mBird.Position.Y < 430)
             {
                 CB.FallingSpeed += 0.1f;
-                d.Position.Y += CB.FallingSpeed;
-                if (d.Position.Y > 430)
+                mBird.Position.Y += CB.FallingSpeed;
+                if (mBird.Position.Y > 430)
                 {
-                    d.Position.Y = 430;
+                    mBird.Position.Y = 430;
                 }
             }
 
@@ -71,7 +71,7 @@ namespace Bird_Assassin
 
                 // Blood uses the offset of the frame just left, mFrame - 1, which stays within
                 // 0..7.
-                Global.BloodAnimation.Start(d.Position + mBloodPos[mFrame - 1], Vector2.Zero, false);
+                Global.BloodAnimation.Start(mBird.Position + mBloodPos[mFrame - 1], Vector2.Zero, false);
 
             }
 
@@ -87,7 +87,7 @@ namespace Bird_Assassin
         {
             base.Draw2D();
 
-            cGameEngine.SpriteBatch.Draw(mTextures[mFrame], d.Position - (d.CenterOffset), Color.White);
+            cGameEngine.SpriteBatch.Draw(mTextures[mFrame], mBird.Position - (mBird.CenterOffset), Color.White);
         }
     }
 }

@@ -22,8 +22,8 @@ namespace Bird_Assassin
         public cState_Chicken_Boss_Falling (cBird Bird)
         {
             mStateId = cState.STATE_Chicken_Boss_Falling  ;
-            d = Bird;
-            CB = d as cBird_Chicken_Boss;
+            mBird = Bird;
+            CB = mBird as cBird_Chicken_Boss;
             mBirdFalling = cGameEngine.Content.Load<Texture2D>("Birds/Chicken/Boss/ChickenBoss_Falling");
         }
         #endregion
@@ -41,20 +41,20 @@ namespace Bird_Assassin
             base.Update();
             // Speed grows by 0.1 per update. After 20 updates the boss moves 2 px per update.
             CB.FallingSpeed += 0.1f;
-            d.Position.Y += CB.FallingSpeed;
-            if (d.Position.Y > 430f)
+            mBird.Position.Y += CB.FallingSpeed;
+            if (mBird.Position.Y > 430f)
             {
                 cGameEngine.AudioManager.PlayQuick("fx_BossChickenHop_01");
                 // Clamp to the ground height so any overshoot from the last step is removed before
                 // the shockwave state starts.
-                d.Position.Y = 430f;
+                mBird.Position.Y = 430f;
                 mParentStateMachine.SetStateById(cState.STATE_Chicken_Boss_GroundBump );
             }
         }
         public override void Draw2D()
         {
             base.Draw2D();
-            cGameEngine.SpriteBatch.Draw(mBirdFalling, d.Position - mCenter, Color.White);
+            cGameEngine.SpriteBatch.Draw(mBirdFalling, mBird.Position - mCenter, Color.White);
         }
         #endregion
         

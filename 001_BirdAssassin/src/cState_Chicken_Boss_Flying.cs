@@ -21,7 +21,7 @@ namespace Bird_Assassin
 			cState_Chicken_Boss_Flying(cBird Bird)
 		{
 			mStateId = 19;
-			d = Bird;
+			mBird = Bird;
 
 			Rectangle mAnimationRectangle = new Rectangle(0, 0, 700, 700);
 
@@ -41,7 +41,7 @@ namespace Bird_Assassin
 			OnEnter()
 		{
 			base.OnEnter();
-			mAnimation.Start(d.Position, Vector2.Zero, true, ref Def);
+			mAnimation.Start(mBird.Position, Vector2.Zero, true, ref Def);
 			mSpeed = 0.0f;
 			mPreviousFrame = 0;
 		}
@@ -56,9 +56,9 @@ namespace Bird_Assassin
 			// Upward speed grows by 0.1 each update, so after ten updates the boss climbs 1.0 per
 			// update.
 			mSpeed += 0.1f;
-			d.Position.Y -= mSpeed;
+			mBird.Position.Y -= mSpeed;
 
-			Def.Position = d.Position;
+			Def.Position = mBird.Position;
 
 			// The flap sound plays once when frame 3 is reached, not on every update the frame
 			// stays shown.
@@ -70,9 +70,9 @@ namespace Bird_Assassin
 			mPreviousFrame = Def.Frame;
 
 			// Clamps to 300 before changing state so the boss never goes above that line.
-			if (d.Position.Y < 300)
+			if (mBird.Position.Y < 300)
 			{
-				d.Position.Y = 300;
+				mBird.Position.Y = 300;
 				mParentStateMachine.SetStateById(20);
 			}
 

@@ -19,7 +19,7 @@ namespace Bird_Assassin
         public cState_Chicken_Boss_GroundBump(cBird Bird)
         {
            mStateId = cState.STATE_Chicken_Boss_GroundBump;
-            d = Bird;
+            mBird = Bird;
         }
         #endregion
         #region "State Methods"
@@ -28,7 +28,7 @@ namespace Bird_Assassin
             base.OnEnter();
             mDelay = 10;
             // Shockwaves start under the boss.
-            mXPos  = d.Position.X ;
+            mXPos  = mBird.Position.X ;
             // Rumble runs only when the mouse is idle, i.e. when a controller is in use.
             if(cMouse.Sleeping)
             { cGameEngine.InputManager.StartVibration(Global.ActivePlayer.ActiveController,new TimeSpan (0,0,0,0,100),1,1); }
@@ -74,7 +74,7 @@ namespace Bird_Assassin
         public override void Draw2D()
         {
             base.Draw2D();
-            cGameEngine.SpriteBatch.Draw(d.BirdGraphic, d.Position - d.CenterOffset, Color.White);
+            cGameEngine.SpriteBatch.Draw(mBird.BirdGraphic, mBird.Position - mBird.CenterOffset, Color.White);
             cGroundBump.Draw();
         }
         #endregion

@@ -15,10 +15,10 @@ namespace Bird_Assassin
         public cState_Chicken_Boss_Idle(cBird Bird) : base()
         {
             mStateId = 12;
-            attachedBird = Bird;
+            mBird = Bird;
 
             // CB is null if the bird is not a chicken boss, and OnExit would then fail.
-            CB = attachedBird as cBird_Chicken_Boss;
+            CB = mBird as cBird_Chicken_Boss;
         }
 
         public override void OnEnter()
@@ -68,7 +68,7 @@ namespace Bird_Assassin
         {
             base.Draw2D();
 
-            cGameEngine.SpriteBatch.Draw(attachedBird.BirdGraphic, attachedBird.Position - attachedBird.CenterOffset, Color.White);
+            cGameEngine.SpriteBatch.Draw(mBird.BirdGraphic, mBird.Position - mBird.CenterOffset, Color.White);
         }
     }
 }

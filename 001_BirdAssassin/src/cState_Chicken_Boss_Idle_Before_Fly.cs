@@ -14,7 +14,7 @@ namespace Bird_Assassin
             : base()
         {
             mStateId = 13;
-            d = Bird;
+            mBird = Bird;
         }
 
         //OnEnter
@@ -64,7 +64,7 @@ namespace Bird_Assassin
         {
             base.Draw2D();
 
-            cGameEngine.SpriteBatch.Draw(d.BirdGraphic, d.Position - d.CenterOffset, Microsoft.Xna.Framework.Color.White);
+            cGameEngine.SpriteBatch.Draw(mBird.BirdGraphic, mBird.Position - mBird.CenterOffset, Microsoft.Xna.Framework.Color.White);
         }
     }
 }

@@ -27,7 +27,7 @@ namespace Bird_Assassin
             mTextures[6] = cGameEngine.Content.Load<Texture2D>("Birds/Chicken/Boss/ChickenBoss_Attack_07");
 
             mStateId = 17;
-            attachedBird = Bird;
+            mBird = Bird;
         }
 
         public override void OnEnter()
@@ -67,21 +67,21 @@ namespace Bird_Assassin
             {
                 // On frames 3 and 6 the hit box is raised for the wind-up. On frames 4 and 5 it is
                 // lowered to reach the ground.
-                attachedBird.HitBox.X = attachedBird.Position.X - 264;
-                attachedBird.HitBox.Y = attachedBird.Position.Y - 125;
-                attachedBird.HitBox.Width = 133;
-                attachedBird.HitBox.Height = 167;
+                mBird.HitBox.X = mBird.Position.X - 264;
+                mBird.HitBox.Y = mBird.Position.Y - 125;
+                mBird.HitBox.Width = 133;
+                mBird.HitBox.Height = 167;
             }
             else if (mFrame == 4)
             {
-                attachedBird.HitBox.X = attachedBird.Position.X - 303;
-                attachedBird.HitBox.Y = attachedBird.Position.Y - 1;
-                attachedBird.HitBox.Width = 133;
-                attachedBird.HitBox.Height = 194;
+                mBird.HitBox.X = mBird.Position.X - 303;
+                mBird.HitBox.Y = mBird.Position.Y - 1;
+                mBird.HitBox.Width = 133;
+                mBird.HitBox.Height = 194;
 
                 // The first bump lands 275 left of the boss. Frames 5 and 6 move it a further 100
                 // left each time, giving -275, -375 and -475.
-                mXPos = attachedBird.Position.X - 275;
+                mXPos = mBird.Position.X - 275;
                 // mDelay equals 6 only on the update where the frame just advanced, so each bump
                 // starts once per frame.
                 if (mDelay == 6)
@@ -91,10 +91,10 @@ namespace Bird_Assassin
             }
             else if (mFrame == 5)
             {
-                attachedBird.HitBox.X = attachedBird.Position.X - 303;
-                attachedBird.HitBox.Y = attachedBird.Position.Y - 1;
-                attachedBird.HitBox.Width = 133;
-                attachedBird.HitBox.Height = 194;
+                mBird.HitBox.X = mBird.Position.X - 303;
+                mBird.HitBox.Y = mBird.Position.Y - 1;
+                mBird.HitBox.Width = 133;
+                mBird.HitBox.Height = 194;
 
                 mXPos -= 100;
 
@@ -105,10 +105,10 @@ namespace Bird_Assassin
             }
             else if (mFrame == 6)
             {
-                attachedBird.HitBox.X = attachedBird.Position.X - 264;
-                attachedBird.HitBox.Y = attachedBird.Position.Y - 125;
-                attachedBird.HitBox.Width = 133;
-                attachedBird.HitBox.Height = 167;
+                mBird.HitBox.X = mBird.Position.X - 264;
+                mBird.HitBox.Y = mBird.Position.Y - 125;
+                mBird.HitBox.Width = 133;
+                mBird.HitBox.Height = 167;
 
                 mXPos -= 100;
 
@@ -128,7 +128,7 @@ namespace Bird_Assassin
         {
             base.Draw2D();
 
-            cGameEngine.SpriteBatch.Draw(mTextures[mFrame], attachedBird.Position - attachedBird.CenterOffset, Color.White);
+            cGameEngine.SpriteBatch.Draw(mTextures[mFrame], mBird.Position - mBird.CenterOffset, Color.White);
             cGroundBump.Draw();
         }
     }

@@ -24,9 +24,9 @@ namespace Bird_Assassin
         {
             mStateId = (int)cBird.BIRD_CHICKEN_BOSS_STATES.Bird_Chicken_Boss_Walking_Left_Enter;
 
-            d = Bird;
+            mBird = Bird;
 
-            CB = d as cBird_Chicken_Boss;
+            CB = mBird as cBird_Chicken_Boss;
         }
 
         public override void OnEnter()
@@ -47,7 +47,7 @@ namespace Bird_Assassin
             // ground.
             if (mBounceDirection != 0f)
             {
-                d.Position.X -= d.Speed;
+                mBird.Position.X -= mBird.Speed;
             }
 
             if (mPreviousBounceDirection != 0f)
@@ -61,7 +61,7 @@ namespace Bird_Assassin
             }
             mPreviousBounceDirection = mBounceDirection;
 
-            d.Position.Y += mBounceDirection;
+            mBird.Position.Y += mBounceDirection;
 
             if (mTimeInState.TotalMilliseconds <= 0)
             {
@@ -77,7 +77,7 @@ namespace Bird_Assassin
         {
             base.Draw2D();
 
-            cGameEngine.SpriteBatch.Draw(d.BirdGraphic, d.Position - d.CenterOffset, Color.White);
+            cGameEngine.SpriteBatch.Draw(mBird.BirdGraphic, mBird.Position - mBird.CenterOffset, Color.White);
         }
     }
 }

@@ -17,7 +17,7 @@ namespace Bird_Assassin
             : base()
         {
             mStateId = 16;
-            this.d = Bird;
+            this.mBird = Bird;
         }
         public override void OnEnter()
         {
@@ -32,9 +32,9 @@ namespace Bird_Assassin
             this.BounceBoss();
             if (mBounceDirection != 0)
             {
-                d.Position.X += d.Speed;
+                mBird.Position.X += mBird.Speed;
             }
-            d.Position.Y += mBounceDirection;
+            mBird.Position.Y += mBounceDirection;
             // The hop sound plays once, on the frame a hop lands.
             if (mPreviousBounceDirection != 0 && mBounceDirection == 0)
             {
@@ -60,7 +60,7 @@ namespace Bird_Assassin
         public override void Draw2D()
         {
             base.Draw2D();
-                cGameEngine.SpriteBatch.Draw(d.BirdGraphic, d.Position - d.CenterOffset, Color.White);
+                cGameEngine.SpriteBatch.Draw(mBird.BirdGraphic, mBird.Position - mBird.CenterOffset, Color.White);
                 cGroundBump.Draw();
         }
     }

@@ -19,7 +19,7 @@ namespace Bird_Assassin
             : base()
         {
             mStateId = 32;
-            this.d = Bird;
+            this.mBird = Bird;
 
             mAnimationSpawn.AddFrame(cGameEngine.Content.Load<Texture2D>("Birds/Chicken/Chicken"));
             mAnimationSpawn.FrameDelay = 25;
@@ -34,8 +34,8 @@ namespace Bird_Assassin
         private void SpawnAnimationDone()
         {
             // 618 is the ground line used for chickens, set again in OnEnter.
-            d.Position.Y = 618;
-            mAnimation.Start(d.Position, Vector2.Zero, false);
+            mBird.Position.Y = 618;
+            mAnimation.Start(mBird.Position, Vector2.Zero, false);
             // The delay is 19 × 64 = 1216 ms.
             cGameEngine.AudioManager.PlayDelayed("fx_Bird_Chicken_normal", 19 * 64);
         }
@@ -48,15 +48,15 @@ namespace Bird_Assassin
             base.OnEnter();
             mAnimationSpawn.StopAll();
             mAnimation.StopAll();
-            d.DamageAmount = Global.Birds[(int)Global.Options.Difficulty].BirdChicken.Damage;
-            d.Speed = Global.Birds[(int)Global.Options.Difficulty].BirdChicken.Speed;
+            mBird.DamageAmount = Global.Birds[(int)Global.Options.Difficulty].BirdChicken.Damage;
+            mBird.Speed = Global.Birds[(int)Global.Options.Difficulty].BirdChicken.Speed;
 
-            d.Position.Y = 618;
+            mBird.Position.Y = 618;
             // X falls between 1280 and 2560, so the chicken starts past the right edge of a
             // 1280-wide screen.
-            d.Position.X = 1280 + cGameEngine.RandomNum(0, 1280);
+            mBird.Position.X = 1280 + cGameEngine.RandomNum(0, 1280);
 
-            d.Hitpoints = Global.Birds[(int)Global.Options.Difficulty].BirdChicken.Hitpoints;
+            mBird.Hitpoints = Global.Birds[(int)Global.Options.Difficulty].BirdChicken.Hitpoints;
         }
         public override void Update()
         {

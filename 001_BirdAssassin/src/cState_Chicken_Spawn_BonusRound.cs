@@ -17,7 +17,7 @@ namespace Bird_Assassin
         public cState_Chicken_Spawn_BonusRound(cBird Bird)
         {
             mStateId = (int)Constants.BIRD.BONUS_CHICKEN_FLY.STATE_CHICKEN_SPAWN;
-            this.Bird = Bird;
+            mBird = Bird;
 
             // The spawn frame moves by SpawnVelocity each tick, so with a 25-tick delay it rises
             // about 50 pixels before SpawnAnimationDone runs.
@@ -36,8 +36,8 @@ namespace Bird_Assassin
         {
             // The idle sheet is placed 14 pixels up and left of where the spawn frame ended, so
             // that the two sprites line up.
-            Bird.Position = Def.Position - new Vector2(14, 14);
-            mAnimation.Start(Bird.Position, Vector2.Zero, false);
+            mBird.Position = Def.Position - new Vector2(14, 14);
+            mAnimation.Start(mBird.Position, Vector2.Zero, false);
         }
 
         private void IdleAnimationDone()
@@ -53,10 +53,10 @@ namespace Bird_Assassin
             mAnimationSpawn.StopAll();
             mAnimation.StopAll();
             // The chicken always spawns at Y 668 and at a random X in 0 to 1280.
-            Bird.Position.Y = 668;
-            Bird.Position.X = cGameEngine.RandomNum(0, 1280);
-            Bird.Hitpoints = Global.Birds[(int)Global.Options.Difficulty].BirdChicken.Hitpoints;
-            mAnimationSpawn.Start(Bird.Position, SpawnVelocity, false);
+            mBird.Position.Y = 668;
+            mBird.Position.X = cGameEngine.RandomNum(0, 1280);
+            mBird.Hitpoints = Global.Birds[(int)Global.Options.Difficulty].BirdChicken.Hitpoints;
+            mAnimationSpawn.Start(mBird.Position, SpawnVelocity, false);
         }
 
         public override void Update()

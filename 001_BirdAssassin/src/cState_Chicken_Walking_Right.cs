@@ -19,7 +19,7 @@ namespace Bird_Assassin
             : base()
         {
             mStateId = 11;
-            this.d = Bird;
+            this.mBird = Bird;
         }
         public override void Update()
         {
@@ -27,16 +27,16 @@ namespace Bird_Assassin
             this.Bounce();
             if (mBounceDirection != 0)
             {
-                d.Position.X += d.Speed;
+                mBird.Position.X += mBird.Speed;
             }
-            d.Position.Y += mBounceDirection;
+            mBird.Position.Y += mBounceDirection;
             // Within damage range the bounce is zeroed, which also lets the timed switch below run
             // in the same update.
-            if (Vector2.Distance(d.Position, Global.ActivePlayer.PositionCenter) < d.AttackRangeToCauseDamage)
+            if (Vector2.Distance(mBird.Position, Global.ActivePlayer.PositionCenter) < mBird.AttackRangeToCauseDamage)
             {
                 this.mBounceDirection = 0;
                 // Attacks toward whichever side of the bird the player is on.
-                if (Global.ActivePlayer.PositionCenterX >= d.Position.X)
+                if (Global.ActivePlayer.PositionCenterX >= mBird.Position.X)
                 {
                     mParentStateMachine.SetStateById((int)BIRD_STATES.BIRD_ATTACK_RIGHT);   
                 }
@@ -66,7 +66,7 @@ namespace Bird_Assassin
         public override void Draw2D()
         {
             base.Draw2D();
-            cGameEngine.SpriteBatch.Draw(d.BirdGraphic, d.Position - d.CenterOffset - PowerOf2Offset, null, Color.White, 0, Vector2.Zero, 1, SpriteEffects.FlipHorizontally, 0);
+            cGameEngine.SpriteBatch.Draw(mBird.BirdGraphic, mBird.Position - mBird.CenterOffset - PowerOf2Offset, null, Color.White, 0, Vector2.Zero, 1, SpriteEffects.FlipHorizontally, 0);
         }
     }
 }

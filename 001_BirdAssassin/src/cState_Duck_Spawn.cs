@@ -15,7 +15,7 @@ namespace Bird_Assassin
         public cState_Duck_Spawn(cBird Bird)
         {
             mStateId = cState.STATE_Duck_Spawn;
-            d = Bird; 
+            mBird = Bird; 
         }
         #endregion
         #region "State Methods"
@@ -24,12 +24,12 @@ namespace Bird_Assassin
             base.OnEnter();
             // Base speed for the difficulty plus 0.1 to 1.0 of jitter. Dividing by 10f keeps the
             // fraction.
-            d.Speed  = Global.Birds[(int)Global.Options.Difficulty].BirdDuck.Speed + cGameEngine.RandomNum(1,10)/10f;
-            d.Position.Y  = cGameEngine.RandomNum(50, 400);
+            mBird.Speed  = Global.Birds[(int)Global.Options.Difficulty].BirdDuck.Speed + cGameEngine.RandomNum(1,10)/10f;
+            mBird.Position.Y  = cGameEngine.RandomNum(50, 400);
             // X from 1380 upward starts the duck past the right edge, so it enters flying in.
-            d.Position.X = 1380 + cGameEngine.RandomNum(0, 1180);
-            d.DamageAmount  = Global.Birds[(int)Global.Options.Difficulty].BirdDuck .Damage; 
-            d.Hitpoints  = Global.Birds[(int)Global.Options.Difficulty].BirdDuck  .Hitpoints ;
+            mBird.Position.X = 1380 + cGameEngine.RandomNum(0, 1180);
+            mBird.DamageAmount  = Global.Birds[(int)Global.Options.Difficulty].BirdDuck .Damage; 
+            mBird.Hitpoints  = Global.Birds[(int)Global.Options.Difficulty].BirdDuck  .Hitpoints ;
         }
         #endregion
         #region "Update / Draw"
@@ -38,14 +38,14 @@ namespace Bird_Assassin
             base.Update();
             // Runs on the first update, so the spawn state lasts one update. Ducks placed past
             // 1200 fly left.
-            if (d.Position.X > 1200)
+            if (mBird.Position.X > 1200)
             {
-                d.SM.SetStateById(cBird.STATE_BIRD_FLYING_LEFT);
+                mBird.SM.SetStateById(cBird.STATE_BIRD_FLYING_LEFT);
             }
             else
             {
 
-                d.SM.SetStateById(cBird.STATE_BIRD_FLYING_RIGHT);
+                mBird.SM.SetStateById(cBird.STATE_BIRD_FLYING_RIGHT);
             }
         }
         public override void Draw2D()

@@ -8,7 +8,7 @@ namespace Bird_Assassin
         public cState_Goose_Spawn(cBird Bird)
         {
             mStateId = (int)cGameDefines.STATES.Bird_Goose_Spawn;
-            d = Bird;
+            mBird = Bird;
         }
 
         /// <summary>
@@ -18,25 +18,25 @@ namespace Bird_Assassin
         public override void OnEnter()
         {
             base.OnEnter();
-            d.Position.Y = cGameEngine.RandomNum(50, 400);
-            d.Position.X = 1380 + cGameEngine.RandomNum(0, 1180);
-            d.DamageAmount = Global.Birds[(int)Global.Options.Difficulty].BirdGoose.Damage;
-            d.Hitpoints = Global.Birds[(int)Global.Options.Difficulty].BirdGoose.Hitpoints;
+            mBird.Position.Y = cGameEngine.RandomNum(50, 400);
+            mBird.Position.X = 1380 + cGameEngine.RandomNum(0, 1180);
+            mBird.DamageAmount = Global.Birds[(int)Global.Options.Difficulty].BirdGoose.Damage;
+            mBird.Hitpoints = Global.Birds[(int)Global.Options.Difficulty].BirdGoose.Hitpoints;
             // Adds 0.1 to 1.0 to the difficulty speed so geese in a wave do not move in lockstep.
-            d.Speed = Global.Birds[(int)Global.Options.Difficulty].BirdGoose.Speed + (cGameEngine.RandomNum(1, 10) / 10f);
+            mBird.Speed = Global.Birds[(int)Global.Options.Difficulty].BirdGoose.Speed + (cGameEngine.RandomNum(1, 10) / 10f);
         }
 
         public override void Update()
         {
             base.Update();
             // The spawn state lasts one frame; a bird left of x 1200 would charge right instead.
-            if (d.Position.X > 1200)
+            if (mBird.Position.X > 1200)
             {
-                d.SM.SetStateById((int)cGameDefines.STATES.Bird_Goose_Charge_Left);
+                mBird.SM.SetStateById((int)cGameDefines.STATES.Bird_Goose_Charge_Left);
             }
             else
             {
-                d.SM.SetStateById((int)cGameDefines.STATES.Bird_Goose_Charge_Right);
+                mBird.SM.SetStateById((int)cGameDefines.STATES.Bird_Goose_Charge_Right);
             }
         }
 

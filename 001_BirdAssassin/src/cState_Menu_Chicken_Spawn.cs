@@ -17,7 +17,7 @@ namespace Bird_Assassin
         {
             // 32 is this state's id in the menu chicken's state machine.
             mStateId = 32;
-            d = Bird;
+            mBird = Bird;
 
             mAnimationSpawn.AddFrame(cGameEngine.Content.Load<Microsoft.Xna.Framework.Graphics.Texture2D>("Birds/Chicken/Chicken"));
             mAnimationSpawn.FrameDelay = 25;
@@ -36,8 +36,8 @@ namespace Bird_Assassin
         /// </summary>
         private void SpawnAnimationDoneDetailed(cAnimation2D.ANIMATION_DEF Def)
         {
-            d.Position = Def.Position - new Vector2(14, 14);
-            mAnimation.Start(d.Position, Vector2.Zero, false);
+            mBird.Position = Def.Position - new Vector2(14, 14);
+            mAnimation.Start(mBird.Position, Vector2.Zero, false);
         }
 
         private void IdleAnimationDoneDetailed(cAnimation2D.ANIMATION_DEF Def)
@@ -54,11 +54,11 @@ namespace Bird_Assassin
             mAnimationSpawn.StopAll();
             mAnimation.StopAll();
             // Fixed menu spawn point. Hitpoints come from the current difficulty.
-            d.Position.Y = 668;
-            d.Position.X = 640;
-            d.Hitpoints = Global.Birds[(int)Global.Options.Difficulty].BirdChicken.Hitpoints;
+            mBird.Position.Y = 668;
+            mBird.Position.X = 640;
+            mBird.Hitpoints = Global.Birds[(int)Global.Options.Difficulty].BirdChicken.Hitpoints;
 
-            mAnimationSpawn.Start(d.Position + new Vector2(14, 14), SpawnVelocity, false);
+            mAnimationSpawn.Start(mBird.Position + new Vector2(14, 14), SpawnVelocity, false);
         }
 
         public override void Update()

@@ -18,7 +18,7 @@ namespace Bird_Assassin
 			cState_Menu_Chicken_Stand_Right(cBird Bird)
 		{
 			mStateId = 25;
-			d = Bird;
+			mBird = Bird;
 		}
 
 		public override void
@@ -30,7 +30,7 @@ namespace Bird_Assassin
 		public override void Draw2D()
 		{
 			base.Draw2D();
-			cGameEngine.SpriteBatch.Draw(d.BirdGraphic, d.Position - d.CenterOffset - (PowerOf2Offset), null, Color.White, 0, Vector2.Zero, 1.0f, Microsoft.Xna.Framework.Graphics.SpriteEffects.FlipHorizontally, 0);
+			cGameEngine.SpriteBatch.Draw(mBird.BirdGraphic, mBird.Position - mBird.CenterOffset - (PowerOf2Offset), null, Color.White, 0, Vector2.Zero, 1.0f, Microsoft.Xna.Framework.Graphics.SpriteEffects.FlipHorizontally, 0);
 		}
 
 	}

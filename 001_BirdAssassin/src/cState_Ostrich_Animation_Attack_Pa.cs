@@ -23,7 +23,7 @@ namespace Bird_Assassin
 
             mStateId = 3;
 
-            d = Bird;
+            mBird = Bird;
         }
 
         public override void OnEnter()
@@ -51,7 +51,7 @@ namespace Bird_Assassin
         {
             base.Draw2D();
 
-            cGameEngine.SpriteBatch.Draw(mAttack, d.Position - d.CenterOffset, Color.White);
+            cGameEngine.SpriteBatch.Draw(mAttack, mBird.Position - mBird.CenterOffset, Color.White);
         }
     }
 }

@@ -32,7 +32,7 @@ namespace Bird_Assassin
             //X-Position = Width / Frame
 
             mStateId = 30;
-            d = Bird;
+            mBird = Bird;
         }
 
         public override void OnEnter()
@@ -46,7 +46,7 @@ namespace Bird_Assassin
         {
             base.Update();
 
-            d.Position.X += d.Speed * 3; //NO TIMESPAN FOR THIS SO WILL APPEAR AS FAST OR SLOW AS GAME INTERPRIT TIME
+            mBird.Position.X += mBird.Speed * 3; //NO TIMESPAN FOR THIS SO WILL APPEAR AS FAST OR SLOW AS GAME INTERPRIT TIME
 
             // Frames run backwards, 0.3 per update, wrapping to the last frame (5) once below 0.
             // Together with the horizontal flip, this plays the sheet for a rightward charge.
@@ -55,7 +55,7 @@ namespace Bird_Assassin
                 mFrameIndex = mWalkingFrames.Count() - 1;
             // Adds a vertical bounce offset to Y on every update while the ostrich charges.
             BounceOstrich();
-            d.Position.Y += mBounceDirectionOstrich;
+            mBird.Position.Y += mBounceDirectionOstrich;
 
 
             if (mTimeInState.TotalMilliseconds <= 0)//WHEN WALKING TIMER EXPIRES THIS OSTRICH IS DONE WALKING, SO CHANGE STATE TO PLAYING RANDOM ANIMATION
@@ -92,7 +92,7 @@ namespace Bird_Assassin
             // The sheet is drawn flipped horizontally with scale 1 and origin zero, so each frame
             // is placed by its top-left corner at Position minus CenterOffset.
             cGameEngine.SpriteBatch.Draw(mWalking,
-                d.Position - d.CenterOffset,
+                mBird.Position - mBird.CenterOffset,
                 mWalkingFrames[(int)mFrameIndex],
                 Color.White,
                 0,

@@ -14,7 +14,7 @@ namespace Bird_Assassin
         {
             // The damage check, the eating sound and the 20-tick pause all happen once, on entry.
             mStateId = (int)Constants.BIRD.OSTRICH_FLY_LEFT.STATE_ATTACK;
-            this.Bird = Bird;
+            mBird = Bird;
 
             mAttack = cGameEngine.Content.Load<Texture2D>("Birds/Ostrich/Ostrich_Attack");
         }
@@ -23,9 +23,9 @@ namespace Bird_Assassin
         {
             base.OnEnter();
 
-            if (Vector2.Distance(Global.ActivePlayer.PositionCenter, Bird.Position) < Bird.AttackRangeToCauseDamage)
+            if (Vector2.Distance(Global.ActivePlayer.PositionCenter, mBird.Position) < mBird.AttackRangeToCauseDamage)
             {
-                Global.ActivePlayer.Damage(Bird, Bird.DamageAmount);
+                Global.ActivePlayer.Damage(mBird, mBird.DamageAmount);
             }
 
             cGameEngine.AudioManager.PlayQuick("fx_EatingSound");
@@ -79,7 +79,7 @@ namespace Bird_Assassin
         {
             base.Draw2D();
             // The attack frame is drawn 50 pixels up and left of the usual sprite origin.
-            cGameEngine.SpriteBatch.Draw(mAttack, Bird.Position - Bird.CenterOffset - SpecialSize, Color.White);
+            cGameEngine.SpriteBatch.Draw(mAttack, mBird.Position - mBird.CenterOffset - SpecialSize, Color.White);
         }
     }
 }

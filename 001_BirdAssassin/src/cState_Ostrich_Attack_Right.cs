@@ -17,7 +17,7 @@ namespace Bird_Assassin
         public cState_Ostrich_Attack_Right(cBird Bird)
         {
             mStateId = 4;
-            d = Bird;
+            mBird = Bird;
             mAttack = cGameEngine.Content.Load<Texture2D>("Birds/Ostrich/Ostrich_Attack");
         }
         #endregion
@@ -27,9 +27,9 @@ namespace Bird_Assassin
             base.OnEnter();
             // Range is measured only at entry. A player who moves closer during the delay is not
             // hit.
-            if (Vector2.Distance(Global.ActivePlayer.PositionCenter, d.Position) < d.AttackRangeToCauseDamage)
+            if (Vector2.Distance(Global.ActivePlayer.PositionCenter, mBird.Position) < mBird.AttackRangeToCauseDamage)
             {
-                Global.ActivePlayer.Damage (d, d.DamageAmount);
+                Global.ActivePlayer.Damage (mBird, mBird.DamageAmount);
             }
              
             cGameEngine.AudioManager.PlayQuick("fx_EatingSound");
@@ -66,7 +66,7 @@ namespace Bird_Assassin
         {
             base.Draw2D();
             // Flipped horizontally to face right, and shifted 50 px up and left by SpecialSize.
-            cGameEngine.SpriteBatch.Draw(mAttack, d.Position - d.CenterOffset - SpecialSize,null, Color.White, 0, Vector2.Zero , 1, SpriteEffects.FlipHorizontally, 0);
+            cGameEngine.SpriteBatch.Draw(mAttack, mBird.Position - mBird.CenterOffset - SpecialSize,null, Color.White, 0, Vector2.Zero , 1, SpriteEffects.FlipHorizontally, 0);
         }
     }
 }

@@ -23,7 +23,7 @@ namespace Bird_Assassin
             mWalking = cGameEngine.Content.Load<Texture2D>("Birds/Ostrich/Boss/Boss_Walk");
             mAni.AddAnimationSpriteSheet(mWalking, 6, 390, 390, true);
             mStateId = 48;
-            d = Bird;
+            mBird = Bird;
         }
 
         public override void OnEnter()
@@ -35,20 +35,20 @@ namespace Bird_Assassin
 
             // Combat stats and hitpoints are reloaded for the current difficulty every time this
             // state is entered, so re-entering resets them.
-            d.AttackRangeToCauseDamage = Global.Birds[(int)Global.Options.Difficulty].BirdOstrichBoss.AttackRangeToCauseDamage;
-            d.AttackRangeToStartAttack = Global.Birds[(int)Global.Options.Difficulty].BirdOstrichBoss.AttackRangeToStartAttack;
-            d.Speed = Global.Birds[(int)Global.Options.Difficulty].BirdOstrichBoss.Speed;
-            d.Position.Y = 569;
-            d.Position.X = 1380; //START OFF THE RIGHT SIDE OF THE SCREEN
-            d.DamageAmount = Global.Birds[(int)Global.Options.Difficulty].BirdOstrichBoss.Damage;
-            d.Hitpoints = Global.Birds[(int)Global.Options.Difficulty].BirdOstrichBoss.Hitpoints;
+            mBird.AttackRangeToCauseDamage = Global.Birds[(int)Global.Options.Difficulty].BirdOstrichBoss.AttackRangeToCauseDamage;
+            mBird.AttackRangeToStartAttack = Global.Birds[(int)Global.Options.Difficulty].BirdOstrichBoss.AttackRangeToStartAttack;
+            mBird.Speed = Global.Birds[(int)Global.Options.Difficulty].BirdOstrichBoss.Speed;
+            mBird.Position.Y = 569;
+            mBird.Position.X = 1380; //START OFF THE RIGHT SIDE OF THE SCREEN
+            mBird.DamageAmount = Global.Birds[(int)Global.Options.Difficulty].BirdOstrichBoss.Damage;
+            mBird.Hitpoints = Global.Birds[(int)Global.Options.Difficulty].BirdOstrichBoss.Hitpoints;
         }
 
         public override void Update()
         {
             base.Update();
 
-            d.Position.X -= d.Speed; //NO TIMESPAN FOR THIS SO WILL APPEAR AS FAST OR SLOW AS GAME INTERPRIT TIME
+            mBird.Position.X -= mBird.Speed; //NO TIMESPAN FOR THIS SO WILL APPEAR AS FAST OR SLOW AS GAME INTERPRIT TIME
 
             
             // 0.1 per update over 6 frames gives one full walk cycle every 60 updates.
@@ -67,7 +67,7 @@ namespace Bird_Assassin
             base.Draw2D();
 
             cGameEngine.SpriteBatch.Draw(mWalking,
-                d.Position - d.CenterOffset,
+                mBird.Position - mBird.CenterOffset,
                 mAni.GetFrameRectangle((int)mFrameIndex),
                 Color.White); 
         }

@@ -17,7 +17,7 @@ namespace Bird_Assassin
 			cState_Ostrich_Boss_Dying_Left(cBird Bird)
 		{
 			mStateId = 35;
-			d = Bird;
+			mBird = Bird;
 			mAnimation.AddAnimationSpriteSheet(cGameEngine.Content.Load<Texture2D>("Birds/Ostrich/Boss/Boss_Death"), 5, 390, 390, false);
 			mAnimation.AnimationDoneProcedure = AnimationDone;
 			mAnimation.FrameDelay = 5;
@@ -36,7 +36,7 @@ namespace Bird_Assassin
 			OnEnter()
 		{
 			base.OnEnter();
-			mAnimation.Start(d.Position, Vector2.Zero, false, ref Def);
+			mAnimation.Start(mBird.Position, Vector2.Zero, false, ref Def);
 		}
 
 
@@ -59,7 +59,7 @@ namespace Bird_Assassin
 
 			if (Def != null)
 			{
-				Def.Position = d.Position;
+				Def.Position = mBird.Position;
 			}
 
 			mAnimation.Update();

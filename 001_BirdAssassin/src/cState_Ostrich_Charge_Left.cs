@@ -24,7 +24,7 @@ namespace Bird_Assassin
             mWalking = cGameEngine.Content.Load<Texture2D>("Birds/Ostrich/Ostrich_Charge");
             Ani.AddAnimationSpriteSheet(mWalking, 6, 200, 200, true);
             mStateId = 27;
-            this.d = Bird;
+            this.mBird = Bird;
         }
         public override void OnEnter()
         {
@@ -36,7 +36,7 @@ namespace Bird_Assassin
         {
             base.Update();
 
-            d.Position.X -= d.Speed * 3;
+            mBird.Position.X -= mBird.Speed * 3;
             // Advances 0.3 frames per update, so the six-frame sheet loops every 20 updates.
             mFrameIndex += 6 * 0.05F;
             if (mFrameIndex >= 6)
@@ -44,10 +44,10 @@ namespace Bird_Assassin
                 mFrameIndex = 0;
             }
             BounceOstrich();
-            d.Position.Y += mBounceDirectionOstrich;
+            mBird.Position.Y += mBounceDirectionOstrich;
             // Only switches on a landed hop (bounce direction zero), so the bird never leaves this
             // state mid-air.
-            if (mBounceDirection == 0 && Vector2.Distance(Global.ActivePlayer.PositionCenter, d.Position) < d.AttackRangeToStartAttack)
+            if (mBounceDirection == 0 && Vector2.Distance(Global.ActivePlayer.PositionCenter, mBird.Position) < mBird.AttackRangeToStartAttack)
             {
                 mParentStateMachine.SetStateById(1);
             }
@@ -78,7 +78,7 @@ namespace Bird_Assassin
         {
             base.Draw2D();
             // The frame index is truncated, so frames 0 to 5 each show for several updates.
-            cGameEngine.SpriteBatch.Draw(mWalking, d.Position - d.CenterOffset, new Rectangle?(Ani.GetFrameRectangle((int)(mFrameIndex))), Color.White);
+            cGameEngine.SpriteBatch.Draw(mWalking, mBird.Position - mBird.CenterOffset, new Rectangle?(Ani.GetFrameRectangle((int)(mFrameIndex))), Color.White);
         }
     }
 }

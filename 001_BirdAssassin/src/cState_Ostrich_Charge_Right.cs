@@ -22,7 +22,7 @@ namespace Bird_Assassin
         {
             mWalking = cGameEngine.Content.Load<Texture2D>("Birds/Ostrich/Ostrich_Charge");
             Ani.AddAnimationSpriteSheet(mWalking, 6, 200, 200, true);
-            mStateId = (int)Bird_States.Ostrich_Charge_Right; d = Bird;
+            mStateId = (int)Bird_States.Ostrich_Charge_Right; mBird = Bird;
         }
 
         public override void OnEnter()
@@ -35,7 +35,7 @@ namespace Bird_Assassin
         public override void Update()
         {
             base.Update();
-            d.Position.X += d.Speed * 3;
+            mBird.Position.X += mBird.Speed * 3;
             // The frame index counts down and wraps to the last frame, so the sheet plays
             // backwards while the sprite is flipped.
             mFrameIndex -= mFrameSpeed * 3;
@@ -47,9 +47,9 @@ namespace Bird_Assassin
             // Bouncing shifts Y each update; transitions wait until the bounce is level
             // (mBounceDirection == 0) so the ostrich leaves the state on the ground.
             BounceOstrich();
-            d.Position.Y += mBounceDirectionOstrich;
+            mBird.Position.Y += mBounceDirectionOstrich;
 
-            if (mBounceDirection == 0 && Vector2.Distance(Global.ActivePlayer.PositionCenter, d.Position) < d.AttackRangeToStartAttack)
+            if (mBounceDirection == 0 && Vector2.Distance(Global.ActivePlayer.PositionCenter, mBird.Position) < mBird.AttackRangeToStartAttack)
             {
                 mParentStateMachine.SetStateById((int)Bird_States.Ostrich_Attack_Beak_Right);
             }
@@ -77,7 +77,7 @@ namespace Bird_Assassin
         {
             base.Draw2D();
             // The sprite is flipped horizontally to face right.
-            cGameEngine.SpriteBatch.Draw(mWalking, d.Position - (d.CenterOffset), Ani.GetFrameRectangle((int)mFrameIndex), Color.White,
+            cGameEngine.SpriteBatch.Draw(mWalking, mBird.Position - (mBird.CenterOffset), Ani.GetFrameRectangle((int)mFrameIndex), Color.White,
             0, Vector2.Zero, 1, SpriteEffects.FlipHorizontally, 0);
         }
     }

@@ -17,7 +17,7 @@ namespace Bird_Assassin
         public cState_Ostrich_Dying_Left(cBird Bird)
         {
             mStateId = (int)Bird_States.Ostrich_Dying_Left;
-            d = Bird;
+            mBird = Bird;
 
             mAnimation.AddAnimationSpriteSheet(cGameEngine.Content.Load<Texture2D>("Birds/Ostrich/Ostrich_Dying"), 4, 200, 200, false);
             mAnimation.AnimationDoneProcedure = AnimationDone;
@@ -36,7 +36,7 @@ namespace Bird_Assassin
         {
             base.OnEnter();
             // Def receives the running animation so Update can move it with the bird.
-            mAnimation.Start(d.Position, Vector2.Zero, false ,ref Def);
+            mAnimation.Start(mBird.Position, Vector2.Zero, false ,ref Def);
         }
 
         public override void Update()
@@ -45,7 +45,7 @@ namespace Bird_Assassin
             // Def is null until the animation has started.
             if (Def != null)
             {
-                Def.Position = d.Position;
+                Def.Position = mBird.Position;
             }
             mAnimation.Update();
         }

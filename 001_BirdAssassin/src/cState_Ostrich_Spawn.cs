@@ -13,7 +13,7 @@ namespace Bird_Assassin
             : base()
         {
             mStateId = 32;
-            d = Bird;
+            mBird = Bird;
         }
 
         public override void OnEnter()
@@ -22,14 +22,14 @@ namespace Bird_Assassin
 
             // The ostrich stands at y 569 and starts at an x from 1380 up to 2560, which is to the
             // right of the 1200 split used in Update.
-            d.Position.Y = 569;
-            d.Position.X = 1380 + cGameEngine.RandomNum(0, 1180);
+            mBird.Position.Y = 569;
+            mBird.Position.X = 1380 + cGameEngine.RandomNum(0, 1180);
             // Difficulty is cast to an index into Global.Birds, so that table needs an entry for
             // every difficulty value.
-            d.DamageAmount = Global.Birds[(int)Global.Options.Difficulty].BirdOstrich.Damage;
-            d.Hitpoints = Global.Birds[(int)Global.Options.Difficulty].BirdOstrich.Hitpoints;
-            d.AttackRangeToStartAttack = Global.Birds[(int)Global.Options.Difficulty].BirdOstrich.AttackRangeToStartAttack;
-            d.AttackRangeToCauseDamage = Global.Birds[(int)Global.Options.Difficulty].BirdOstrich.AttackRangeToCauseDamage;
+            mBird.DamageAmount = Global.Birds[(int)Global.Options.Difficulty].BirdOstrich.Damage;
+            mBird.Hitpoints = Global.Birds[(int)Global.Options.Difficulty].BirdOstrich.Hitpoints;
+            mBird.AttackRangeToStartAttack = Global.Birds[(int)Global.Options.Difficulty].BirdOstrich.AttackRangeToStartAttack;
+            mBird.AttackRangeToCauseDamage = Global.Birds[(int)Global.Options.Difficulty].BirdOstrich.AttackRangeToCauseDamage;
         }
 
         //update
@@ -38,13 +38,13 @@ namespace Bird_Assassin
             base.Update();
 
             // Spawns to the right of x 1200 go to state 9, the rest go to state 11.
-            if (d.Position.X > 1200)
+            if (mBird.Position.X > 1200)
             {
-                d.SM.SetStateById(9);
+                mBird.SM.SetStateById(9);
             }
             else
             {
-                d.SM.SetStateById(11);
+                mBird.SM.SetStateById(11);
             }
         }
 

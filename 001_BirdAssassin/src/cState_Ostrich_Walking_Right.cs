@@ -27,7 +27,7 @@ namespace Bird_Assassin
 
 			mStateId = 11;
 
-			d = Bird;
+			mBird = Bird;
 
 		}
 
@@ -43,7 +43,7 @@ namespace Bird_Assassin
 		{
 			base.Update();
 
-			d.Position.X += d.Speed;
+			mBird.Position.X += mBird.Speed;
 
 			// The walk frames play backwards, wrapping from below zero to just under FrameCount.
 			mFrameIndex -= mFrameSpeed;
@@ -81,7 +81,7 @@ namespace Bird_Assassin
 		public override void Draw2D()
 		{
 			base.Draw2D();
-			cGameEngine.SpriteBatch.Draw(mWalking, d.Position - d.CenterOffset, Ani.GetFrameRectangle((int)mFrameIndex), Color.White, 0, Vector2.Zero, 1.0f, Microsoft.Xna.Framework.Graphics.SpriteEffects.FlipHorizontally, 0);
+			cGameEngine.SpriteBatch.Draw(mWalking, mBird.Position - mBird.CenterOffset, Ani.GetFrameRectangle((int)mFrameIndex), Color.White, 0, Vector2.Zero, 1.0f, Microsoft.Xna.Framework.Graphics.SpriteEffects.FlipHorizontally, 0);
 
 		}
 

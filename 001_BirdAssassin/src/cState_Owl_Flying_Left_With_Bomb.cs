@@ -24,7 +24,7 @@ namespace Bird_Assassin
             mAni.AddAnimationSpriteSheet(mFlying, 4, 250, 250, true);
             mStateId = 8;
 
-            attachedBird = Bird;
+            mBird = Bird;
         }
 
         public override void OnEnter()
@@ -43,11 +43,11 @@ namespace Bird_Assassin
 
             if (!Global.ActivePlayer.MP.SonicEmiter)
             {
-                attachedBird.Position.X -= attachedBird.Speed;
+                mBird.Position.X -= mBird.Speed;
             }
             else if(Global.ActivePlayer.MP.SonicEmiter)
             {
-                attachedBird.Position.X -= attachedBird.Speed * 0.8f;
+                mBird.Position.X -= mBird.Speed * 0.8f;
             }
 
             mFrameIndex += mFrameSpeed;
@@ -64,18 +64,18 @@ namespace Bird_Assassin
                 // The drop happens only on frame 2, with the owl above the player and to the
                 // right, since it flies left.
                 if ((int)mFrameIndex == 2 && 
-                    attachedBird.Position.Y < Global.ActivePlayer.PositionCenterY && 
-                    attachedBird.Position.X > Global.ActivePlayer.PositionCenterX)
+                    mBird.Position.Y < Global.ActivePlayer.PositionCenterY && 
+                    mBird.Position.X > Global.ActivePlayer.PositionCenterX)
                 {
-                    float dist = Vector2.Distance(Global.ActivePlayer.PositionCenter, attachedBird.Position);
+                    float dist = Vector2.Distance(Global.ActivePlayer.PositionCenter, mBird.Position);
 
                     // The distance must be at least the vertical gap, which is always true, and
                     // under the attack range.
-                    if (dist < attachedBird.AttackRangeToStartAttack && dist >= (Global.ActivePlayer.PositionCenterY - attachedBird.Position.Y))
+                    if (dist < mBird.AttackRangeToStartAttack && dist >= (Global.ActivePlayer.PositionCenterY - mBird.Position.Y))
                     {
                         Global.BirdManager.AllocateBomb(
-                                        attachedBird.Position + new Vector2(22, 37),
-                                        new Vector2(-attachedBird.Speed, 0));
+                                        mBird.Position + new Vector2(22, 37),
+                                        new Vector2(-mBird.Speed, 0));
 
                         mParentStateMachine.SetStateById(6);
                     }
@@ -88,7 +88,7 @@ namespace Bird_Assassin
             base.Draw2D();
 
             cGameEngine.SpriteBatch.Draw(mFlying,
-                                            attachedBird.Position - attachedBird.CenterOffset,
+                                            mBird.Position - mBird.CenterOffset,
                                             mAni.GetFrameRectangle((int)mFrameIndex),
                                             Color.White);
        }

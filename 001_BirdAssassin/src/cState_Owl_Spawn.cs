@@ -20,7 +20,7 @@ namespace Bird_Assassin
         public cState_Owl_Spawn(cBird Bird)
         {
             mStateId = (int)cStateMachine.STATES.OWL_SPAWN;
-            this.Bird = Bird;
+            mBird = Bird;
         }
 
         public override void OnEnter()
@@ -29,21 +29,21 @@ namespace Bird_Assassin
 
             // Adds a random 0.1 to 1.0 to the base speed, so owls at the same difficulty fly at
             // slightly different speeds.
-            this.Bird.Speed = (Bird_Assassin.Global.Birds[(int)Bird_Assassin.Global.Options.Difficulty].BirdOwl.Speed + cGameEngine.RandomNum(1, 10) / 10.0f);
-            this.Bird.Position.Y = cGameEngine.RandomNum(80, 120);
+            mBird.Speed = (Bird_Assassin.Global.Birds[(int)Bird_Assassin.Global.Options.Difficulty].BirdOwl.Speed + cGameEngine.RandomNum(1, 10) / 10.0f);
+            mBird.Position.Y = cGameEngine.RandomNum(80, 120);
             // Starts off-screen to the right, between 1380 and 2560, so owls enter at staggered
             // times.
-            this.Bird.Position.X = (1280 + 100) + cGameEngine.RandomNum(0, 800 + 380);
+            mBird.Position.X = (1280 + 100) + cGameEngine.RandomNum(0, 800 + 380);
 
-            this.Bird.DamageAmount = Bird_Assassin.Global.Birds[(int)Bird_Assassin.Global.Options.Difficulty].BirdOwl.Damage;
-            this.Bird.Hitpoints = Bird_Assassin.Global.Birds[(int)Bird_Assassin.Global.Options.Difficulty].BirdOwl.Hitpoints;
+            mBird.DamageAmount = Bird_Assassin.Global.Birds[(int)Bird_Assassin.Global.Options.Difficulty].BirdOwl.Damage;
+            mBird.Hitpoints = Bird_Assassin.Global.Birds[(int)Bird_Assassin.Global.Options.Difficulty].BirdOwl.Hitpoints;
         }
 
         public override void Update()
         {
             base.Update();
             // Changes state on the first update, so the spawn values are set only once per entry.
-            this.Bird.SM.SetStateById((int)cStateMachine.STATES.OWL_FLY_LEFT);
+            mBird.SM.SetStateById((int)cStateMachine.STATES.OWL_FLY_LEFT);
         }
 
         public override void Draw2D()

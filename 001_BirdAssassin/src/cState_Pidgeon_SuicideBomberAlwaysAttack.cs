@@ -8,7 +8,7 @@ namespace Bird_Assassin
         public cState_Pidgeon_SuicideBomberAlwaysAttack(cBird Bird)
         {
             mStateId = (int)Constants.BIRD.SUICIDE_PIDGEON.STATE_FLY_ALWAYS_ATTACK;
-            this.Bird = Bird;
+            mBird = Bird;
         }
 
         public override void OnEnter()
@@ -16,11 +16,11 @@ namespace Bird_Assassin
             base.OnEnter();
 
             // This always-attack variant flies at 60% of the difficulty's suicide-bomber speed.
-            Bird.Speed = Global.Birds[(int)Global.Options.Difficulty].BirdPidgeonSuicideBomber.Speed * 0.6f;
-            Bird.Position.X = GameEngine.cGameEngine.RandomNum(640, 1350);
-            Bird.Position.Y = -25.0f;
+            mBird.Speed = Global.Birds[(int)Global.Options.Difficulty].BirdPidgeonSuicideBomber.Speed * 0.6f;
+            mBird.Position.X = GameEngine.cGameEngine.RandomNum(640, 1350);
+            mBird.Position.Y = -25.0f;
             // The starting height is saved as the original altitude before any movement.
-            Bird.OriginalAltitude = Bird.Position.Y;
+            mBird.OriginalAltitude = mBird.Position.Y;
         }
 
         public override void OnExit()
@@ -28,9 +28,9 @@ namespace Bird_Assassin
             base.OnExit();
             // Leaving the state deals damage only if the bird is still within its damage range of
             // the player centre, whichever state comes next.
-            if (Vector2.Distance(Bird.Position, Global.ActivePlayer.PositionCenter) < Bird.AttackRangeToCauseDamage)
+            if (Vector2.Distance(mBird.Position, Global.ActivePlayer.PositionCenter) < mBird.AttackRangeToCauseDamage)
             {
-                Global.ActivePlayer.Damage(Bird, Bird.DamageAmount);
+                Global.ActivePlayer.Damage(mBird, mBird.DamageAmount);
             }
         }
 
@@ -39,7 +39,7 @@ namespace Bird_Assassin
             base.Update();
 
             // Check if we hit the shield.
-            if (Bird.HitBox.Intersects(Global.ActivePlayer.CollisionRect))
+            if (mBird.HitBox.Intersects(Global.ActivePlayer.CollisionRect))
             {
                 // No return follows, so the movement below still runs on this tick and may request
                 // the explode state as well.
@@ -47,20 +47,20 @@ namespace Bird_Assassin
             }
 
             // If we aren't close to the bottom of the screen, keep flying towards the bottom.
-            if (Bird.Position.Y < 657)
+            if (mBird.Position.Y < 657)
             {
                 // Move the bird towards the player, slower while the sonic emitter is active.
                 if (!Global.ActivePlayer.MP.SonicEmiter)
                 {
-                    Bird.Position.X -= Bird.Speed;
+                    mBird.Position.X -= mBird.Speed;
                     // The dive is 1.5 pixels down for each pixel left; with the sonic emitter on,
                     // both are scaled by 0.8.
-                    Bird.Position.Y += Bird.Speed*1.5f;
+                    mBird.Position.Y += mBird.Speed*1.5f;
                 }
                 else if (Global.ActivePlayer.MP.SonicEmiter)
                 {
-                    Bird.Position.X -= (Bird.Speed*.8f);
-                    Bird.Position.Y += (Bird.Speed*.8f)*1.5f;
+                    mBird.Position.X -= (mBird.Speed*.8f);
+                    mBird.Position.Y += (mBird.Speed*.8f)*1.5f;
                 }
             }
             else
@@ -74,7 +74,7 @@ namespace Bird_Assassin
         public override void Draw2D()
         {
             base.Draw2D();
-            cGameEngine.SpriteBatch.Draw(Bird.BirdAttackGraphic, Bird.Position - Bird.CenterOffset, Color.White);
+            cGameEngine.SpriteBatch.Draw(mBird.BirdAttackGraphic, mBird.Position - mBird.CenterOffset, Color.White);
         }
     }
 }

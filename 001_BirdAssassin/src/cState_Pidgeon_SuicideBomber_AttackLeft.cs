@@ -10,7 +10,7 @@ namespace Bird_Assassin
 		public cState_Pidgeon_SuicideBomber_AttackLeft(cBird Bird)
 		{
 			mStateId = 1;
-            d = Bird;
+            mBird = Bird;
 		}
 
         public override void OnEnter()
@@ -19,7 +19,7 @@ namespace Bird_Assassin
 
             // The altitude is stored on entry so that later states can return the bird to the
             // height it dived from.
-            d.OriginalAltitude = d.Position.Y;
+            mBird.OriginalAltitude = mBird.Position.Y;
         }
 
         public override void OnExit()
@@ -31,25 +31,25 @@ namespace Bird_Assassin
 		{
             base.Update();
 
-            if (d.HitBox.Intersects(Global.ActivePlayer.CollisionRect))
+            if (mBird.HitBox.Intersects(Global.ActivePlayer.CollisionRect))
             {
                 mParentStateMachine.SetStateById(45);
             }
 			
             // The dive ends once Y reaches 657, which switches to state 44.
-            if (d.Position.Y < 657)
+            if (mBird.Position.Y < 657)
             {
                 if (!Global.ActivePlayer.MP.SonicEmiter)
                 {
-                    d.Position.X -= d.Speed;
+                    mBird.Position.X -= mBird.Speed;
                     // The bird falls 1.5 times as fast as it moves left, so the dive is a steep
                     // diagonal.
-                    d.Position.Y += d.Speed * 1.5f;
+                    mBird.Position.Y += mBird.Speed * 1.5f;
                 }
                 else if (Global.ActivePlayer.MP.SonicEmiter)
                 {
-                    d.Position.X -= d.Speed * .8f;
-                    d.Position.Y += (d.Speed * .8f) * 1.5f;
+                    mBird.Position.X -= mBird.Speed * .8f;
+                    mBird.Position.Y += (mBird.Speed * .8f) * 1.5f;
                 }
             }           
             else
@@ -63,7 +63,7 @@ namespace Bird_Assassin
             base.Draw2D();
 
 
-            cGameEngine.SpriteBatch.Draw(d.BirdAttackGraphic, d.Position - d.CenterOffset, Color.White);
+            cGameEngine.SpriteBatch.Draw(mBird.BirdAttackGraphic, mBird.Position - mBird.CenterOffset, Color.White);
 		}
 	}
 }

@@ -24,7 +24,7 @@ namespace Bird_Assassin
 		{
 			  mStateId = 45;
 
-			  d = Bird;
+			  mBird = Bird;
 			// The air explosion uses a 23-frame sheet of 280 by 280 cells.
 			mAnimation.AddAnimationSpriteSheet(cGameEngine.Content.Load<Texture2D>("Effects/Explosion_Air"), 23, 280, 280, true);
 			mAnimation.AnimationDoneProcedure = AnimationDone;
@@ -37,7 +37,7 @@ namespace Bird_Assassin
 		private void
 			AnimationDone()
 		{
-			d.InUse = false;
+			mBird.InUse = false;
 			// Setting mDef to null stops Update from moving or applying damage once the animation
 			// has ended.
 			mDef = null;
@@ -47,7 +47,7 @@ namespace Bird_Assassin
 			OnEnter()
 		{
 			base.OnEnter();
-			mAnimation.Start(d.Position, Vector2.Zero, false, ref mDef);
+			mAnimation.Start(mBird.Position, Vector2.Zero, false, ref mDef);
 			mDamagedBirds = false;
 			
 			cGameEngine.AudioManager.PlayQuick("fx_Explode_A");
@@ -60,7 +60,7 @@ namespace Bird_Assassin
 
 			if (mDef != null)
 			{
-				mDef.Position = d.Position;
+				mDef.Position = mBird.Position;
 
 				// Damage happens once, on frame 6, and the flag stops it repeating while the frame
 				// is still shown.
@@ -70,19 +70,19 @@ namespace Bird_Assassin
 					mDamagedBirds = true;
 					// Range and damage values come from the chicken bomber table for the current
 					// difficulty.
-					Global.BirdManager.DamageBirdsInRange(d.Position, Global.Birds[(int)Global.Options.Difficulty].BirdChickenSuicideBomber.AttackRangeToCauseDamage, Global.Birds[(int)Global.Options.Difficulty].BirdChickenSuicideBomber.Damage);
+					Global.BirdManager.DamageBirdsInRange(mBird.Position, Global.Birds[(int)Global.Options.Difficulty].BirdChickenSuicideBomber.AttackRangeToCauseDamage, Global.Birds[(int)Global.Options.Difficulty].BirdChickenSuicideBomber.Damage);
 
 					//Is Player in Range of Bomb??
-					float Dist = Vector2.Distance(d.Position, Global.ActivePlayer.PositionCenter);
+					float Dist = Vector2.Distance(mBird.Position, Global.ActivePlayer.PositionCenter);
 					if (Dist <= Global.Birds[(int)Global.Options.Difficulty].BirdChickenSuicideBomber.AttackRangeToCauseDamage)
 					{
 						// Damage falls off linearly with distance: at half the range
 						// DamagePercentage is 0.5, then it is multiplied by DamageAmount times
 						// (difficulty + 1).
 						float DamagePercentage = 1.0f - (Dist / Global.Birds[(int)Global.Options.Difficulty].BirdChickenSuicideBomber.AttackRangeToCauseDamage);
-						DamagePercentage *= d.DamageAmount * ((int)Global.Options.Difficulty + 1);
+						DamagePercentage *= mBird.DamageAmount * ((int)Global.Options.Difficulty + 1);
 
-						Global.ActivePlayer.Damage(d, DamagePercentage);
+						Global.ActivePlayer.Damage(mBird, DamagePercentage);
 
 					}
 

@@ -34,7 +34,7 @@ namespace Bird_Assassin
                         	
 			mStateId = 6; 
 			
-			d = Bird;
+			mBird = Bird;
         }
         
         public override void OnEnter()
@@ -55,11 +55,11 @@ namespace Bird_Assassin
             // With the sonic emitter active, the bird moves at 80% of its speed.
             if (!Global.ActivePlayer.MP.SonicEmiter)
             {
-                d.Position.X -= d.Speed;
+                mBird.Position.X -= mBird.Speed;
             }
             else if (Global.ActivePlayer.MP.SonicEmiter)
             {
-                d.Position.X -= (d.Speed * .8f);
+                mBird.Position.X -= (mBird.Speed * .8f);
             }
 			
 
@@ -74,18 +74,18 @@ namespace Bird_Assassin
 
             // Touching the player takes priority; the state is set here but Update still runs to
             // the end this frame.
-            if (d.HitBox.Intersects(Global.ActivePlayer.CollisionRect))
+            if (mBird.HitBox.Intersects(Global.ActivePlayer.CollisionRect))
             {
                 mParentStateMachine.SetStateById(45);
             }
 
             if (mTimeInState.TotalMilliseconds < 0)
             {
-                float Distance = Vector2.Distance(Global.ActivePlayer.PositionCenter, d.Position);
+                float Distance = Vector2.Distance(Global.ActivePlayer.PositionCenter, mBird.Position);
 
                 // The dive starts only if the player is in range and the distance is at least the
                 // vertical gap to the player.
-                if (Distance < d.AttackRangeToStartAttack && Distance >= Global.ActivePlayer.PositionCenterY - d.Position.Y)
+                if (Distance < mBird.AttackRangeToStartAttack && Distance >= Global.ActivePlayer.PositionCenterY - mBird.Position.Y)
                 {
                     mParentStateMachine.SetStateById(1);
                 }
@@ -96,7 +96,7 @@ namespace Bird_Assassin
 		{
             base.Draw2D();
 
-            cGameEngine.SpriteBatch.Draw(d.BirdGraphic, d.Position - d.CenterOffset, mWalkingFrames[((int)mFrameIndex)], Color.White);
+            cGameEngine.SpriteBatch.Draw(mBird.BirdGraphic, mBird.Position - mBird.CenterOffset, mWalkingFrames[((int)mFrameIndex)], Color.White);
 		}
 	}
 }

@@ -16,7 +16,7 @@ namespace Bird_Assassin
         {
             mStateId = (int)cBird.STATE.Pidgeon_SuicideBomberAttack_Spawn;
 
-            d = Bird;
+            mBird = Bird;
         }
 
         public override void OnEnter()
@@ -25,16 +25,16 @@ namespace Bird_Assassin
 
             // The bird appears at a random height, 1280 to 2560 to the right in X, so it flies in
             // from the right.
-            d.Position.Y = cGameEngine.RandomNum(50, 400);
-            d.Position.X = 1280 + cGameEngine.RandomNum(0, 1280);
+            mBird.Position.Y = cGameEngine.RandomNum(50, 400);
+            mBird.Position.X = 1280 + cGameEngine.RandomNum(0, 1280);
 
             // Stats are reloaded from the difficulty table on every spawn, so a reused bird does
             // not keep the hitpoints from its last life.
-            d.DamageAmount = Global.Birds[(int)Global.Options.Difficulty].BirdPidgeonSuicideBomber.Damage;
-            d.Hitpoints = Global.Birds[(int)Global.Options.Difficulty].BirdPidgeonSuicideBomber.Hitpoints;
-            d.Speed = Global.Birds[(int)Global.Options.Difficulty].BirdPidgeonSuicideBomber.Speed;
-            d.AttackRangeToCauseDamage = Global.Birds[(int)Global.Options.Difficulty].BirdPidgeonSuicideBomber.AttackRangeToCauseDamage;
-            d.AttackRangeToStartAttack = Global.Birds[(int)Global.Options.Difficulty].BirdPidgeonSuicideBomber.AttackRangeToStartAttack;
+            mBird.DamageAmount = Global.Birds[(int)Global.Options.Difficulty].BirdPidgeonSuicideBomber.Damage;
+            mBird.Hitpoints = Global.Birds[(int)Global.Options.Difficulty].BirdPidgeonSuicideBomber.Hitpoints;
+            mBird.Speed = Global.Birds[(int)Global.Options.Difficulty].BirdPidgeonSuicideBomber.Speed;
+            mBird.AttackRangeToCauseDamage = Global.Birds[(int)Global.Options.Difficulty].BirdPidgeonSuicideBomber.AttackRangeToCauseDamage;
+            mBird.AttackRangeToStartAttack = Global.Birds[(int)Global.Options.Difficulty].BirdPidgeonSuicideBomber.AttackRangeToStartAttack;
         }
 
         public override void Update()
@@ -42,7 +42,7 @@ namespace Bird_Assassin
             base.Update();
 
             // Spawn lasts only one update and then hands over to the always-attack state.
-            d.SM.SetStateById((int)cBird.STATE.Pidgeon_SuicideBomberAlwaysAttack);
+            mBird.SM.SetStateById((int)cBird.STATE.Pidgeon_SuicideBomberAlwaysAttack);
         }
 
         public override void Draw2D()

@@ -24,7 +24,7 @@ namespace Bird_Assassin
         public cState_SuicideBomber_Explode_On_Ground(cBird Bird)
         {
             mStateId = (int)Bird_States.SuicideBomber_Explode_On_Ground;
-            d = Bird;
+            mBird = Bird;
 
             mAnimation.AddAnimationSpriteSheet(cGameEngine.Content.Load <Texture2D>("Effects/Explosion"), 23, 280, 280, true);
             mAnimation.AnimationDoneProcedure = AnimationDone;
@@ -37,7 +37,7 @@ namespace Bird_Assassin
         {
             // Frees the bird only after the last explosion frame, so the effect keeps drawing
             // until it finishes.
-            d.InUse = false; //reset the bird for the next cycle.
+            mBird.InUse = false; //reset the bird for the next cycle.
             mDef = null;
         }
 
@@ -47,7 +47,7 @@ namespace Bird_Assassin
             // Only one explosion may run at a time, so any leftover one is stopped before the new
             // one starts.
             mAnimation.StopAll();
-            mAnimation.Start(d.Position + Offset, Vector2.Zero, false, ref mDef);
+            mAnimation.Start(mBird.Position + Offset, Vector2.Zero, false, ref mDef);
             DamagedBirds = false;
             cGameEngine.AudioManager.PlayQuick("fx_Explode_A");
         }
@@ -64,7 +64,7 @@ namespace Bird_Assassin
 
             if (mDef != null)
             {
-                mDef.Position = d.Position + Offset;
+                mDef.Position = mBird.Position + Offset;
 
                 // Damage lands once, on frame 6, when the blast looks biggest; the flag stops it
                 // repeating while frame 6 is shown for several updates.
@@ -73,17 +73,17 @@ namespace Bird_Assassin
                     DamagedBirds = true;
                     // Other birds are hit using the start-attack range, while the player uses the
                     // cause-damage range below.
-                    Global.BirdManager.DamageBirdsInRange(d.Position, d.AttackRangeToStartAttack, d.DamageAmount);
+                    Global.BirdManager.DamageBirdsInRange(mBird.Position, mBird.AttackRangeToStartAttack, mBird.DamageAmount);
 
-                    float Distance = Vector2.Distance(d.Position, Global.ActivePlayer.PositionCenter);
-                    if (Distance <= d.AttackRangeToCauseDamage)
+                    float Distance = Vector2.Distance(mBird.Position, Global.ActivePlayer.PositionCenter);
+                    if (Distance <= mBird.AttackRangeToCauseDamage)
                     {
                         //calculate damage percentage.
-                        float DistancePercentage = 1.0f - (Distance / d.AttackRangeToCauseDamage);
+                        float DistancePercentage = 1.0f - (Distance / mBird.AttackRangeToCauseDamage);
                         // Damage falls off with distance and grows with difficulty: at half range
                         // with DamageAmount 10 and difficulty index 1, 0.5 * 10 * 2 = 10.
-                        DistancePercentage *= (d.DamageAmount * ((int)Global.Options.Difficulty + 1));
-                        Global.ActivePlayer.Damage(d, DistancePercentage);
+                        DistancePercentage *= (mBird.DamageAmount * ((int)Global.Options.Difficulty + 1));
+                        Global.ActivePlayer.Damage(mBird, DistancePercentage);
                     }
                 }
             }

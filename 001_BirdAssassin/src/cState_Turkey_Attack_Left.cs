@@ -13,7 +13,7 @@ namespace Bird_Assassin
         public cState_Turkey_Attack_Left(cBird Bird)
         {
             mStateId = 1;
-            d = Bird;
+            mBird = Bird;
 
             mAnimation.AddAnimationSpriteSheet(cGameEngine.Content.Load<Texture2D>(@"Birds/Turkey/Turkey_Attack"), 12, 200, 200, true);
             mAnimation.AnimationDoneProcedure = AnimationDone;
@@ -53,10 +53,10 @@ namespace Bird_Assassin
 
             cGameEngine.AudioManager.PlayQuick("fx_EatingSound");
 
-            mAnimation.Start(d.Position, Vector2.Zero, false, ref Def);
+            mAnimation.Start(mBird.Position, Vector2.Zero, false, ref Def);
 
             // Damage is dealt once, when the state is entered, not on each animation frame.
-            Global.ActivePlayer.Damage(d, d.DamageAmount);
+            Global.ActivePlayer.Damage(mBird, mBird.DamageAmount);
         }
 
         public override void Update()
@@ -66,7 +66,7 @@ namespace Bird_Assassin
             // Keeps the running animation attached to the turkey as it moves.
             if (Def != null)
             {
-                Def.Position = d.Position;
+                Def.Position = mBird.Position;
             }
 
             mAnimation.Update();

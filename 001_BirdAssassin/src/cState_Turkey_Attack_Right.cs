@@ -19,7 +19,7 @@ namespace Bird_Assassin
         {
             mStateId = (int)cBird.STATE.Attack_Right;
 
-            d = Bird;
+            mBird = Bird;
 
             mAnimation.AddAnimationSpriteSheet(cGameEngine.Content.Load<Texture2D>("Birds/Turkey/Turkey_Attack")
                                                 , 12, 200, 200, true);
@@ -60,10 +60,10 @@ namespace Bird_Assassin
 
             // Unlike the chicken attack, the old animation is not stopped here, so it relies on
             // MaxSimultaniousAnimations being 1.
-            mAnimation.Start(d.Position, Vector2.Zero, 0.0f, false, SpriteEffects.FlipHorizontally, ref Def);
+            mAnimation.Start(mBird.Position, Vector2.Zero, 0.0f, false, SpriteEffects.FlipHorizontally, ref Def);
 
             // The damage is applied once, on entry.
-            Global.ActivePlayer.Damage(d, d.DamageAmount);
+            Global.ActivePlayer.Damage(mBird, mBird.DamageAmount);
         }
 
         public override void Update()
@@ -71,7 +71,7 @@ namespace Bird_Assassin
             base.Update();
 
             if (Def != null)
-                Def.Position = d.Position;
+                Def.Position = mBird.Position;
 
             mAnimation.Update();
         }

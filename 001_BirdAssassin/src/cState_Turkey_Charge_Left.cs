@@ -16,7 +16,7 @@ namespace Bird_Assassin
         public cState_Turkey_Charge_Left(cBird Bird)
         {
             mStateId = (int)BIRD_STATES.ChargingLeft;
-            d = Bird;
+            mBird = Bird;
         }
 
         public override void OnEnter()
@@ -35,12 +35,12 @@ namespace Bird_Assassin
             // Horizontal movement happens only while a bounce is under way, at 1.5 times normal
             // speed.
             if(mBounceDirection != 0)
-                d.Position.X -= d.Speed * 1.5f;
+                mBird.Position.X -= mBird.Speed * 1.5f;
 
-            d.Position.Y += mBounceDirection;
+            mBird.Position.Y += mBounceDirection;
 
             // Let turkey hit player without returning to a state where he does the ground scratching
-            if (mBounceDirection == 0 && Vector2.Distance(d.Position, Global.ActivePlayer.PositionCenter) < d.AttackRangeToCauseDamage)
+            if (mBounceDirection == 0 && Vector2.Distance(mBird.Position, Global.ActivePlayer.PositionCenter) < mBird.AttackRangeToCauseDamage)
             {
                 mParentStateMachine.SetStateById((int)BIRD_STATES.AttackingLeft);
                 return;
@@ -78,7 +78,7 @@ namespace Bird_Assassin
         public override void Draw2D()
         {
             base.Draw2D();
-            cGameEngine.SpriteBatch.Draw(d.BirdGraphic, d.Position -  d.CenterOffset, Color.White);
+            cGameEngine.SpriteBatch.Draw(mBird.BirdGraphic, mBird.Position -  mBird.CenterOffset, Color.White);
         }
     }
 }
