@@ -76,7 +76,9 @@ namespace Bird_Assassin
         OstrichBossStandingLeftWithChickenBoss,
         OstrichBossPulloutGun,
         OstrichBossShootGun,
-        OstrichBossPutbackGun
+        OstrichBossPutbackGun,
+
+        FlyingLeftBombsAway
     }
 
     public enum BIRD_TYPE

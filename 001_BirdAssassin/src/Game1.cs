@@ -238,7 +238,7 @@ namespace Bird_Assassin
 
             // In windowed style Rect keeps 1280x720; fullscreen stretches to the display, so a
             // display with a different aspect ratio distorts the image.
-            if (Global.Options.GraphicsStyle == cOptions.GRAPHIC_STYLES.Fullscreen)
+            if (Global.Options.GraphicsStyle == GRAPHICS_STYLE.StretchToFit)
             {
                 Rect.Width = cGameEngine.Graphics.GraphicsDevice.DisplayMode.Width;
                 Rect.Height = cGameEngine.Graphics.GraphicsDevice.DisplayMode.Height;

@@ -90,7 +90,7 @@ namespace Bird_Assassin
 			Global.ActivePlayer.MP.SpeedLoader = false;
 			Global.ActivePlayer.MP.SpeedLoaderUltra = false;
 			Global.ActivePlayer.Money = 100;
-			Global.ActivePlayer.mSMWeapons.SetStateById((int)cPlayer.WEAPON_AXIS_STATE_IDS.Weapon_Rifle_Light); //start with the light rifle
+			Global.ActivePlayer.mSMWeapons.SetStateById((int)cState_Weapon.WEAPON_TYPES.RifleLight); //start with the light rifle
 
 
 			Global.ActivePlayer.RoundHigestCompleted = 0;
@@ -109,7 +109,7 @@ namespace Bird_Assassin
 
 			// Starting a new game leads to the "PaKilled" form first, which lines up with Activate
 			// setting cRound_PaKilled as the round.
-			cGameEngine.FormManager.TransitionToNewForm("PaKilled", cFormManager.FORM_TRANSITIONS.FadeOut);
+			cGameEngine.FormManager.TransitionToNewForm("PaKilled", cFormManager.FORM_TRANSITIONS.ftFadeOut);
 
 		}
 
@@ -129,7 +129,7 @@ namespace Bird_Assassin
 		{
 			Global.BirdManager.DeallocateAll();
 			Global.ActivePlayer.ActiveController = cGameEngine.InputManager.MenuPlayerIndexThatPressedButton;
-			cGameEngine.FormManager.TransitionToNewForm("OtherGames", cFormManager.FORM_TRANSITIONS.FadeOut);
+			cGameEngine.FormManager.TransitionToNewForm("OtherGames", cFormManager.FORM_TRANSITIONS.ftFadeOut);
 		}
 
 
@@ -187,8 +187,8 @@ namespace Bird_Assassin
 			// Puts the player at x = -240, off the left edge, so the demo walk-in begins out of
 			// view.
 			Global.ActivePlayer.PositionCenter = new Vector2(-240, Global.ActivePlayer.GroundForPlayer);
-			Global.ActivePlayer.mPlayingGame.SetStateById((int)cPlayer.PLAYER_STATE_IDS.NotInGame);
-			Global.ActivePlayer.mPlayer.SetStateById((int)cPlayer.PLAYER_STATE_IDS.Playing);
+			Global.ActivePlayer.mPlayingGame.SetStateById((int)cPlayer.STATES_PLAYING_GAME.NotInGame);
+			Global.ActivePlayer.mPlayer.SetStateById((int)cPlayer.STATES_PLAYER.Normal);
 			// Set to true so the player is under scripted control for the demo; Deactivate sets it
 			// back and stops the automation.
 			Global.ActivePlayer.Animating = true;

@@ -105,9 +105,9 @@ namespace Bird_Assassin
 		{
 			if (Global.ActivePlayer.ReadyToFire == true)
 			{
-				// Shots are allowed only while the player state is Playing, even when the cooldown
+				// Shots are allowed only while the player state is Normal, even when the cooldown
 				// has run out.
-				if (mPlayer.mPlayer.CurrentState().StateId == (int)cPlayer.PLAYER_STATE_IDS.Playing)
+				if (mPlayer.mPlayer.CurrentState().StateId == (int)cPlayer.STATES_PLAYER.Normal)
 				{
 					base.Shoot();
 					cGameEngine.AudioManager.PlayQuick("fx_ShotGun_Shoot");

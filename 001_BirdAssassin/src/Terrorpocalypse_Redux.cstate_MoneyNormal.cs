@@ -16,7 +16,7 @@ namespace Bird_Assassin
 
 		public cState_MoneyNormal()
 		{
-			mStateId = (int)cHud.MONEY_STATE_IDS.Normal;
+			mStateId = (int)cForm_GunMart.STATE_MONEY.Normal;
 
 			// The money figure is drawn right-justified from mPos, so larger amounts grow to the
 			// left.

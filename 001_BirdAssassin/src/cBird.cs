@@ -54,7 +54,7 @@ namespace Bird_Assassin
             Hitpoints -= Bullet.Damage;
             if (Hitpoints <= 0)
             {
-                SM.SetStateById((int)BIRD_STATES.DEAD);
+                SM.SetStateById((int)BIRD_STATES.Dead);
                 Bullet.Player.KillCount.TotalAll++;
             }
         }

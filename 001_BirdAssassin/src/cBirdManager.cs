@@ -869,7 +869,7 @@ namespace Bird_Assassin
                 mBirdsInactiveBomb.Remove(Bomb);
                 Bomb.Position = Position;
                 Bomb.Velocity = Velocity;
-                Bomb.SM.SetStateById((int)BIRD_STATES.Bomb);
+                Bomb.SM.SetStateById((int)BIRD_STATES.Fall);
                 Bomb.InUse = true;
             }
             return Bomb;
@@ -950,7 +950,7 @@ namespace Bird_Assassin
             {
                 mBirdsActiveGround.Add(BirdChickenSuicideBomber);
                 mBirdsInactiveChickenSuicideBomber.Remove(BirdChickenSuicideBomber);
-                BirdChickenSuicideBomber.SM.SetStateById((int)BIRD_STATES.ChickenSpawn);
+                BirdChickenSuicideBomber.SM.SetStateById((int)BIRD_STATES.ChargingLeft);
                 BirdChickenSuicideBomber.InUse = true;
             }
             return BirdChickenSuicideBomber;
@@ -977,7 +977,7 @@ namespace Bird_Assassin
                 mBirdsActiveGround.Add(Chicken);
                 mBirdsInactiveChicken.Remove(Chicken);
                 int Spawn = cGameEngine.RandomNum(0, 2);
-                Chicken.SM.SetStateById((int)BIRD_STATES.ChickenSpawn);
+                Chicken.SM.SetStateById((int)BIRD_STATES.Spawn);
                 Chicken.InUse = true;
             }
             return Chicken;
@@ -1003,7 +1003,7 @@ namespace Bird_Assassin
             {
                 mBirdsActiveGround.Add(Chicken);
                 mBirdsInactiveChicken.Remove(Chicken);
-                Chicken.SM.SetStateById((int)BIRD_STATES.ChickenBonus);
+                Chicken.SM.SetStateById((int)BIRD_STATES.SpawnBonusRound);
                 Chicken.InUse = true;
             }
             return Chicken;
@@ -1167,12 +1167,7 @@ namespace Bird_Assassin
                 cBird Bird = mBirdsActiveGround[i];
                 if (Bird.Position.X < 1300f)
                 {
-                    if (Bird.SM.CurrentState().StateId != (int)BIRD_STATES.DuckDead &&
-                        Bird.SM.CurrentState().StateId != (int)BIRD_STATES.GooseDeadUpsideDown &&
-                        Bird.SM.CurrentState().StateId != (int)BIRD_STATES.OwlDead &&
-                        Bird.SM.CurrentState().StateId != (int)BIRD_STATES.OstrichDead1 &&
-                        Bird.SM.CurrentState().StateId != (int)BIRD_STATES.OstrichDead2 &&
-                        Bird.SM.CurrentState().StateId != (int)BIRD_STATES.PidgeonAltDead)
+                    if (Bird.SM.CurrentState().StateId != (int)BIRD_STATES.Dead)
                     {
                         float? IntersectsDistance = Bullet.Ray.Intersects(Bird.HitBox.Box);
                         if (IntersectsDistance.HasValue == true)

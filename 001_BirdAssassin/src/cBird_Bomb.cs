@@ -35,10 +35,10 @@ namespace Bird_Assassin
         public override void Damage(cBullet Bullet)
         {
             // Only a falling bomb can be hit; once exploding, further bullets do nothing.
-            if ((Bullet.Damage > 0) && (SM.CurrentState().StateId == (int)cGameDefines.STATES.Bird_Bomb_Fall))
+            if ((Bullet.Damage > 0) && (SM.CurrentState().StateId == (int)BIRD_STATES.Fall))
             {
                 Hitpoints -= Bullet.Damage;
-                SM.SetStateById((int)cGameDefines.STATES.Bird_Bomb_Explode_In_Air);
+                SM.SetStateById((int)BIRD_STATES.ExplodeInAir);
             }
         }
 

@@ -39,7 +39,7 @@ namespace Bird_Assassin
             Hitpoints -= Bullet.Damage;
             if ((Hitpoints <= 0) && (SM.CurrentState().StateId == 27))
             {
-                SM.SetStateById((int)cGameDefines.STATES.Bird_Chicken_SuicideBomber_Blowup_On_Ground);
+                SM.SetStateById((int)BIRD_STATES.Explode);
 
                 Bullet.Player.KillCount.ChickenSuicideBomber++;
                 Bullet.Player.KillCount.TotalAll++;
@@ -60,7 +60,7 @@ namespace Bird_Assassin
                 Speed += 2;
                 TempBloodPos.X = Bullet.Ray.Direction.X;
                 TempBloodPos.Y = Bullet.Ray.Direction.Y;
-                Global.BloodAnimation.Start((Bullet.Position + (TempBloodPos * Range)), Vector2.Zero, Bullet.Angle);
+                Global.BloodAnimation.Start((Bullet.Position + (TempBloodPos * Range)), Vector2.Zero, Bullet.Angle, false);
             }
         }
 

@@ -57,15 +57,15 @@ namespace Bird_Assassin
                 this.Hitpoints = 0;
                 // The dying direction follows the current facing. In any other state, such as
                 // spawn, the state is left unchanged.
-                if (SM.CurrentState().StateId == (int)BIRD_STATES.BIRD_FLY_LEFT || SM.CurrentState().StateId == (int)BIRD_STATES.BIRD_ATTACK_LEFT || SM.CurrentState().StateId == (int)BIRD_STATES.BIRD_ATTACK_LEFT_END)
+                if (SM.CurrentState().StateId == (int)BIRD_STATES.FlyingLeft || SM.CurrentState().StateId == (int)BIRD_STATES.AttackingLeft || SM.CurrentState().StateId == (int)BIRD_STATES.AttackingLeftEnd)
                 {
-                    SM.SetStateById((int)BIRD_STATES.BIRD_DYING_LEFT);
+                    SM.SetStateById((int)BIRD_STATES.FlyingDyingLeft);
                 }
                 else
                 {
-                    if (SM.CurrentState().StateId == (int)BIRD_STATES.BIRD_FLY_RIGHT || SM.CurrentState().StateId == (int)BIRD_STATES.BIRD_ATTACK_RIGHT || SM.CurrentState().StateId == (int)BIRD_STATES.BIRD_ATTACK_RIGHT_END)
+                    if (SM.CurrentState().StateId == (int)BIRD_STATES.FlyingRight || SM.CurrentState().StateId == (int)BIRD_STATES.AttackingRight || SM.CurrentState().StateId == (int)BIRD_STATES.AttackingRightEnd)
                     {
-                        SM.SetStateById((int)BIRD_STATES.BIRD_DYING_RIGHT);
+                        SM.SetStateById((int)BIRD_STATES.FlyingDyingRight);
                     }
                 }
                 cGameEngine.AudioManager.PlayQuick("player_Game_Phrases_KillsBird");

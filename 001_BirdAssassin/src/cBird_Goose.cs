@@ -62,10 +62,10 @@ namespace Bird_Assassin
                 Hitpoints = 0;
                 // Picks the dying animation that matches the current heading. Any other state is
                 // left unchanged.
-                if (SM.CurrentState().StateId == STATE_BIRD_FLYING_LEFT  || SM.CurrentState().StateId == STATE_BIRD_FLYING_LEFT_ATTACK || SM.CurrentState().StateId == STATE_BIRD_FLYING_LEFT_DIVE   )
-                { SM.SetStateById(STATE_BIRD_FLYING_LEFT_DYING); }
-                else if (SM.CurrentState().StateId == STATE_BIRD_FLYING_RIGHT || SM.CurrentState().StateId == STATE_BIRD_FLYING_RIGHT_DIVE || SM.CurrentState().StateId == STATE_BIRD_FLYING_RIGHT_STRAFE  )
-                { SM.SetStateById(STATE_BIRD_FLYING_RIGHT_DYING); }
+                if (SM.CurrentState().StateId == (int)BIRD_STATES.FlyingLeft  || SM.CurrentState().StateId == (int)BIRD_STATES.AttackingLeft || SM.CurrentState().StateId == (int)BIRD_STATES.AttackingLeftEnd   )
+                { SM.SetStateById((int)BIRD_STATES.FlyingDyingLeft); }
+                else if (SM.CurrentState().StateId == (int)BIRD_STATES.FlyingRight || SM.CurrentState().StateId == (int)BIRD_STATES.AttackingRight || SM.CurrentState().StateId == (int)BIRD_STATES.AttackingRightEnd  )
+                { SM.SetStateById((int)BIRD_STATES.FlyingDyingRight); }
                 Vector2 BloodPos = new Vector2(cGameEngine.RandomNum(-20, 20), cGameEngine.RandomNum(-20, 20));
                 
                 // Random angle from 0 to 3.14 radians, about a half turn.

@@ -51,14 +51,14 @@ namespace Bird_Assassin
                 Hitpoints = 0;
                 // The raw ids 1, 2, 4 and 5 are taken as they stand; a state matching neither
                 // group causes no state change.
-                if ((SM.CurrentState().StateId == (int)Constants.BIRD.GOOSE_FLY.STATE_FLY) ||
+                if ((SM.CurrentState().StateId == (int)BIRD_STATES.FlyingLeft) ||
                     (SM.CurrentState().StateId == 1) ||
                     (SM.CurrentState().StateId == 2))
-                    SM.SetStateById((int)Constants.BIRD.GOOSE_FLY.STATE_DYING_LEFT);
-                else if ((SM.CurrentState().StateId == (int)Constants.BIRD.GOOSE_FLY.STATE_ATTACK) ||
+                    SM.SetStateById((int)BIRD_STATES.FlyingDyingLeft);
+                else if ((SM.CurrentState().StateId == (int)BIRD_STATES.FlyingRight) ||
                     (SM.CurrentState().StateId == 4) ||
                     (SM.CurrentState().StateId == 5))
-                    SM.SetStateById((int)Constants.BIRD.GOOSE_FLY.STATE_DYING_RIGHT);
+                    SM.SetStateById((int)BIRD_STATES.FlyingDyingRight);
 
                 // Calc random direction.
                 Vector2 dir = new Vector2(cGameEngine.RandomNum(-20, 20), cGameEngine.RandomNum(-20, 20));
@@ -98,7 +98,7 @@ namespace Bird_Assassin
             // stopping once the STATE_FLY_DESTROYED state is reached.
             if ((mFrame % 10) == 0)
             {
-                if (SM.CurrentState().StateId != (int)Constants.GOOSE.STATE_FLY_DESTROYED)
+                if (SM.CurrentState().StateId != (int)BIRD_STATES.Dead)
                 {
                     int Dir = cGameEngine.RandomNum(0, 360);
                     float ang = MathHelper.ToRadians(Dir);

@@ -60,21 +60,21 @@ namespace Bird_Assassin
 
                 // The left states are checked before the right ones. After a switch to Dying_Left
                 // the second test no longer matches, so only one dying state is ever set.
-                if (SM.CurrentState().StateId == (int)STATE.Charge_Left ||
-                    SM.CurrentState().StateId == (int)STATE.Walking_Left ||
-                    SM.CurrentState().StateId == (int)STATE.Standing_Left)
+                if (SM.CurrentState().StateId == (int)BIRD_STATES.ChargingLeft ||
+                    SM.CurrentState().StateId == (int)BIRD_STATES.WalkingLeft ||
+                    SM.CurrentState().StateId == (int)BIRD_STATES.StandingLeft)
                 {
-                    cState_BirdDead Dead = (cState_BirdDead)SM.FindState((int)STATE.stateDead);
+                    cState_BirdDead Dead = (cState_BirdDead)SM.FindState((int)BIRD_STATES.Dead);
                     Dead.Facing = cPlayer.PLAYER_FACING.Left;
-                    SM.SetStateById((int)STATE.Dying_Left);
+                    SM.SetStateById((int)BIRD_STATES.DyingLeft);
                 }   
-                if (SM.CurrentState().StateId == (int)STATE.Standing_Right ||
-                    SM.CurrentState().StateId == (int)STATE.Walking_Right ||
-                    SM.CurrentState().StateId == (int)STATE.Charge_Right)
+                if (SM.CurrentState().StateId == (int)BIRD_STATES.StandingRight ||
+                    SM.CurrentState().StateId == (int)BIRD_STATES.WalkingRight ||
+                    SM.CurrentState().StateId == (int)BIRD_STATES.ChargingRight)
                 {
-                    cState_BirdDead Dead = (cState_BirdDead)SM.FindState((int)STATE.stateDead);
+                    cState_BirdDead Dead = (cState_BirdDead)SM.FindState((int)BIRD_STATES.Dead);
                     Dead.Facing = cPlayer.PLAYER_FACING.Right;
-                    SM.SetStateById((int)STATE.Dying_Right);
+                    SM.SetStateById((int)BIRD_STATES.DyingRight);
                 }
                 float radians = (float)(cGameEngine.RandomNum(-100, 100)) / 100.0f;
                 Global.BloodAnimation.Start(Position, Vector2.Zero, radians, false);
@@ -83,15 +83,15 @@ namespace Bird_Assassin
             {
                 // A hit that does not kill makes a walking or standing ostrich charge in the
                 // direction it faces. A bird that is already charging keeps charging.
-                if(SM.CurrentState().StateId == (int)STATE.Walking_Left ||
-                    SM.CurrentState().StateId == (int)STATE.Standing_Left)
+                if(SM.CurrentState().StateId == (int)BIRD_STATES.WalkingLeft ||
+                    SM.CurrentState().StateId == (int)BIRD_STATES.StandingLeft)
                 {
-                    SM.SetStateById((int)STATE.Charge_Left);
+                    SM.SetStateById((int)BIRD_STATES.ChargingLeft);
                 }
-                if (SM.CurrentState().StateId == (int)STATE.Standing_Right ||
-                    SM.CurrentState().StateId == (int)STATE.Walking_Right)
+                if (SM.CurrentState().StateId == (int)BIRD_STATES.StandingRight ||
+                    SM.CurrentState().StateId == (int)BIRD_STATES.WalkingRight)
                 {
-                    SM.SetStateById((int)STATE.Charge_Right);
+                    SM.SetStateById((int)BIRD_STATES.ChargingRight);
                 }
             }
 

@@ -53,7 +53,7 @@ public override void Damage(cBullet Bullet)
 			SM.CurrentState().StateId == 24 ||
 			SM.CurrentState().StateId == 27)
 		{
-			cState_BirdDead StateBirdDead = (cState_BirdDead)SM.FindState(cState_BirdDead.mGlobalStateId);
+			cState_BirdDead StateBirdDead = (cState_BirdDead)SM.FindState((int)BIRD_STATES.Dead);
 			StateBirdDead.Facing = cPlayer.PLAYER_FACING.Left;
 			SM.SetStateById(35);
 		}
@@ -62,7 +62,7 @@ public override void Damage(cBullet Bullet)
 			SM.CurrentState().StateId == 25 ||
 			SM.CurrentState().StateId == 29)
 		{
-			cState_BirdDead StateBirdDead = (cState_BirdDead)SM.FindState(cState_BirdDead.mGlobalStateId);
+			cState_BirdDead StateBirdDead = (cState_BirdDead)SM.FindState((int)BIRD_STATES.Dead);
 			StateBirdDead.Facing = cPlayer.PLAYER_FACING.Right;
 			SM.SetStateById(36);
 

@@ -81,30 +81,30 @@ namespace Bird_Assassin
                 // Only the left-facing states listed here pick the left dying state. Attack, spawn
                 // and the head-in-sand and call-in states fall through both checks, so the boss
                 // keeps its current state while the kill is still counted and the money set.
-                if (SM.CurrentState().StateId == (int)STATE.Walking_Left ||
-                    SM.CurrentState().StateId == (int)STATE.Standing_Left ||
-                    SM.CurrentState().StateId == (int)STATE.Charge_Left ||
-                    SM.CurrentState().StateId == (int)STATE.Chicken_StandingLeft ||
-                    SM.CurrentState().StateId == (int)STATE.Chicken_WalkingLeft ||
-                    SM.CurrentState().StateId == (int)STATE.Pullout_Gun_Left ||
-                    SM.CurrentState().StateId == (int)STATE.Putback_Gun_Left ||
-                    SM.CurrentState().StateId == (int)STATE.Shoot_Gun_Left)
+                if (SM.CurrentState().StateId == (int)BIRD_STATES.WalkingLeft ||
+                    SM.CurrentState().StateId == (int)BIRD_STATES.StandingLeft ||
+                    SM.CurrentState().StateId == (int)BIRD_STATES.ChargingLeft ||
+                    SM.CurrentState().StateId == (int)BIRD_STATES.OstrichBossStandingLeftWithChickenBoss ||
+                    SM.CurrentState().StateId == (int)BIRD_STATES.OstrichBossWalkingLeftWithChickenBoss ||
+                    SM.CurrentState().StateId == (int)BIRD_STATES.OstrichBossPulloutGun ||
+                    SM.CurrentState().StateId == (int)BIRD_STATES.OstrichBossPutbackGun ||
+                    SM.CurrentState().StateId == (int)BIRD_STATES.OstrichBossShootGun)
                 {
                     // The facing is stored on the dead state now, because the dying state moves on
                     // to it later and it must draw the body the same way round.
-                    cState_BirdDead Dead = (cState_BirdDead)SM.FindState((int)STATE.stateDead);
+                    cState_BirdDead Dead = (cState_BirdDead)SM.FindState((int)BIRD_STATES.Dead);
                     Dead.Facing = cPlayer.PLAYER_FACING.Left;
-                    SM.SetStateById((int)STATE.Dying_Left);
+                    SM.SetStateById((int)BIRD_STATES.DyingLeft);
                 }
                 // This test reads the state again after the block above. If that block already
                 // switched to Dying_Left, this one cannot also fire.
-                if (SM.CurrentState().StateId == (int)STATE.Standing_Right ||
-                    SM.CurrentState().StateId == (int)STATE.Walking_Right ||
-                    SM.CurrentState().StateId == (int)STATE.Charge_Right)
+                if (SM.CurrentState().StateId == (int)BIRD_STATES.StandingRight ||
+                    SM.CurrentState().StateId == (int)BIRD_STATES.WalkingRight ||
+                    SM.CurrentState().StateId == (int)BIRD_STATES.ChargingRight)
                 {
-                    cState_BirdDead Dead = (cState_BirdDead)SM.FindState((int)STATE.stateDead);
+                    cState_BirdDead Dead = (cState_BirdDead)SM.FindState((int)BIRD_STATES.Dead);
                     Dead.Facing = cPlayer.PLAYER_FACING.Right;
-                    SM.SetStateById((int)STATE.Dying_Right);
+                    SM.SetStateById((int)BIRD_STATES.DyingRight);
                 }
                 cGameEngine.AudioManager.PlayQuick("player_Menu_Phrases");
                 // Random tilt of about -1.0 to 1.0 radians for the kill blood splash, e.g. 37

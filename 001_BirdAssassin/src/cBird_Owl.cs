@@ -50,10 +50,10 @@ namespace Bird_Assassin
 
             // When an owl carrying a bomb is hit, the bomb is released ahead of it, moving at the
             // owl's speed, and the owl switches to its state without the bomb.
-            if (SM.CurrentState().StateId == (int)Global.BirdState.Owl_Flying_With_Bomb)
+            if (SM.CurrentState().StateId == (int)BIRD_STATES.FlyingLeftWithBomb)
             {
                 Global.BirdManager.AllocateBomb(this.Position + new Vector2(22, 37), new Vector2(-Speed, 0));
-                SM.SetStateById((int)Global.BirdState.Owl_Flying_With_Bomb_Away);
+                SM.SetStateById((int)BIRD_STATES.FlyingLeftBombsAway);
             }
 
             // Hitpoints are clamped to 0 so that later hits on the dying bird do not drive them
@@ -66,17 +66,17 @@ namespace Bird_Assassin
 
                 // Airborne states take the flying death and grounded ones the left death. Any
                 // other state keeps its current state.
-                if (SM.CurrentState().StateId == (int)(Global.BirdState.Owl_Flying_With_Bomb_Away) ||
-                       SM.CurrentState().StateId == (int)(Global.BirdState.Flying) ||
-                       SM.CurrentState().StateId == (int)(Global.BirdState.AttackingPlayer))
+                if (SM.CurrentState().StateId == (int)(BIRD_STATES.FlyingLeftBombsAway) ||
+                       SM.CurrentState().StateId == (int)(BIRD_STATES.FlyingLeft) ||
+                       SM.CurrentState().StateId == (int)(BIRD_STATES.AttackingLeft))
                 {
-                    this.SM.SetStateById((int)Global.BirdState.Dying_Flying);
+                    this.SM.SetStateById((int)BIRD_STATES.FlyingDyingLeft);
                 }
-                else if (SM.CurrentState().StateId == (int)Global.BirdState.FlyingWithObject ||
-                         SM.CurrentState().StateId == (int)Global.BirdState.Walking ||
-                         SM.CurrentState().StateId == (int)Global.BirdState.Standing)
+                else if (SM.CurrentState().StateId == (int)BIRD_STATES.FlyingLeftWithBomb ||
+                         SM.CurrentState().StateId == (int)BIRD_STATES.WalkingLeft ||
+                         SM.CurrentState().StateId == (int)BIRD_STATES.StandingLeft)
                 {
-                    this.SM.SetStateById((int)Global.BirdState.Dying_Left);
+                    this.SM.SetStateById((int)BIRD_STATES.FlyingDyingLeft);
                 }
 
                 cGameEngine.AudioManager.PlayQuick("player_Game_Phrases_KillsBird");

@@ -67,15 +67,15 @@ namespace Bird_Assassin
                 Hitpoints = 0f;
                 // The dying animation follows the current facing. From any other state, such as
                 // spawn, the state is left unchanged.
-                if (SM.CurrentState().StateId == (int)BIRD_STATES.FlyingAttackLeft ||
+                if (SM.CurrentState().StateId == (int)BIRD_STATES.AttackingLeft ||
                     SM.CurrentState().StateId == (int)BIRD_STATES.FlyingLeft ||
-                    SM.CurrentState().StateId == (int)BIRD_STATES.FlyingAttackLeftEnd)
+                    SM.CurrentState().StateId == (int)BIRD_STATES.AttackingLeftEnd)
                 {
                     SM.SetStateById((int)BIRD_STATES.FlyingDyingLeft);
                 }
                 else if (SM.CurrentState().StateId == (int)BIRD_STATES.FlyingRight ||
-                    SM.CurrentState().StateId == (int)BIRD_STATES.FlyingAttackRight ||
-                    SM.CurrentState().StateId == (int)BIRD_STATES.FlyingAttackRightEnd)
+                    SM.CurrentState().StateId == (int)BIRD_STATES.AttackingRight ||
+                    SM.CurrentState().StateId == (int)BIRD_STATES.AttackingRightEnd)
                 {
                     SM.SetStateById((int)BIRD_STATES.FlyingDyingRight);
                 }
@@ -87,7 +87,7 @@ namespace Bird_Assassin
                 Vector2 RandomOffset = new Vector2(cGameEngine.RandomNum(-10, 10), cGameEngine.RandomNum(-10, 10));
                 // A random rotation from 0 to about PI radians for the blood splash.
                 float RandomRotation = cGameEngine.RandomNum(0, 314) / 100f;
-                Global.BloodAnimation.Start(Position + RandomOffset, Vector2.Zero, RandomRotation);
+                Global.BloodAnimation.Start(Position + RandomOffset, Vector2.Zero, RandomRotation, false);
 
                 // Only records the money amount for the HUD to show.
                 Global.Hud.LastPickupMoney = Global.Birds[(int)Global.Options.Difficulty].BirdPidgeon.Money;

@@ -53,8 +53,8 @@ namespace Bird_Assassin
             Hitpoints -= Bullet.Damage;
 
             // A hit that does not kill knocks the bird out of always-attack into Attack_Left.
-            if(SM.CurrentState().StateId == (int)cBird.STATE.Pidgeon_SuicideBomberAlwaysAttack && Hitpoints > 0)
-                SM.SetStateById((int)cBird.STATE.Attack_Left);
+            if(SM.CurrentState().StateId == (int)BIRD_STATES.AlwaysAttackingLeft && Hitpoints > 0)
+                SM.SetStateById((int)BIRD_STATES.AttackingLeft);
 
             if (Hitpoints <= 0)
             {
@@ -65,11 +65,11 @@ namespace Bird_Assassin
 
                 // Only these three states lead to the dying state. A bird hit while exploding
                 // keeps exploding, but the kill and the money are still counted.
-                if (SM.CurrentState().StateId == (int)STATE.Pidgeon_SuicideBomberAlwaysAttack ||
-                    SM.CurrentState().StateId == (int)STATE.Attack_Left ||
-                    SM.CurrentState().StateId == (int)STATE.Flying_Left)
+                if (SM.CurrentState().StateId == (int)BIRD_STATES.AlwaysAttackingLeft ||
+                    SM.CurrentState().StateId == (int)BIRD_STATES.AttackingLeft ||
+                    SM.CurrentState().StateId == (int)BIRD_STATES.FlyingLeft)
                 {
-                    SM.SetStateById((int)STATE.Pidgeon_SuicideBomber_Dying);
+                    SM.SetStateById((int)BIRD_STATES.ExplodeInAir);
                 }
 
                 cGameEngine.AudioManager.PlayQuick("player_Game_Phrases_KillsExplodingBird");

@@ -64,7 +64,7 @@ namespace Bird_Assassin
 
             if (Global.ActivePlayer.CollisionRect.Intersects(HitBox))
             {
-                if (Global.ActivePlayer.mPlayer.CurrentState().StateId == (int)cPlayer.PLAYER_STATES.Player_Ground)
+                if (Global.ActivePlayer.mPlayer.CurrentState().StateId == (int)cPlayer.STATES_PLAYER.Normal)
                 {
                     Global.ActivePlayer.Damage(this, DamageAmount);
                     // Pushes the player to the truck's right edge so the damage is not repeated on

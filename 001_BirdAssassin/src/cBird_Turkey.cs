@@ -67,24 +67,24 @@ namespace Bird_Assassin
                     || (SM.CurrentState().StateId == 1) || (SM.CurrentState().StateId == 27))
                 {
                     cState_BirdDead TempDeadState = (cState_BirdDead)SM.FindState(
-                        (int)cGameDefines.STATES.Bird_Dead);
+                        (int)BIRD_STATES.Dead);
                     TempDeadState.Facing = cPlayer.PLAYER_FACING.Left;
-                    SM.SetStateById((int)cGameDefines.STATES.Bird_Death_Left);
+                    SM.SetStateById((int)BIRD_STATES.DyingLeft);
                 }
                 if ((SM.CurrentState().StateId == 11) || (SM.CurrentState().StateId == 25) || (SM.CurrentState().StateId == 23)
                     || (SM.CurrentState().StateId == 4))
                 {
                     cState_BirdDead TempDeadState = (cState_BirdDead)SM.FindState(
-                        (int)cGameDefines.STATES.Bird_Dead);
+                        (int)BIRD_STATES.Dead);
                     TempDeadState.Facing = cPlayer.PLAYER_FACING.Right;
-                    SM.SetStateById((int)cGameDefines.STATES.Bird_Death_Right);
+                    SM.SetStateById((int)BIRD_STATES.DyingRight);
                 }
 
                 // Two blood bursts at random angles from -1.0 to 1.0.
                 float random = cGameEngine.RandomNum(-100, 100) / 100.0f;
-                Global.BloodAnimation.Start(Position, Vector2.Zero, random);
+                Global.BloodAnimation.Start(Position, Vector2.Zero, random, false);
                 random = cGameEngine.RandomNum(-100, 100) / 100.0f;
-                Global.BloodAnimation.Start(Position, Vector2.Zero, random);
+                Global.BloodAnimation.Start(Position, Vector2.Zero, random, false);
 
                 cGameEngine.AudioManager.PlayQuick("fx_Bird_Turkey_Death");
 
@@ -101,7 +101,7 @@ namespace Bird_Assassin
                     if ((SM.CurrentState().StateId == 9) || (SM.CurrentState().StateId == 24) || (SM.CurrentState().StateId == 22)
                         || (SM.CurrentState().StateId == 11) || (SM.CurrentState().StateId == 25) || (SM.CurrentState().StateId == 23))
                     {
-                        SM.SetStateById((int)cGameDefines.STATES.Bird_Turkey_Charge_Left);
+                        SM.SetStateById((int)BIRD_STATES.ChargingLeft);
                     }
                 }
             }
@@ -109,7 +109,7 @@ namespace Bird_Assassin
             // Blood at the bullet point and feathers are spawned on every hit, fatal or not.
             TempBloodPos.X = Bullet.Ray.Direction.X;
             TempBloodPos.Y = Bullet.Ray.Direction.Y;
-            Global.BloodAnimation.Start((Bullet.Position + (TempBloodPos * Range)), Vector2.Zero, Bullet.Angle);
+            Global.BloodAnimation.Start((Bullet.Position + (TempBloodPos * Range)), Vector2.Zero, Bullet.Angle, false);
 
             Global.BirdManager.FeathersTurkey(Position);
 		}

@@ -80,17 +80,17 @@ namespace Bird_Assassin
             //Only draw flash with guns with animations
             if (FlashType == MUZZLE_FLASH_TYPE.Rifle)
             {
-                mMuzzleFlashRifle.Start(PositionStart, Vector2.Zero, Angle);
+                mMuzzleFlashRifle.Start(PositionStart, Vector2.Zero, Angle, false);
             }
 
             if (FlashType == MUZZLE_FLASH_TYPE.Shotgun)
             {
-                mMuzzleFlashShotgun.Start(PositionStart, Vector2.Zero, Angle);
+                mMuzzleFlashShotgun.Start(PositionStart, Vector2.Zero, Angle, false);
             }
 
             if (FlashType == MUZZLE_FLASH_TYPE.Minigun)
             {
-                mMuzzleFlashMinigun.Start(PositionStart, Vector2.Zero, Angle);
+                mMuzzleFlashMinigun.Start(PositionStart, Vector2.Zero, Angle, false);
             }
 
             cBullet NewBullet = null;

@@ -68,7 +68,7 @@ namespace Bird_Assassin
             FormMap.Reset();
 
             // Go to round.
-            cGameEngine.FormManager.TransitionToNewForm("Map");
+            cGameEngine.FormManager.TransitionToNewForm("Map", cFormManager.FORM_TRANSITIONS.ftFadeOut);
         }
 
         private void Button_LoadGame()
@@ -120,7 +120,7 @@ namespace Bird_Assassin
             Global.ActivePlayer.AutomationStop();
             cGameEngine.AudioManager.Stop("Music_Menu", AudioStopOptions.AsAuthored);
             Global.BloodAnimation.StopAll();
-            Global.ActivePlayer.mSMWeapons.SetStateById((int)WEAPON_STATES.None);
+            Global.ActivePlayer.mSMWeapons.SetStateById((int)cState_Weapon.WEAPON_TYPES.None);
         }
 
         public override void Update(Microsoft.Xna.Framework.GameTime gameTime)
@@ -137,7 +137,7 @@ namespace Bird_Assassin
             // Skip animation and jump to round?
             if (cGameEngine.InputManager.ButtonJustPressedA[(int)Global.ActivePlayer.ActiveController] == true)
             {
-                cGameEngine.FormManager.TransitionToNewForm("Map");
+                cGameEngine.FormManager.TransitionToNewForm("Map", cFormManager.FORM_TRANSITIONS.ftFadeOut);
             }
         }
 
@@ -227,7 +227,7 @@ namespace Bird_Assassin
             // Ostrich changes state..
             if (mFrame == 530)
             {
-                mOstrich.SM.SetStateById((int)BIRD_STATES.WalkingLeftKillGrandpaPrepareToEnterHeaven);
+                mOstrich.SM.SetStateById((int)BIRD_STATES.ChargingLeftToAttackPa);
             }
             
             // Grandpa drops gun
@@ -307,7 +307,7 @@ namespace Bird_Assassin
             // Go to the map.
             if (mFrame == 1301)
             {
-                cGameEngine.FormManager.TransitionToNewForm("Map");
+                cGameEngine.FormManager.TransitionToNewForm("Map", cFormManager.FORM_TRANSITIONS.ftFadeOut);
             }
         }
     }

@@ -135,7 +135,7 @@ namespace Bird_Assassin
                     // again on every frame while it runs.
                     if (!cGameEngine.FormManager.TransitionInProgress)
                     { 
-                        cGameEngine.FormManager.TransitionToNewForm("Game", cFormManager.FORM_TRANSITIONS.NORMAL);
+                        cGameEngine.FormManager.TransitionToNewForm("Game", cFormManager.FORM_TRANSITIONS.ftFadeOut);
                     }
                 }
             }

@@ -496,7 +496,7 @@ namespace Bird_Assassin
 		               
 		               private void Button_GoHunting(cButton Button)
 		               {
-		                       cGameEngine.FormManager.TransitionToNewForm("Map", cFormManager.FORM_TRANSITIONS.Immediate); 
+		                       cGameEngine.FormManager.TransitionToNewForm("Map", cFormManager.FORM_TRANSITIONS.ftNone); 
 		               }
 		       
 		               /// <summary>
@@ -594,7 +594,7 @@ namespace Bird_Assassin
 		                       {
 		                               // Y leaves for the map from any state, including during the
 		                               // truck animation and while a popup is open.
-		                               cGameEngine.FormManager.TransitionToNewForm("Map", cFormManager.FORM_TRANSITIONS.Immediate); 
+		                               cGameEngine.FormManager.TransitionToNewForm("Map", cFormManager.FORM_TRANSITIONS.ftNone); 
 		                       }
 		                       
 		                       //Update state machines

@@ -81,7 +81,7 @@ namespace Bird_Assassin
             if (index == 0)
             {
                 cGameEngine.AudioManager.PlayQuick("fx_Menu_Select");
-                cGameEngine.FormManager.TransitionToNewForm("GunMart", cFormManager.FORM_TRANSITIONS.FADE);
+                cGameEngine.FormManager.TransitionToNewForm("GunMart", cFormManager.FORM_TRANSITIONS.ftFadeOut);
             }
             else
             {
@@ -120,7 +120,7 @@ namespace Bird_Assassin
             if (RoundIndex == 0)
             {
                 cGameEngine.AudioManager.PlayQuick("fx_Menu_Select");
-                cGameEngine.FormManager.TransitionToNewForm("GunMart", cFormManager.FORM_TRANSITIONS.FADE);
+                cGameEngine.FormManager.TransitionToNewForm("GunMart", cFormManager.FORM_TRANSITIONS.ftFadeOut);
             }
             else
             {
@@ -365,7 +365,7 @@ namespace Bird_Assassin
         {
             base.Deactivate();
 
-            cGameEngine.AudioManager.Stop("Music_Map");
+            cGameEngine.AudioManager.Stop("Music_Map", AudioStopOptions.AsAuthored);
             // Stops the map music by name and then every other sound, including the truck loop.
             cGameEngine.AudioManager.StopAll();
 
@@ -411,7 +411,7 @@ namespace Bird_Assassin
                 if (cGameEngine.InputManager.ButtonJustPressedA[(int)Global.ActivePlayer.ActiveController] && RoundIndex == 0)
                 {
                     cGameEngine.AudioManager.PlayQuick("fx_Menu_Select");
-                    cGameEngine.FormManager.TransitionToNewForm("GunMart", cFormManager.FORM_TRANSITIONS.FADE);
+                    cGameEngine.FormManager.TransitionToNewForm("GunMart", cFormManager.FORM_TRANSITIONS.ftFadeOut);
                 }
                 if (cGameEngine.InputManager.ButtonJustPressedY[(int)Global.ActivePlayer.ActiveController])
                 {
@@ -460,7 +460,7 @@ namespace Bird_Assassin
 
             // Stops the engine sound once the truck reaches its target point.
             if (mTruckPathIndex == mDesiredTruckPathIndex)
-                cGameEngine.AudioManager.Stop("fx_Auto_DirtRoad");
+                cGameEngine.AudioManager.Stop("fx_Auto_DirtRoad", AudioStopOptions.AsAuthored);
 
             // Make sure the truck stasys within the bounds the truck path array.
             if (mTruckPathIndex < 0)

@@ -77,7 +77,7 @@ namespace Bird_Assassin
         /// Each handler builds a new pop-up on every press, so no advert state carries over between
         /// openings.
         /// </summary>
-        void Button_ISAWG()
+        void Button_ISAWG(cButton Button)
         {
             cPopUp_ISAWG PopUp;
 
@@ -85,7 +85,7 @@ namespace Bird_Assassin
             PopUpAdd(PopUp);
         }
 
-        void Button_Storm()
+        void Button_Storm(cButton Button)
         {
             cPopUp_Storm PopUp;
 
@@ -93,7 +93,7 @@ namespace Bird_Assassin
             PopUpAdd(PopUp);
         }
 
-        void Button_WhatThe()
+        void Button_WhatThe(cButton Button)
         {
             cPopUp_WhatThe PopUp;
 
@@ -129,7 +129,7 @@ namespace Bird_Assassin
             // close, so the same press does not also leave this page.
             if (cGameEngine.InputManager.MenuJustPressedB == true)
             {
-                cGameEngine.FormManager.TransitionToNewForm("Menu", cFormManager.FORM_TRANSITIONS.Immediate);
+                cGameEngine.FormManager.TransitionToNewForm("Menu", cFormManager.FORM_TRANSITIONS.ftNone);
             }
         }
 

@@ -67,7 +67,7 @@ namespace Bird_Assassin
             cGameEngine.AudioManager.PlayQuick("fx_Menu_Select");
             Global.PopUpLoad.Load("Game1.dat");
 
-            cGameEngine.FormManager.TransitionToNewForm("Map");
+            cGameEngine.FormManager.TransitionToNewForm("Map", cFormManager.FORM_TRANSITIONS.ftFadeOut);
         }
 
         void Button_Load(cButton Button)
@@ -77,7 +77,7 @@ namespace Bird_Assassin
 
         void Button_MainMenu(cButton Button)
         {
-            cGameEngine.FormManager.TransitionToNewForm("Menu");
+            cGameEngine.FormManager.TransitionToNewForm("Menu", cFormManager.FORM_TRANSITIONS.ftFadeOut);
         }
 
         /// <summary>
@@ -135,7 +135,7 @@ namespace Bird_Assassin
             }
             if (cGameEngine.InputManager.ButtonJustPressedB[(int)Global.ActivePlayer.ActiveController] == true)
             {
-                cGameEngine.FormManager.TransitionToNewForm("Menu");
+                cGameEngine.FormManager.TransitionToNewForm("Menu", cFormManager.FORM_TRANSITIONS.ftFadeOut);
             }
             mFrame++;
         }

@@ -62,11 +62,11 @@ namespace Bird_Assassin
             // After round 9 the ending video plays instead of the gun shop.
             if (Global.CurrentRound.RoundNumber == 9)
             {
-                cGameEngine.FormManager.TransitionToNewForm("VideoEnding", cFormManager.FORM_TRANSITIONS.FORM_TRANSITION_INSTANT);
+                cGameEngine.FormManager.TransitionToNewForm("VideoEnding", cFormManager.FORM_TRANSITIONS.ftNone);
             }
             else
             {
-                cGameEngine.FormManager.TransitionToNewForm("GunMart", cFormManager.FORM_TRANSITIONS.FORM_TRANSITION_INSTANT);
+                cGameEngine.FormManager.TransitionToNewForm("GunMart", cFormManager.FORM_TRANSITIONS.ftNone);
             }
         }
 

@@ -93,7 +93,7 @@ namespace Bird_Assassin
                 // time plus a completed selector.
                 if (((cGameEngine.CurrentGameTimeUnPaused - mFirstDrawn).TotalSeconds > 1) && (IAR != null && IAR.IsCompleted))
                 {
-                    cGameEngine.FormManager.TransitionToNewForm("Menu", cFormManager.FORM_TRANSITIONS.None);
+                    cGameEngine.FormManager.TransitionToNewForm("Menu", cFormManager.FORM_TRANSITIONS.ftNone);
                 }
             }
         }

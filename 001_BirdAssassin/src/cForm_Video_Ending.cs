@@ -29,7 +29,7 @@ namespace Bird_Assassin
             mVideoPlayer = new VideoPlayer();
             mVideo = cGameEngine.Content.Load<Video>("Movies/GameEnding");
             // mPos is computed here but drawing uses mRect.
-            mPos.Y = (cGameEngine.PreferredBackBufferHeight - mVideo.Height) / 2; 
+            mPos.Y = (cGameEngine.SCREEN_H - mVideo.Height) / 2; 
         }
 
         public override void Activate()
@@ -64,7 +64,7 @@ namespace Bird_Assassin
             }
             else if (mVideoPlayer.State == MediaState.Stopped)
             {                    
-                cGameEngine.FormManager.TransitionToNewForm("Map");                
+                cGameEngine.FormManager.TransitionToNewForm("Map", cFormManager.FORM_TRANSITIONS.ftFadeOut);                
             }
 
             if (mTex != null)
@@ -80,7 +80,7 @@ namespace Bird_Assassin
                 if (!cGameEngine.IsPaused)
                 {
                     mVideoPlayer.Stop();
-                    cGameEngine.FormManager.TransitionToNewForm("Map");
+                    cGameEngine.FormManager.TransitionToNewForm("Map", cFormManager.FORM_TRANSITIONS.ftFadeOut);
                 }
             }
         }

@@ -79,7 +79,7 @@ namespace Bird_Assassin
             else if (mVideoPlayer.State == MediaState.Stopped)
             {
                 // When playback ends on its own, the form goes to Map.
-                cGameEngine.FormManager.TransitionToNewForm("Map", cFormManager.FORM_TRANSITIONS.NORMAL);
+                cGameEngine.FormManager.TransitionToNewForm("Map", cFormManager.FORM_TRANSITIONS.ftFadeOut);
             }
 
             if (mTex != null)
@@ -94,7 +94,7 @@ namespace Bird_Assassin
                 if (!cGameEngine.IsPaused)
                 {
                     mVideoPlayer.Stop();
-                    cGameEngine.FormManager.TransitionToNewForm("Map", cFormManager.FORM_TRANSITIONS.NORMAL);
+                    cGameEngine.FormManager.TransitionToNewForm("Map", cFormManager.FORM_TRANSITIONS.ftFadeOut);
                 }
             }
         }

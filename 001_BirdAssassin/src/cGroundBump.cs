@@ -44,7 +44,7 @@ namespace Bird_Assassin
         { 
             cGroundBump GroundBump = mGroundBumps[mIndex];
             // Only X varies. Y is pinned at 607, so every shockwave sits on the same ground line.
-            mAnimation.Start(new Vector2(XPos,607), Vector2.Zero, false, ref GroundBump.Def); 
+            mAnimation.Start(new Vector2(XPos,607), Vector2.Zero, false, out GroundBump.Def); 
             cGameEngine.AudioManager.PlayQuick("fx_DirtAttack"); 
             // Advance and wrap the cursor so it stays inside 0..Count-1.
             mIndex+=1;

@@ -116,14 +116,14 @@ namespace Bird_Assassin
             }
 
             // Draw Money
-            float MoneyWidth = cGameEngine.DrawInt32(mFont, Global.CurrentRound.Money, mMoneyPos, Color.White, cGameEngine.NUMBER_JUSTIFICATION.NUMBER_LEFT_JUSTIFY);
+            float MoneyWidth = cGameEngine.DrawInt32(mFont, Global.CurrentRound.Money, mMoneyPos, Color.White, cGameEngine.NUMBER_JUSTIFICATION.Left);
 
             // The "+" and the amount are offset by the width of the money total so they follow it
             // on screen.
             if (mLastPickupMoneyColor.A > 0)
             {
                 cGameEngine.SpriteBatch.DrawString(mFont, "+", mLastPickUpMoneyPlusPos + new Vector2(MoneyWidth, 0), mLastPickupMoneyColor);
-                cGameEngine.DrawInt32(mFont, mLastPickupMoney, mLastPickupMoneyPos + new Vector2(MoneyWidth, 0), mLastPickupMoneyColor, cGameEngine.NUMBER_JUSTIFICATION.NUMBER_LEFT_JUSTIFY);
+                cGameEngine.DrawInt32(mFont, mLastPickupMoney, mLastPickupMoneyPos + new Vector2(MoneyWidth, 0), mLastPickupMoneyColor, cGameEngine.NUMBER_JUSTIFICATION.Left);
             }
         }
     }

@@ -73,7 +73,7 @@ namespace Bird_Assassin
         public void AddCoin(cObstacle_Coin.Coin_Type CoinType, float XPos, float YPos)
         {
             // Coin_Type values not handled below add nothing.
-            if(CoinType == cObstacle_Coin.Coin_Type.OneVerticle)
+            if(CoinType == cObstacle_Coin.Coin_Type.SingleCoin)
             {
                 cObstacle_Coin coin = new cObstacle_Coin();
                 coin.Initialize();
@@ -187,7 +187,7 @@ namespace Bird_Assassin
             Platform.Initialize();
             // Platforms and trees take an offset from the ground line; negative values place them
             // higher.
-            Platform.Position = new Vector2(XPos, cRound.GROUND_POS + YPosOffset);
+            Platform.Position = new Vector2(XPos, Global.GROUND_Y + YPosOffset);
             mObstacles.Add(Platform);
         }
 
@@ -195,7 +195,7 @@ namespace Bird_Assassin
         {
             cObstacle_PlatformMedium Platform = new cObstacle_PlatformMedium();
             Platform.Initialize();
-            Platform.Position = new Vector2(XPos, cRound.GROUND_POS + YPosOffset);
+            Platform.Position = new Vector2(XPos, Global.GROUND_Y + YPosOffset);
             mObstacles.Add(Platform);
         }
 
@@ -203,7 +203,7 @@ namespace Bird_Assassin
         {
             cObstacle_PlatformSmall Platform = new cObstacle_PlatformSmall();
             Platform.Initialize();
-            Platform.Position = new Vector2(XPos, cRound.GROUND_POS + YPosOffset);
+            Platform.Position = new Vector2(XPos, Global.GROUND_Y + YPosOffset);
             mObstacles.Add(Platform);
         }
 
@@ -211,7 +211,7 @@ namespace Bird_Assassin
         {
             cObstacle_TreePine pine = new cObstacle_TreePine();
             pine.Initialize();
-            pine.Position = new Vector2(XPos, cRound.GROUND_POS + YPosOffset);
+            pine.Position = new Vector2(XPos, Global.GROUND_Y + YPosOffset);
             mObstacles.Add(pine);
         }
 
@@ -219,7 +219,7 @@ namespace Bird_Assassin
         {
             cObstacle_TelephonePole pole = new cObstacle_TelephonePole();
             pole.Initialize();
-            pole.Position = new Vector2(XPos, cRound.GROUND_POS + YPosOffset);
+            pole.Position = new Vector2(XPos, Global.GROUND_Y + YPosOffset);
             mObstacles.Add(pole);
         }
 
@@ -227,7 +227,7 @@ namespace Bird_Assassin
         {
             cObstacle_TreeOak tree = new cObstacle_TreeOak();
             tree.Initialize();
-            tree.Position = new Vector2(XPos, cRound.GROUND_POS + YPosOffset);
+            tree.Position = new Vector2(XPos, Global.GROUND_Y + YPosOffset);
             mObstacles.Add(tree);
         }
 
@@ -261,7 +261,7 @@ namespace Bird_Assassin
         {
             cObstacle_BushFloor Object = new cObstacle_BushFloor();
             Object.Initialize();
-            Object.Position = new Vector2(XPos, cRound.GROUND_POS);
+            Object.Position = new Vector2(XPos, Global.GROUND_Y);
             mObstacles.Add(Object);
         }
 
@@ -294,7 +294,7 @@ namespace Bird_Assassin
         {
             cObstacle Object = new cObstacle_Bush();
             Object.Initialize();
-            Object.Position = new Vector2(XPos, cRound.GROUND_POS);
+            Object.Position = new Vector2(XPos, Global.GROUND_Y);
             mObstacles.Add(Object);
         }
 
@@ -302,7 +302,7 @@ namespace Bird_Assassin
         {
             cObstacle Object = new cObstacle_BushSmall();
             Object.Initialize();
-            Object.Position = new Vector2(XPos, cRound.GROUND_POS);
+            Object.Position = new Vector2(XPos, Global.GROUND_Y);
             mObstacles.Add(Object);
         }
 
@@ -319,7 +319,7 @@ namespace Bird_Assassin
         /// </summary>
         public void AddRock(float XPos)
         {
-            AddRock(XPos, cRound.GROUND_POS);
+            AddRock(XPos, Global.GROUND_Y);
         }
 
         public void AddRockSmall(float XPos, float YPos)
@@ -332,14 +332,14 @@ namespace Bird_Assassin
 
         public void AddRockSmall(float XPos)
         {
-            AddRockSmall(XPos, cRound.GROUND_POS);
+            AddRockSmall(XPos, Global.GROUND_Y);
         }
 
         public void AddTrap(float XPos)
         {
             cObstacle_Trap Object = new cObstacle_Trap();
             Object.Initialize();
-            Object.Position = new Vector2(XPos, cRound.GROUND_POS);
+            Object.Position = new Vector2(XPos, Global.GROUND_Y);
             mObstacles.Add(Object);
         }
 

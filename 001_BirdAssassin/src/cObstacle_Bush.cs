@@ -117,7 +117,7 @@ namespace Bird_Assassin
 
                 // Drawn only within half the graphic height of the screen edges, with the height
                 // used as the width.
-                if (vec.X >= -(Graphic.Height / 2) && vec.X < cGameEngine.PreferredBackBufferWidth + (Graphic.Height / 2))
+                if (vec.X >= -(Graphic.Height / 2) && vec.X < cGameEngine.SCREEN_W + (Graphic.Height / 2))
                 {
                     cGameEngine.SpriteBatch.Draw(Graphic, this.Position + Round.PositionInRound - CenterOffset, mRects[mFrame], Color.White);
                     VisibleOnScreen = true;

@@ -72,7 +72,7 @@ namespace Bird_Assassin
 
                 // Move to Bonus Round..
                 Global.BonusRound = new cRoundBonus_CanShooting();
-                cGameEngine.FormManager.TransitionToNewForm("BonusRound");
+                cGameEngine.FormManager.TransitionToNewForm("BonusRound", cFormManager.FORM_TRANSITIONS.ftFadeOut);
             }
         }
 

@@ -114,7 +114,7 @@ namespace Bird_Assassin
                 
                 // If CoinRound matches none of the three values, Global.BonusRound keeps whatever
                 // it held before and the transition still runs.
-                cGameEngine.FormManager.TransitionToNewForm("BonusRound", cFormManager.FORM_TRANSITIONS.SlideLeftToRight_Player);
+                cGameEngine.FormManager.TransitionToNewForm("BonusRound", cFormManager.FORM_TRANSITIONS.ftFadeOut);
             }
         }
 

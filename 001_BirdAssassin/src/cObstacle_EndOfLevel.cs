@@ -48,10 +48,10 @@ namespace Bird_Assassin
             {
                 if (Global.CurrentRound.RoundNumber == 9)
                 {
-                    cGameEngine.FormManager.TransitionToNewForm("Stats", cFormManager.FORM_TRANSITIONS.FADE_OUT);
+                    cGameEngine.FormManager.TransitionToNewForm("Stats", cFormManager.FORM_TRANSITIONS.ftFadeOut);
                 }
                 else
-                    cGameEngine.FormManager.TransitionToNewForm("Stats", cFormManager.FORM_TRANSITIONS.FADE_OUT);
+                    cGameEngine.FormManager.TransitionToNewForm("Stats", cFormManager.FORM_TRANSITIONS.ftFadeOut);
 
             }
         }

@@ -61,7 +61,7 @@ namespace Bird_Assassin
                 Global.ActivePlayer.PreviousPosition = Global.ActivePlayer.PositionCenter;
                 Global.ActivePlayer.PreviousJumpDropRate = Global.ActivePlayer.mJumpForceDropOffRate;
                 Global.BonusRound = new cRoundBonus_Minigun();
-                cGameEngine.FormManager.TransitionToNewForm("BonusRound", cFormManager.FORM_TRANSITIONS.LEFT);
+                cGameEngine.FormManager.TransitionToNewForm("BonusRound", cFormManager.FORM_TRANSITIONS.ftFadeOut);
 
             }
         }

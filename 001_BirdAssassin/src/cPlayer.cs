@@ -36,6 +36,12 @@ namespace Bird_Assassin
             RunningLeft,
             Stop
         }
+        public enum STATES_PLAYING_GAME
+        {
+            NotInGame = -1,
+            Reset,
+            InGame
+        }
         public enum STATE_JUMP
         {
             GoingUp,
@@ -269,7 +275,7 @@ namespace Bird_Assassin
                     break;
 
                 case cForm_GunMart.MP_ITEMS.GunShotgunLight:
-                    mSMWeapons.SetStateById((int)cState_Weapon.WEAPON_TYPES.ShotgunLight);
+                    mSMWeapons.SetStateById((int)cState_Weapon.WEAPON_TYPES.Shotgun);
                     MP.GunShotgunLight = true;
                     break;
 
@@ -545,7 +551,7 @@ namespace Bird_Assassin
 
             KillCount = new KILL_COUNT();
 
-            mPlayingGame.SetStateById((int)cState_Playing_Game.STATE_PLAYING_GAME.Reset);
+            mPlayingGame.SetStateById((int)STATES_PLAYING_GAME.Reset);
         }
         public void Update()
         {
@@ -687,7 +693,7 @@ namespace Bird_Assassin
                     mAimAngle[(int)mFacing] = -mAimAngle[0];
                 }
                 
-                if (Global.Options.AimStyle == cOptions.AIMING_STYLE.PaperBoy)
+                if (Global.Options.AimStyle == AIM_OPTION.DirectAim)
                 {
                     Vector2 dir = GamePad.GetState(ActiveController, GamePadDeadZone.Circular).ThumbSticks.Right;
 
@@ -928,7 +934,7 @@ namespace Bird_Assassin
                 if (GunIndex == (int)cState_Weapon.WEAPON_TYPES.RifleAssault && MP.GunRifleAssault == false)
                     GunIndex++;
 
-                if (GunIndex == (int)cState_Weapon.WEAPON_TYPES.ShotgunLight && MP.GunShotgunLight == false)
+                if (GunIndex == (int)cState_Weapon.WEAPON_TYPES.Shotgun && MP.GunShotgunLight == false)
                     GunIndex++;
 
                 if (GunIndex == (int)cState_Weapon.WEAPON_TYPES.ShotgunHeavy && MP.GunShotgunHeavy == false)
@@ -969,7 +975,7 @@ namespace Bird_Assassin
                 if (GunIndex == (int)cState_Weapon.WEAPON_TYPES.ShotgunHeavy && MP.GunShotgunHeavy == false)
                     GunIndex--;
 
-                if (GunIndex == (int)cState_Weapon.WEAPON_TYPES.ShotgunLight && MP.GunShotgunLight == false)
+                if (GunIndex == (int)cState_Weapon.WEAPON_TYPES.Shotgun && MP.GunShotgunLight == false)
                     GunIndex--;
 
                 if (GunIndex == (int)cState_Weapon.WEAPON_TYPES.RifleAssault && MP.GunRifleAssault == false)

@@ -178,7 +178,7 @@ namespace Bird_Assassin
                 cGameEngine.AudioManager.PlayQuick("fx_Menu_Select");
 
                 // Go to the map
-                cGameEngine.FormManager.TransitionToNewForm("Map", cFormManager.FORM_TRANSITIONS.INSTANT_TRANSITION);
+                cGameEngine.FormManager.TransitionToNewForm("Map", cFormManager.FORM_TRANSITIONS.ftNone);
             }
 
             // There isn't a game to load!
@@ -205,7 +205,7 @@ namespace Bird_Assassin
             base.Activate();
 
             // Reset the result
-            Result = POPUP_RESULT.NONE;
+            Result = POPUP_RESULT.None;
 
             // Get info about the containter
             Global.ContainerOpen(StorageSelected);
@@ -308,7 +308,7 @@ namespace Bird_Assassin
                     cGameEngine.AudioManager.PlayQuick("fx_Menu_Select");
 
                     // Go to the map
-                    cGameEngine.FormManager.TransitionToNewForm("Map", cFormManager.FORM_TRANSITIONS.INSTANT_TRANSITION);
+                    cGameEngine.FormManager.TransitionToNewForm("Map", cFormManager.FORM_TRANSITIONS.ftNone);
                 }
 
                 // There isn't a game to load!

@@ -103,7 +103,7 @@ namespace Bird_Assassin
                     // leaves the pop-up at frame 131.
                     if (mFrame - mSaveFrame > 120)
                     {
-                        cGameEngine.FormManager.TransitionToNewForm("Game", cFormManager.FORM_TRANSITIONS.FORM_TRANSITION_INSTANT);
+                        cGameEngine.FormManager.TransitionToNewForm("Game", cFormManager.FORM_TRANSITIONS.ftNone);
                     }
                 }
             }

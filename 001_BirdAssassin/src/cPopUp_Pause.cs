@@ -84,7 +84,7 @@ namespace Bird_Assassin
 
             cGameEngine.PauseToggle();
 
-            cGameEngine.FormManager.TransitionToNewForm( "Menu", cFormManager.FORM_TRANSITIONS.LEFT );
+            cGameEngine.FormManager.TransitionToNewForm( "Menu", cFormManager.FORM_TRANSITIONS.ftFadeOut );
             Global.BirdManager.DeallocateAll();
             // Clears Back so Update does not fire a second main-menu transition from the same
             // press.
@@ -95,7 +95,7 @@ namespace Bird_Assassin
         {
             base.Activate();
 
-            Result = POPUP_RESULT.ACTIVE;
+            Result = POPUP_RESULT.None;
 
             // Clears Start so the press that opened the pause is not read as Continue in this
             // popup's first Update.

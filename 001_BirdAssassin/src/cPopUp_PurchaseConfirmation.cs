@@ -63,7 +63,7 @@ namespace Bird_Assassin
             ItemToPurchase.Purchased = true;
             Global.ActivePlayer.Money -= ItemToPurchase.Price;
 
-            this.Result = POPUP_RESULT.Purchasing;
+            this.Result = POPUP_RESULT.Yes;
             // The pop-up is removed before the sound plays and the input is cleared, so the rest
             // of this method still runs after removal.
             ParentForm.PopUpRemove();
@@ -77,7 +77,7 @@ namespace Bird_Assassin
 
         private void Button_Cancel(cButton Button)
         {
-            this.Result = POPUP_RESULT.Cancel;
+            this.Result = POPUP_RESULT.No;
             ParentForm.PopUpRemove();
 
             cGameEngine.InputManager.ButtonJustPressedA[(int)Global.ActivePlayer.ActiveController] = false;
@@ -87,7 +87,7 @@ namespace Bird_Assassin
         public override void Activate()
         {
             base.Activate();
-            this.Result = POPUP_RESULT.Undefined;
+            this.Result = POPUP_RESULT.None;
 
             // While the mouse is idle, the buttons show gamepad-style art; otherwise they show the
             // mouse art. The choice is made on each activation.

@@ -33,7 +33,7 @@ namespace Bird_Assassin
             base.Activate();
 
             // for some reason the result can carry over.  But make sure it is cleared when activated to be safe
-            Result = POPUP_RESULT.NONE;
+            Result = POPUP_RESULT.None;
             SkipUpdate = true;
 
         }

@@ -144,7 +144,7 @@ namespace Bird_Assassin
         {
             base.Activate();
 
-            Result = POPUP_RESULT.PROCESSING;
+            Result = POPUP_RESULT.None;
 
             // The same callback runs when the storage selector completes. It removes this pop-up
             // if no device is chosen or the device is disconnected.

@@ -21,7 +21,7 @@ namespace Bird_Assassin
         public override void Activate()
         {
             base.Activate();
-            cGameEngine.AudioManager.PlayMultiple("Promotion_Storm");
+            cGameEngine.AudioManager.Play("Promotion_Storm");
         }
 
 
@@ -32,11 +32,11 @@ namespace Bird_Assassin
         }
         public override void Update(GameTime gameTime)
         {
-            // About one call in 300 replays the cue, using PlayMultiple so it can overlap an
-            // instance still playing.
+            // About one call in 300 replays the cue, using Play so the cue is tracked and Deactivate
+            // can stop it.
             if (cGameEngine.RandomNum(0, 300) == 10)
             {
-                cGameEngine.AudioManager.PlayMultiple("Promotion_Storm");
+                cGameEngine.AudioManager.Play("Promotion_Storm");
             }
             base.Update(gameTime);
             if (cGameEngine.InputManager.MenuAnyButtonPressed == true)

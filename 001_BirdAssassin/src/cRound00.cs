@@ -101,10 +101,10 @@ namespace Bird_Assassin
             ObstacleManager.AddBushGround(4518);
             ObstacleManager.AddBush(4841);
 
-            ObstacleManager.AddBirdSpawn(5100, BIRD_TYPE.Chicken, 4);
-            ObstacleManager.AddBirdSpawn(5100, BIRD_TYPE.Duck, 3);
-            ObstacleManager.AddBirdSpawn(5100, BIRD_TYPE.Goose, 2);
-            ObstacleManager.AddBirdSpawn(5100, BIRD_TYPE.Pidgeon, 10);
+            ObstacleManager.AddBirdSpawn(5100, BIRD_TYPE.Chicken, 4, null);
+            ObstacleManager.AddBirdSpawn(5100, BIRD_TYPE.Duck, 3, null);
+            ObstacleManager.AddBirdSpawn(5100, BIRD_TYPE.Goose, 2, null);
+            ObstacleManager.AddBirdSpawn(5100, BIRD_TYPE.Pidgeon, 10, null);
 
             ObstacleManager.AddRockSmall(5293);
             ObstacleManager.AddRockSmall(5575);

@@ -92,7 +92,7 @@ namespace Bird_Assassin
 
 
             //###### CHICKEN ##############################
-            ObstacleManager.AddBirdSpawn(4000, BIRD_TYPE.ChickenSuicideBomber, 1);
+            ObstacleManager.AddBirdSpawn(4000, BIRD_TYPE.ChickenSuicideBomber, 1, null);
 
             //###### MUSHROOM ##############################
             ObstacleManager.AddMushroom1(1891);

@@ -63,43 +63,43 @@ namespace Bird_Assassin
             ObstacleManager.AddBirdSpawn(4868, BIRD_TYPE.Ostrich, 1, "");
             //Obstace Spawns
             //Small Platforms
-            ObstacleManager.AddPlatformSmall(971);
+            ObstacleManager.AddPlatformSmall(971, 0);
             // The optional second argument shifts the piece vertically from its default height;
             // here it raises this platform by 230.
             ObstacleManager.AddPlatformSmall(3832, -230);
             //Medium Platforms
-            ObstacleManager.AddPlatformMedium(1418);
-            ObstacleManager.AddPlatformMedium(6527);
-            ObstacleManager.AddPlatformMedium(6705);
+            ObstacleManager.AddPlatformMedium(1418, 0);
+            ObstacleManager.AddPlatformMedium(6527, 0);
+            ObstacleManager.AddPlatformMedium(6705, 0);
             // Two medium platforms share x 8702, one lifted by 170, so they stack instead of
             // overlapping.
             ObstacleManager.AddPlatformMedium(8702, -170);
-            ObstacleManager.AddPlatformMedium(8702);
+            ObstacleManager.AddPlatformMedium(8702, 0);
             //Large Platfroms
-            ObstacleManager.AddPlatformLarge(1169);
-            ObstacleManager.AddPlatformLarge(3381);
-            ObstacleManager.AddPlatformLarge(3779);
-            ObstacleManager.AddPlatformLarge(4154);
+            ObstacleManager.AddPlatformLarge(1169, 0);
+            ObstacleManager.AddPlatformLarge(3381, 0);
+            ObstacleManager.AddPlatformLarge(3779, 0);
+            ObstacleManager.AddPlatformLarge(4154, 0);
             // The same large platform position is added twice at 4154, giving two identical pieces
             // at one spot.
-            ObstacleManager.AddPlatformLarge(4154);
-            ObstacleManager.AddPlatformLarge(6924);
+            ObstacleManager.AddPlatformLarge(4154, 0);
+            ObstacleManager.AddPlatformLarge(6924, 0);
             //Telephone poles
             ObstacleManager.AddTelephonePole(2537, 10);
             ObstacleManager.AddTelephonePole(2901, -30);
-            ObstacleManager.AddTelephonePole(5761);
-            ObstacleManager.AddTelephonePole(6075);
-            ObstacleManager.AddTelephonePole(7210);
+            ObstacleManager.AddTelephonePole(5761, 0);
+            ObstacleManager.AddTelephonePole(6075, 0);
+            ObstacleManager.AddTelephonePole(7210, 0);
             //Trees
-            ObstacleManager.AddTreePine(2248);
-            ObstacleManager.AddTreePine(4867);
+            ObstacleManager.AddTreePine(2248, 0);
+            ObstacleManager.AddTreePine(4867, 0);
             ObstacleManager.AddTreePine(5135, -25);
-            ObstacleManager.AddTreePine(5413);
-            ObstacleManager.AddTreePine(7972);
-            ObstacleManager.AddTreeOak(1804);
-            ObstacleManager.AddTreeOak(4510);
-            ObstacleManager.AddTreeOak(7673);
-            ObstacleManager.AddTreeOak(8278);
+            ObstacleManager.AddTreePine(5413, 0);
+            ObstacleManager.AddTreePine(7972, 0);
+            ObstacleManager.AddTreeOak(1804, 0);
+            ObstacleManager.AddTreeOak(4510, 0);
+            ObstacleManager.AddTreeOak(7673, 0);
+            ObstacleManager.AddTreeOak(8278, 0);
             //Ground Bushes
             ObstacleManager.AddBushGround(1350);
             ObstacleManager.AddBushGround(1500);

@@ -75,7 +75,7 @@ namespace Bird_Assassin
             // The player's weapon is saved here and a fixed weapon is forced on. Gun changes are
             // locked so the player cannot switch away during the round.
             mPreviousWeapon = Global.ActivePlayer.mSMWeapons.CurrentState().StateId;
-            Global.ActivePlayer.mSMWeapons.SetStateById((int)cPlayer.eWeapons.LightShotgun);
+            Global.ActivePlayer.mSMWeapons.SetStateById((int)cState_Weapon.WEAPON_TYPES.Shotgun);
             Global.ActivePlayer.GunChangeEnabled = false;
         }
 

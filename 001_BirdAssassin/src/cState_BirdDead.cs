@@ -21,7 +21,7 @@ namespace Bird_Assassin
         //-----------------------
         public cState_BirdDead(cBird Bird)
         {
-            mStateId = (int)cBird.STATE.stateDead;
+            mStateId = (int)BIRD_STATES.Dead;
 
             mBird = Bird;
         }

@@ -62,7 +62,7 @@ namespace Bird_Assassin
             base.OnEnter();
             // Start hands back the running animation through Def, so Update can move it later; it
             // plays once, with no loop and no velocity.
-            mAnimation.Start(mBird.Position, Vector2.Zero, false, ref Def);
+            mAnimation.Start(mBird.Position, Vector2.Zero, false, out Def);
         }
         #endregion
 

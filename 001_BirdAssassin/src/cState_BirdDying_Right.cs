@@ -34,7 +34,7 @@ namespace Bird_Assassin
             base.OnEnter();
 
             // Def is filled by ref here, and Update moves it with the bird.
-            mAnimation.Start(mBird.Position, Vector2.Zero, 0.0f, false, SpriteEffects.FlipHorizontally, ref Def);
+            mAnimation.Start(mBird.Position, Vector2.Zero, 0.0f, false, SpriteEffects.FlipHorizontally, out Def);
         }
 
         public override void Update()

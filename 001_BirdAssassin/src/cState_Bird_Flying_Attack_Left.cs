@@ -8,7 +8,7 @@ namespace Bird_Assassin
 	{
 		public cState_Bird_Flying_Attack_Left(cBird Bird)
 		{
-			mStateId = (int)BIRD_STATES.AttackLeft;
+			mStateId = (int)BIRD_STATES.AttackingLeft;
 			mBird = Bird;
 		}
 
@@ -56,9 +56,9 @@ namespace Bird_Assassin
 			else
 			{
 				// Clamps the bird to exactly 60 above the player so an overshoot from the last
-				// step does not carry into the charge.
+				// step does not carry into the attack end.
 				mBird.Position.Y = Global.ActivePlayer.PositionCenterY-60;
-				mParentStateMachine.SetStateById((int)BIRD_STATES.AnimationChargeLeft); //atttack the player
+				mParentStateMachine.SetStateById((int)BIRD_STATES.AttackingLeftEnd); //atttack the player
 			}
 		}
 

@@ -22,7 +22,7 @@ namespace Bird_Assassin
 
         public cState_Bird_Flying_Attack_Left_End(cBird Bird)
         {
-            mStateId = (int)BIRD_STATES.FlyingAttackLeftEnd;
+            mStateId = (int)BIRD_STATES.AttackingLeftEnd;
             mBird = Bird;
 
             mWalkingFrames[0] = Bird.MoveLeft.GetFrameRectangle(0);

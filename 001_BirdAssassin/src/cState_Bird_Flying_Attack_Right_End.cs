@@ -19,7 +19,7 @@ namespace Bird_Assassin
 
         public cState_Bird_Flying_Attack_Right_End(cBird Bird)
         {
-            mStateId = (int)cBird.BIRD_AI_STATE.BIRD_STATE_FLYING_ATTACK_END;
+            mStateId = (int)BIRD_STATES.AttackingRightEnd;
             mBird = Bird;
 
             // Frames are square, with the sheet height as side length, set next to each other
@@ -81,7 +81,7 @@ namespace Bird_Assassin
             {
                 // Snapping to the exact altitude removes any overshoot from the last step.
                 mBird.Position.Y = mBird.OriginalAltitude;
-                mParentStateMachine.SetStateById((int)cBird.BIRD_AI_STATE.BIRD_STATE_FLYING_IDLE);
+                mParentStateMachine.SetStateById((int)BIRD_STATES.FlyingRight);
             }
             
             // At 0.4 per update each frame shows for about 2.5 updates.

@@ -82,7 +82,7 @@ namespace Bird_Assassin
 			// At Y 657 the body has reached the ground and moves to the dead state.
 			if (mBird.Position.Y >= 657)
 			{
-				mParentStateMachine.SetStateById(cState_BirdDead.mGlobalStateId);
+				mParentStateMachine.SetStateById((int)BIRD_STATES.Dead);
 			}
 		}
 

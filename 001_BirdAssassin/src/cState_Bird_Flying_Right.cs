@@ -24,7 +24,7 @@ namespace Bird_Assassin
 
         public cState_Bird_Flying_Right(cBird Bird)
         {
-            mStateId = (int)cBird.BIRD_STATE.eFlyRight;
+            mStateId = (int)BIRD_STATES.FlyingRight;
 
             // Frames sit side by side on one row, each a square as wide as the sheet is tall, so
             // frame n starts at n * Height.
@@ -96,7 +96,7 @@ namespace Bird_Assassin
                             // The distance is never less than the vertical gap, so this holds
                             // whenever the range check above passes.
                             if (Distance >= (Global.ActivePlayer.PositionCenterY - mBird.Position.Y))
-                                mParentStateMachine.SetStateById((int)cBird.BIRD_STATE.eAttackRight);
+                                mParentStateMachine.SetStateById((int)BIRD_STATES.AttackingRight);
                         }
                     }
                 }

@@ -14,7 +14,7 @@ namespace Bird_Assassin
     {
         public cState_Bird_Standing_Left(cBird Bird)
         {
-            mStateId = (int)cBird.STATE.Standing_Left;
+            mStateId = (int)BIRD_STATES.StandingLeft;
             mBird = Bird;
         }
 
@@ -30,9 +30,9 @@ namespace Bird_Assassin
             if (Vector2.Distance(mBird.Position, Global.ActivePlayer.PositionCenter) < mBird.AttackRangeToCauseDamage)
             {
                 if (Global.ActivePlayer.PositionCenterX >= mBird.Position.X)
-                    mParentStateMachine.SetStateById((int)cBird.STATE.Attack_Right);
+                    mParentStateMachine.SetStateById((int)BIRD_STATES.AttackingRight);
                 else
-                    mParentStateMachine.SetStateById((int)cBird.STATE.Attack_Left);
+                    mParentStateMachine.SetStateById((int)BIRD_STATES.AttackingLeft);
             }
             #region Change state
             // This check runs even if an attack was just chosen above, so on the same frame it can
@@ -43,13 +43,13 @@ namespace Bird_Assassin
                 switch (cGameEngine.RandomNum(0, 2))
                 {
                     case 0:
-                        mParentStateMachine.SetStateById((int)cBird.STATE.Standing_Right);
+                        mParentStateMachine.SetStateById((int)BIRD_STATES.StandingRight);
                         break;
                     case 1:
-                        mParentStateMachine.SetStateById((int)cBird.STATE.Walking_Left);
+                        mParentStateMachine.SetStateById((int)BIRD_STATES.WalkingLeft);
                         break;
                     case 2:
-                        mParentStateMachine.SetStateById((int)cBird.STATE.Walking_Right);
+                        mParentStateMachine.SetStateById((int)BIRD_STATES.WalkingRight);
                         break;
                 }
             }

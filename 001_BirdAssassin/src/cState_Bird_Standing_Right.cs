@@ -8,7 +8,7 @@ namespace Bird_Assassin
     {
         public cState_Bird_Standing_Right(cBird Bird)
         {
-            mStateId = (int)Chicken_StateID.Idle;
+            mStateId = (int)BIRD_STATES.StandingRight;
             mBird = Bird;
         }
 
@@ -22,11 +22,11 @@ namespace Bird_Assassin
             {
                 if (Global.ActivePlayer.PositionCenterX >= mBird.Position.X)
                 {
-                    mParentStateMachine.SetStateById((int)Chicken_StateID.AttackRight);
+                    mParentStateMachine.SetStateById((int)BIRD_STATES.AttackingRight);
                 }
                 else
                 {
-                    mParentStateMachine.SetStateById((int)Chicken_StateID.AttackLeft);
+                    mParentStateMachine.SetStateById((int)BIRD_STATES.AttackingLeft);
                 }
             }
 
@@ -37,13 +37,13 @@ namespace Bird_Assassin
                 switch (cGameEngine.RandomNum(0, 2))
                 {
                     case 0:
-                        mParentStateMachine.SetStateById((int)StateIDs.WalkLeft);
+                        mParentStateMachine.SetStateById((int)BIRD_STATES.WalkingLeft);
                         break;
                     case 1:
-                        mParentStateMachine.SetStateById((int)StateIDs.WalkRight);
+                        mParentStateMachine.SetStateById((int)BIRD_STATES.WalkingRight);
                         break;
                     case 2:
-                        mParentStateMachine.SetStateById((int)Chicken_StateID.Flapping);
+                        mParentStateMachine.SetStateById((int)BIRD_STATES.StandingLeft);
                         break;
                 }
             }

@@ -21,7 +21,7 @@ namespace Bird_Assassin
         public cState_Bird_Truck_Chase_Player(cBird Bird)
             : base()
         {
-            mStateId = (int)BIRD_STATES.Bird_Truck_Chase_Player;
+            mStateId = (int)BIRD_STATES.ChasePlayer;
             this.mBird = Bird;
             mTruck = (cBird_Truck)mBird;
             
@@ -88,13 +88,13 @@ namespace Bird_Assassin
             // while the player moves or is dying.
             if (mBird.Position.X > 100)
             {
-                if (Global.ActivePlayer.mPlayer.CurrentState().StateId == (int)cState_Player.PLAYER_STATES.Movement)
+                if (Global.ActivePlayer.mPlayer.CurrentState().StateId == (int)cPlayer.STATES_PLAYER.Normal)
                 {
                     mBird.Speed -= .02f;
                     GameEngine.cGameEngine.AudioManager.PlayQuick("player_Game_TruckChase");
                     GameEngine.cGameEngine.AudioManager.PlayQuick("fx_Auto_honk");
                 }
-                else if (Global.ActivePlayer.mPlayer.CurrentState().StateId == (int)cState_Player.PLAYER_STATES.Dying)
+                else if (Global.ActivePlayer.mPlayer.CurrentState().StateId == (int)cPlayer.STATES_PLAYER.Dying)
                 {
                     GameEngine.cGameEngine.AudioManager.PlayQuick("fx_Auto_honk");
                 }
@@ -117,7 +117,7 @@ namespace Bird_Assassin
                         Global.ActivePlayer.Damage(mTruck, 500000);
                 }
 
-                mParentStateMachine.SetStateById((int)BIRD_STATES.Bird_Truck_Halt);
+                mParentStateMachine.SetStateById((int)BIRD_STATES.HitRock);
             }
 
             mBird.Position.Y += mBounceDirection;

@@ -11,7 +11,7 @@ namespace Bird_Assassin
         
         public cState_Bird_Truck_Spawn(cBird Bird)
         {
-            mStateId = (int)Global.BIRD_STATES.TRUCK_SPAWN;
+            mStateId = (int)BIRD_STATES.Spawn;
             mBird = Bird;
 		}
 
@@ -47,7 +47,7 @@ namespace Bird_Assassin
 
             mDelay = mDelay - 1;
             if (mDelay == 0)
-                mParentStateMachine.SetStateById((int)Global.BIRD_STATES.TRUCK_HORN);
+                mParentStateMachine.SetStateById((int)BIRD_STATES.WalkingRight);
         }
 
         public override void Draw2D()

@@ -26,7 +26,7 @@ namespace Bird_Assassin
 
         public cState_Bomb_Explode(cBird Bird)
         {
-            mStateId = (int)cBird.BIRD_BOMB_STATES.Bird_Bomb_Explode;
+            mStateId = (int)BIRD_STATES.Explode;
 
             mBird = (cBird_Bomb)Bird;
 
@@ -51,7 +51,7 @@ namespace Bird_Assassin
             mDamagedBirds = false;
 
             mAnimation.StopAll();
-            mAnimation.Start(mBird.Position + Offset, Vector2.Zero, false, ref mDef);
+            mAnimation.Start(mBird.Position + Offset, Vector2.Zero, false, out mDef);
 
             cGameEngine.AudioManager.PlayQuick("fx_Explode_A");
         }

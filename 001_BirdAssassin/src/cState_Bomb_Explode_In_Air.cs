@@ -18,7 +18,7 @@ namespace Bird_Assassin
 
         public cState_Bomb_Explode_In_Air(cBird Bird)
         {
-            mStateId = (int)Bird_States.Bomb_Explode_In_Air;
+            mStateId = (int)BIRD_STATES.ExplodeInAir;
             // The cast throws if the bird passed in is not a cBird_Bomb.
             mBird = (cBird_Bomb)Bird;
 
@@ -42,7 +42,7 @@ namespace Bird_Assassin
             cGameEngine.AudioManager.PlayQuick("fx_Explode_A");
             // Only one explosion may run at a time, so the old one is stopped first.
             mAnimation.StopAll();
-            mAnimation.Start(mBird.Position, Vector2.Zero, false, ref mDef);
+            mAnimation.Start(mBird.Position, Vector2.Zero, false, out mDef);
         }
 
         public override void OnExit()

@@ -51,16 +51,16 @@ namespace Bird_Assassin
             //Set to hover above water
             if (mBirdBomb.Position.Y > 657)
             {
-                // The bomb is clamped at y 657 and handed to the water state, so it never sinks
+                // The bomb is clamped at y 657 and handed to the explode state, so it never sinks
                 // below the surface.
                 mBirdBomb.Position.Y = 657;
-                mBirdBomb.SM.SetStateById((int)Global.Bombs_StateID.Water);
+                mBirdBomb.SM.SetStateById((int)BIRD_STATES.Explode);
             }
 
             // Touching the player explodes the bomb even on the same frame it reaches the water.
             if (mBirdBomb.HitBox.Intersects(Global.ActivePlayer.CollisionRect))
             {
-                mParentStateMachine.SetStateById((int)Global.Bombs_StateID.Exploding);
+                mParentStateMachine.SetStateById((int)BIRD_STATES.Explode);
             }
         }
 

@@ -12,7 +12,7 @@ namespace Bird_Assassin
         #region "Creation"
         public cState_Can_Spawn(cBird Bird)
         {
-            mStateId = cState.STATE_Can_Spawn;
+            mStateId = (int)BIRD_STATES.Spawn;
             mCan = (cBird_Can)Bird;
         }
         #endregion

@@ -17,7 +17,7 @@ namespace Bird_Assassin
         //-----------------------
         public cState_Chicken_Attack_Left(cBird Bird)
         {
-            mStateId = (int)cBird.STATE.Attack_Left;
+            mStateId = (int)BIRD_STATES.AttackingLeft;
 
             mBird = Bird;
 
@@ -38,16 +38,16 @@ namespace Bird_Assassin
             switch(cGameEngine.RandomNum(0, 3))
             {
                 case 0:
-                    mParentStateMachine.SetStateById((int)cBird.STATE.Standing_Right);
+                    mParentStateMachine.SetStateById((int)BIRD_STATES.StandingRight);
                     break;
                 case 1:
-                    mParentStateMachine.SetStateById((int)cBird.STATE.Standing_Left);
+                    mParentStateMachine.SetStateById((int)BIRD_STATES.StandingLeft);
                     break;
                 case 2:
-                    mParentStateMachine.SetStateById((int)cBird.STATE.Walking_Right);
+                    mParentStateMachine.SetStateById((int)BIRD_STATES.WalkingRight);
                     break;
                 case 3:
-                    mParentStateMachine.SetStateById((int)cBird.STATE.Walking_Left);
+                    mParentStateMachine.SetStateById((int)BIRD_STATES.WalkingLeft);
                     break;
             }
         }
@@ -63,7 +63,7 @@ namespace Bird_Assassin
             // With only one animation allowed at a time, the old one is stopped first so a repeat
             // attack restarts from frame 0.
             mAnimation.StopAll();
-            mAnimation.Start(mBird.Position, Vector2.Zero, false, ref Def);
+            mAnimation.Start(mBird.Position, Vector2.Zero, false, out Def);
 
             // The player takes the bird's full DamageAmount as soon as the attack starts, before
             // any frames play.

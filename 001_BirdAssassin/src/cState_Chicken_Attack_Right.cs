@@ -61,7 +61,7 @@ namespace Bird_Assassin
             
             // Def receives the handle of the started animation so that Update can keep it pinned
             // to the bird as it moves.
-            mAnimation.Start(mBird.Position, Vector2.Zero, 0, false, SpriteEffects.FlipHorizontally, ref Def);
+            mAnimation.Start(mBird.Position, Vector2.Zero, 0, false, SpriteEffects.FlipHorizontally, out Def);
             
             // Damage is dealt once, on entering the state, not once per frame of the bite
             // animation.

@@ -56,7 +56,7 @@ namespace Bird_Assassin
 
             if (mFrame == 3)
             {
-                mParentStateMachine.SetStateById((int)cBird.BIRD_AI_STATE.BIRD_STATE_CHICKEN_BOSS_RUN_RIGHT);
+                mParentStateMachine.SetStateById((int)BIRD_STATES.BossWalkingRight);
             }
 
             // This runs on every update of frame 1, about 120 times, so each roll has its own

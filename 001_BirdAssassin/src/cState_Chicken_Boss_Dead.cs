@@ -41,7 +41,7 @@ namespace Bird_Assassin
 			cGameEngine.AudioManager.Stop("Boss_Music", Microsoft.Xna.Framework.Audio.AudioStopOptions.AsAuthored);
 			cGameEngine.AudioManager.Play("Music_Texas");
 
-			Global.BloodAnimation.Start(mBird.Position + BloodSplatPos, Vector2.Zero, cGameEngine.DegreesToRadians(270), true, SpriteEffects.None, ref Def);
+			Global.BloodAnimation.Start(mBird.Position + BloodSplatPos, Vector2.Zero, MathHelper.ToRadians(270), true, SpriteEffects.None, out Def);
 
 			// Clearing the boss reference happens on entry, so the boss counts as gone while the
 			// body is still falling.

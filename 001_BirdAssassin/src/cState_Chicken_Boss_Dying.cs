@@ -28,7 +28,7 @@ namespace Bird_Assassin
             mTextures[5] = cGameEngine.Content.Load<Texture2D>("Birds/Chicken/Boss/ChickenBoss_Dead_06");
             mTextures[6] = cGameEngine.Content.Load<Texture2D>("Birds/Chicken/Boss/ChickenBoss_Dead_07");
             mTextures[7] = cGameEngine.Content.Load<Texture2D>("Birds/Chicken/Boss/ChickenBoss_Dead_08");
-            mStateId = (int)Bird_States.Chicken_Boss_Dying; mBird = Bird;
+            mStateId = (int)BIRD_STATES.Dying; mBird = Bird;
             CB = mBird as cBird_Chicken_Boss;
             mBloodPos[0] = new Vector2(-84, -27);
             mBloodPos[1] = new Vector2(-85, -24);
@@ -79,7 +79,7 @@ namespace Bird_Assassin
             // range, is never drawn.
             if (mFrame == 8)
             {
-                mParentStateMachine.SetStateById((int)Bird_States.Ostrich_Dead);
+                mParentStateMachine.SetStateById((int)BIRD_STATES.Dead);
             }
         }
 

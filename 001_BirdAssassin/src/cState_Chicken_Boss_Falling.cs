@@ -21,7 +21,7 @@ namespace Bird_Assassin
         #region "Creation"
         public cState_Chicken_Boss_Falling (cBird Bird)
         {
-            mStateId = cState.STATE_Chicken_Boss_Falling  ;
+            mStateId = (int)BIRD_STATES.BossFall;
             mBird = Bird;
             CB = mBird as cBird_Chicken_Boss;
             mBirdFalling = cGameEngine.Content.Load<Texture2D>("Birds/Chicken/Boss/ChickenBoss_Falling");
@@ -48,7 +48,7 @@ namespace Bird_Assassin
                 // Clamp to the ground height so any overshoot from the last step is removed before
                 // the shockwave state starts.
                 mBird.Position.Y = 430f;
-                mParentStateMachine.SetStateById(cState.STATE_Chicken_Boss_GroundBump );
+                mParentStateMachine.SetStateById((int)BIRD_STATES.BossGroundBump);
             }
         }
         public override void Draw2D()

@@ -41,7 +41,7 @@ namespace Bird_Assassin
 			OnEnter()
 		{
 			base.OnEnter();
-			mAnimation.Start(mBird.Position, Vector2.Zero, true, ref Def);
+			mAnimation.Start(mBird.Position, Vector2.Zero, true, out Def);
 			mSpeed = 0.0f;
 			mPreviousFrame = 0;
 		}

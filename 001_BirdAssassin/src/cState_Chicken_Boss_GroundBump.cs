@@ -18,7 +18,7 @@ namespace Bird_Assassin
         #region "Creation"
         public cState_Chicken_Boss_GroundBump(cBird Bird)
         {
-           mStateId = cState.STATE_Chicken_Boss_GroundBump;
+           mStateId = (int)BIRD_STATES.BossGroundBump;
             mBird = Bird;
         }
         #endregion
@@ -54,11 +54,11 @@ namespace Bird_Assassin
                 {
                     int Ran = cGameEngine.RandomNum(0,2);
                     if(Ran == 0)
-                    { mParentStateMachine.SetStateById (cState .STATE_Chicken_Boss_ShockWave); return;}
+                    { mParentStateMachine.SetStateById ((int)BIRD_STATES.BossIdleBeforeFly); return;}
                     else if (Ran == 1)
-                    { mParentStateMachine.SetStateById(cState.STATE_Chicken_Boss_Belly); return;}
+                    { mParentStateMachine.SetStateById((int)BIRD_STATES.BossIdleBeforeFly); return;}
                     else
-                    { mParentStateMachine.SetStateById (cState .STATE_Chicken_Boss_Egg); return;}
+                    { mParentStateMachine.SetStateById ((int)BIRD_STATES.BossIdleBeforeFly); return;}
                 }
                 
             }

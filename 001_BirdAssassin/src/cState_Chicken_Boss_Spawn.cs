@@ -18,7 +18,7 @@ namespace Bird_Assassin
 
         public cState_Chicken_Boss_Spawn(cBird Bird)
         {
-            mStateId = (int)BIRD_STATES.ChickenBossSpawn;
+            mStateId = (int)BIRD_STATES.Spawn;
             mBird = Bird;
 
             mAnimationSpawn.AddFrame(cGameEngine.Content.Load<Texture2D>("Birds/Chicken/Chicken"));
@@ -39,7 +39,7 @@ namespace Bird_Assassin
             // Snaps the boss onto the ground height for the idle animation.
             mBird.Position.Y = 618;
 
-            mAnimation.Start(mBird.Position, Vector2.Zero);
+            mAnimation.Start(mBird.Position, Vector2.Zero, false);
             // The cluck is delayed 1216 ms.
             cGameEngine.AudioManager.PlayDelayed("fx_Bird_Chicken_normal", 1216);
         }
@@ -47,7 +47,7 @@ namespace Bird_Assassin
         private void IdleAnimationDone()
         {
             // Leaves the spawn state for the regular chicken walking state.
-            mParentStateMachine.SetStateById((int)BIRD_STATES.ChickenWalkingLeft);
+            mParentStateMachine.SetStateById((int)BIRD_STATES.BossWalkingLeftEnter);
         }
 
         public override void OnEnter()
@@ -84,7 +84,7 @@ namespace Bird_Assassin
             mBird.Hitpoints = Boss.HitpointsMax;
 
 
-            cGameEngine.AudioManager.Stop("Music_Texas");
+            cGameEngine.AudioManager.Stop("Music_Texas", Microsoft.Xna.Framework.Audio.AudioStopOptions.AsAuthored);
             cGameEngine.AudioManager.Play("Boss_Music");
 
             // Marks the player as animating.
@@ -99,7 +99,7 @@ namespace Bird_Assassin
 
             // Leaves this state on its first update, so the spawn and idle animations set up here
             // are not stepped or drawn from this state.
-            mParentStateMachine.SetStateById((int)BIRD_STATES.Chicken_boss_walking_left);
+            mParentStateMachine.SetStateById((int)BIRD_STATES.BossWalkingLeftEnter);
         }
 
         public override void Draw2D()

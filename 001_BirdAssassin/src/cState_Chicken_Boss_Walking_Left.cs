@@ -14,7 +14,7 @@ namespace Bird_Assassin
 
         public cState_Chicken_Boss_Walking_Left(cBird Bird)
         {
-            mStateId = (int)BIRD_STATES.ChickenBossWalkingLeft;
+            mStateId = (int)BIRD_STATES.BossWalkingLeft;
             mBird = Bird;
         }
 
@@ -49,7 +49,7 @@ namespace Bird_Assassin
             //Turn around when time is up
             if (mTimeInState.TotalMilliseconds <= 0 && mBounceDirection == 0)
             {
-                mParentStateMachine.SetStateById((int)BIRD_STATES.ChickenBossWalkingRight);
+                mParentStateMachine.SetStateById((int)BIRD_STATES.BossWalkingRight);
             }
         }
 

@@ -22,7 +22,7 @@ namespace Bird_Assassin
         public cState_Chicken_Boss_Walking_Left_Enter(cBird Bird)
             : base()
         {
-            mStateId = (int)cBird.BIRD_CHICKEN_BOSS_STATES.Bird_Chicken_Boss_Walking_Left_Enter;
+            mStateId = (int)BIRD_STATES.BossWalkingLeftEnter;
 
             mBird = Bird;
 
@@ -69,7 +69,7 @@ namespace Bird_Assassin
                 // ground.
                 if (mBounceDirection == 0f)
                 {
-                    mParentStateMachine.SetStateById((int)cBird.BIRD_CHICKEN_BOSS_STATES.Bird_Chicken_Boss_Walking_Left);
+                    mParentStateMachine.SetStateById((int)BIRD_STATES.BossWalkingLeft);
                 }
             }
         }

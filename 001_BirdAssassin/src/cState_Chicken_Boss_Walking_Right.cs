@@ -49,11 +49,11 @@ namespace Bird_Assassin
                 int Rand = cGameEngine.RandomNum(0, 1);
                 if (Rand == 0)
                 {
-                    mParentStateMachine.SetStateById((int)BIRD_STATES.BIRD_BOSSCHICKEN_WALK_ATTACK_RIGHT);
+                    mParentStateMachine.SetStateById((int)BIRD_STATES.BossPeckAttack);
                 }
                 else
                 {
-                    mParentStateMachine.SetStateById((int)BIRD_STATES.BIRD_BOSSCHICKEN_WALK_ATTACK_DEFEND_RIGHT);
+                    mParentStateMachine.SetStateById((int)BIRD_STATES.BossIdle);
                 }
             }
         }

@@ -12,7 +12,7 @@ namespace Bird_Assassin
         //============================================================
         public cState_Chicken_Charge_Left(cBird Bird)
         {
-            mStateId = (int)cBird.State_Holder.Chicken_Charge_Left;
+            mStateId = (int)BIRD_STATES.ChargingLeft;
 
             mBird = Bird;
         }
@@ -66,11 +66,11 @@ namespace Bird_Assassin
                 // the player is left of it.
                 if (Global.ActivePlayer.PositionCenterX < mBird.Position.X)
                 {
-                    mParentStateMachine.SetStateById((int)cBird.State_Holder.Chicken_Attack_Right);
+                    mParentStateMachine.SetStateById((int)BIRD_STATES.AttackingRight);
                 }
                 else
                 {
-                    mParentStateMachine.SetStateById((int)cBird.State_Holder.Chicken_Attack_Left);
+                    mParentStateMachine.SetStateById((int)BIRD_STATES.AttackingLeft);
                 }
             }
         }

@@ -9,7 +9,7 @@ namespace Bird_Assassin
 
         public cState_Chicken_Charge_Right(cBird Bird)
         {
-            mStateId = (int)Global.BIRD_STATES.CHICKEN_CHARGE_RIGHT;
+            mStateId = (int)BIRD_STATES.ChargingRight;
             mBird = Bird;
 		}
 
@@ -52,11 +52,11 @@ namespace Bird_Assassin
                 // not from the charge direction.
                 if (Global.ActivePlayer.PositionCenterX < mBird.Position.X)
                 {
-                    mParentStateMachine.SetStateById((int)Global.BIRD_STATES.CHICKEN_ATTACK_RIGHT);
+                    mParentStateMachine.SetStateById((int)BIRD_STATES.AttackingRight);
                 }
                 else
                 {
-                    mParentStateMachine.SetStateById((int)Global.BIRD_STATES.CHICKEN_ATTACK_LEFT);
+                    mParentStateMachine.SetStateById((int)BIRD_STATES.AttackingLeft);
 
                 }
             }

@@ -41,7 +41,7 @@ namespace Bird_Assassin
         }
         private void IdleAnimationDone()
         {
-            mParentStateMachine.SetStateById((int)BIRD_STATES.BIRD_CHICKEN_WALK_LEFT);
+            mParentStateMachine.SetStateById((int)BIRD_STATES.WalkingLeft);
         }
         public override void OnEnter()
         {
@@ -64,7 +64,7 @@ namespace Bird_Assassin
 
             // The switch happens at once, so the spawn and idle animation callbacks are not
             // reached from this state.
-            mParentStateMachine.SetStateById((int)BIRD_STATES.BIRD_CHICKEN_WALK_LEFT);
+            mParentStateMachine.SetStateById((int)BIRD_STATES.WalkingLeft);
         }
         public override void Draw2D()
         {

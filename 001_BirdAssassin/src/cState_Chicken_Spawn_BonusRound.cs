@@ -16,7 +16,7 @@ namespace Bird_Assassin
 
         public cState_Chicken_Spawn_BonusRound(cBird Bird)
         {
-            mStateId = (int)Constants.BIRD.BONUS_CHICKEN_FLY.STATE_CHICKEN_SPAWN;
+            mStateId = (int)BIRD_STATES.SpawnBonusRound;
             mBird = Bird;
 
             // The spawn frame moves by SpawnVelocity each tick, so with a 25-tick delay it rises
@@ -43,7 +43,7 @@ namespace Bird_Assassin
         private void IdleAnimationDone()
         {
             // Reaching the end of the idle sheet is the only way out of this state.
-            mParentStateMachine.SetStateById((int)Constants.BIRD.BONUS_CHICKEN_FLY.STATE_CHICKEN_FLY);
+            mParentStateMachine.SetStateById((int)BIRD_STATES.WalkingLeft);
         }
 
         public override void OnEnter()

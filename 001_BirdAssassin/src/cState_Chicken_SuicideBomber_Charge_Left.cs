@@ -15,7 +15,7 @@ namespace Bird_Assassin
 
         public cState_Chicken_SuicideBomber_Charge_Left(cBird Bird)
         {
-            mStateId = (int)Global.BIRD_STATES.CHICKEN_CHARGE_SUICIDE_BOMBER_LEFT;
+            mStateId = (int)BIRD_STATES.ChargingLeft;
             mBird = Bird;
 		}
 
@@ -76,14 +76,14 @@ namespace Bird_Assassin
             // Both checks can fire in the same update; each one sets the same attack state.
             if (Vector2.Distance(mBird.Position, Global.ActivePlayer.PositionCenter) < mBird.AttackRangeToStartAttack)
             {
-                mParentStateMachine.SetStateById((int)Global.BIRD_STATES.CHICKEN_ATTACK_SUICIDE_BOMBER_RIGHT);
+                mParentStateMachine.SetStateById((int)BIRD_STATES.Explode);
             }
 
             // Walking past the player also sets off the attack, so the bomber never runs on beyond
             // them.
             if (mBird.Position.X < Global.ActivePlayer.PositionCenterX)
             {
-                mParentStateMachine.SetStateById((int)Global.BIRD_STATES.CHICKEN_ATTACK_SUICIDE_BOMBER_RIGHT);
+                mParentStateMachine.SetStateById((int)BIRD_STATES.Explode);
             }
 
         }

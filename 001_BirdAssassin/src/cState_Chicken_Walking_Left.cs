@@ -13,7 +13,7 @@ namespace Bird_Assassin
 
         public cState_Chicken_Walking_Left(cBird Bird)
         {
-            mStateId = (int)BIRD_STATES.ChickenWalkingLeft;
+            mStateId = (int)BIRD_STATES.WalkingLeft;
             mBird = Bird;
         }
 
@@ -41,11 +41,11 @@ namespace Bird_Assassin
                 // as the state names stand.
                 if (Global.ActivePlayer.PositionCenterX >= mBird.Position.X)
                 {
-                    mParentStateMachine.SetStateById((int)BIRD_STATES.ChickenAttackingLeft);
+                    mParentStateMachine.SetStateById((int)BIRD_STATES.AttackingLeft);
                 }
                 else
                 {
-                    mParentStateMachine.SetStateById((int)BIRD_STATES.ChickenAttackingRight);
+                    mParentStateMachine.SetStateById((int)BIRD_STATES.AttackingRight);
                 }
             }
 
@@ -57,11 +57,11 @@ namespace Bird_Assassin
                     // inclusive decides whether case 2 can be reached.
                     switch (cGameEngine.RandomNum(0, 2))
                     {
-                        case 0: mParentStateMachine.SetStateById((int)BIRD_STATES.ChickenWalkingRight);
+                        case 0: mParentStateMachine.SetStateById((int)BIRD_STATES.WalkingRight);
                             break;
-                        case 1: mParentStateMachine.SetStateById((int)BIRD_STATES.Chicken_walking_left_angle1);
+                        case 1: mParentStateMachine.SetStateById((int)BIRD_STATES.WalkingLeft);
                             break;
-                        case 2: mParentStateMachine.SetStateById((int)BIRD_STATES.Chicken_walking_left_angle2);
+                        case 2: mParentStateMachine.SetStateById((int)BIRD_STATES.WalkingLeft);
                             break;
                     }
                 }

@@ -38,11 +38,11 @@ namespace Bird_Assassin
                 // Attacks toward whichever side of the bird the player is on.
                 if (Global.ActivePlayer.PositionCenterX >= mBird.Position.X)
                 {
-                    mParentStateMachine.SetStateById((int)BIRD_STATES.BIRD_ATTACK_RIGHT);   
+                    mParentStateMachine.SetStateById((int)BIRD_STATES.AttackingRight);   
                 }
                 else
                 {
-                    mParentStateMachine.SetStateById((int)BIRD_STATES.BIRD_ATTACK_LEFT);
+                    mParentStateMachine.SetStateById((int)BIRD_STATES.AttackingLeft);
                 }
             }
             if (mTimeInState.TotalMilliseconds <= 0 && mBounceDirection == 0)
@@ -50,15 +50,15 @@ namespace Bird_Assassin
                 switch (cGameEngine.RandomNum(0, 2))
                 {
                     case 0:
-                        mParentStateMachine.SetStateById((int)BIRD_STATES.BIRD_CHICKEN_WALK_LEFT);
+                        mParentStateMachine.SetStateById((int)BIRD_STATES.WalkingLeft);
                         break;
 
                     case 1:
-                        mParentStateMachine.SetStateById((int)BIRD_STATES.BIRD_OSTRICH_WALK_LEFT);
+                        mParentStateMachine.SetStateById((int)BIRD_STATES.WalkingLeft);
                         break;
 
                     case 2:
-                        mParentStateMachine.SetStateById((int)BIRD_STATES.BIRD_OSTRICH_ATTACK_LEFT);
+                        mParentStateMachine.SetStateById((int)BIRD_STATES.WalkingLeft);
                         break;
                 }
             }

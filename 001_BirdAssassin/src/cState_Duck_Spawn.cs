@@ -14,7 +14,7 @@ namespace Bird_Assassin
         #region "Creation"
         public cState_Duck_Spawn(cBird Bird)
         {
-            mStateId = cState.STATE_Duck_Spawn;
+            mStateId = (int)BIRD_STATES.Spawn;
             mBird = Bird; 
         }
         #endregion
@@ -40,12 +40,12 @@ namespace Bird_Assassin
             // 1200 fly left.
             if (mBird.Position.X > 1200)
             {
-                mBird.SM.SetStateById(cBird.STATE_BIRD_FLYING_LEFT);
+                mBird.SM.SetStateById((int)BIRD_STATES.FlyingLeft);
             }
             else
             {
 
-                mBird.SM.SetStateById(cBird.STATE_BIRD_FLYING_RIGHT);
+                mBird.SM.SetStateById((int)BIRD_STATES.FlyingRight);
             }
         }
         public override void Draw2D()

@@ -7,7 +7,7 @@ namespace Bird_Assassin
     {
         public cState_Goose_Spawn(cBird Bird)
         {
-            mStateId = (int)cGameDefines.STATES.Bird_Goose_Spawn;
+            mStateId = (int)BIRD_STATES.Spawn;
             mBird = Bird;
         }
 
@@ -32,11 +32,11 @@ namespace Bird_Assassin
             // The spawn state lasts one frame; a bird left of x 1200 would charge right instead.
             if (mBird.Position.X > 1200)
             {
-                mBird.SM.SetStateById((int)cGameDefines.STATES.Bird_Goose_Charge_Left);
+                mBird.SM.SetStateById((int)BIRD_STATES.FlyingLeft);
             }
             else
             {
-                mBird.SM.SetStateById((int)cGameDefines.STATES.Bird_Goose_Charge_Right);
+                mBird.SM.SetStateById((int)BIRD_STATES.FlyingRight);
             }
         }
 

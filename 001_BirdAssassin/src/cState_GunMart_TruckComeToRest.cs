@@ -18,7 +18,7 @@ namespace Bird_Assassin
 
         public cState_GunMart_TruckComeToRest()
         {
-            mStateId = (int)Gunmart_StateID.Driving;
+            mStateId = (int)cForm_GunMart.STATE_GUNMART.TruckComeToRest;
 
             mTruck = cGameEngine.Content.Load<Microsoft.Xna.Framework.Graphics.Texture2D>("Marketplace/Marketplace_Car");
         }
@@ -38,7 +38,7 @@ namespace Bird_Assassin
             if(Angle < 0)
             {
                 Angle = 0;
-                mParentStateMachine.SetStateById((int)Gunmart_StateID.DrivingSmoke);
+                mParentStateMachine.SetStateById((int)cForm_GunMart.STATE_GUNMART.ShowMarket);
             }
         }
 

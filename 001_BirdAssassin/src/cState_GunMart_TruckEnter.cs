@@ -18,7 +18,7 @@ namespace Bird_Assassin
     {
         public cState_GunMart_TruckEnter()
         {
-            mStateId = (int)cForm_GunMart.GUN_MART_STATES.TruckEnter;
+            mStateId = (int)cForm_GunMart.STATE_GUNMART.TruckEnter;
 
             mTruck = cGameEngine.Content.Load<Texture2D>("Marketplace/Marketplace_Car");
         }
@@ -72,7 +72,7 @@ namespace Bird_Assassin
             if (mPos.X > -131f)
             {
                 mPos.X = -131f;
-                mParentStateMachine.SetStateById((int)cForm_GunMart.GUN_MART_STATES.SelectPlayer);
+                mParentStateMachine.SetStateById((int)cForm_GunMart.STATE_GUNMART.TruckComeToRest);
             }
         }
         public override void Draw2D()

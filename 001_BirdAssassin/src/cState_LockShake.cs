@@ -24,7 +24,7 @@ namespace Bird_Assassin
         public cState_LockShake(cForm_GunMart Form)
         {
             mForm = Form;
-            mStateId = (int)cForm_GunMart.TOP_STATES.LOCK_SHAKE;
+            mStateId = (int)cForm_GunMart.STATE_MONEY.ShakeLock;
             mFont = cGameEngine.Content.Load<SpriteFont>("Kristen ITC");
         }
         public override void OnEnter()
@@ -51,7 +51,7 @@ namespace Bird_Assassin
                 mFlashCount += 1;
                 if (mFlashCount == FLASH_COUNT)
                 {
-                    mParentStateMachine.SetStateById((int)cForm_GunMart.TOP_STATES.IDLE);
+                    mParentStateMachine.SetStateById((int)cForm_GunMart.STATE_MONEY.Normal);
                 }
             }
             // The offset is refreshed every update, including the one that switches state; OnExit
@@ -63,7 +63,7 @@ namespace Bird_Assassin
         {
             base.Draw2D();
             // Draws the player's money right-justified at the shop's money position.
-            cGameEngine.DrawInt32(mFont, Global.ActivePlayer.Money, mPos, Color.White, cGameEngine.NUMBER_JUSTIFICATION.JUST_RIGHT);
+            cGameEngine.DrawInt32(mFont, Global.ActivePlayer.Money, mPos, Color.White, cGameEngine.NUMBER_JUSTIFICATION.Right);
         }
     }
 }

@@ -43,7 +43,7 @@ namespace Bird_Assassin
         private void IdleAnimationDoneDetailed(cAnimation2D.ANIMATION_DEF Def)
         {
             // When the idle sheet finishes once, the chicken goes to its idle state.
-            mParentStateMachine.SetStateById((int)Chicken_StateID.Idle);
+            mParentStateMachine.SetStateById((int)BIRD_STATES.StandingRight);
         }
 
         public override void OnEnter()

@@ -30,7 +30,7 @@ namespace Bird_Assassin
 
         public cState_MoneyFlashingRed()
         {
-            mStateId = (int)cStateMachine.STATES.MONEY_FLASHING_RED;
+            mStateId = (int)cForm_GunMart.STATE_MONEY.FlashingRed;
 
             mFont = cGameEngine.Content.Load <SpriteFont>("Kristen ITC");
             mOrigPos = new Vector2(1071, 558);
@@ -77,7 +77,7 @@ namespace Bird_Assassin
                 mFlashCount++;
 
                 if (mFlashCount == FLASH_COUNT)
-                    mParentStateMachine.SetStateById((int)cStateMachine.STATES.MONEY_STATIC);
+                    mParentStateMachine.SetStateById((int)cForm_GunMart.STATE_MONEY.Normal);
             }
 
             // Resetting to the original position first keeps the jitter within about two pixels
@@ -92,7 +92,7 @@ namespace Bird_Assassin
         {
             base.Draw2D();
 
-            cGameEngine.DrawInt32(mFont, Global.ActivePlayer.Money, mPos, mColor, cGameEngine.NUMBER_JUSTIFICATION.RIGHT_JUSTIFIED);
+            cGameEngine.DrawInt32(mFont, Global.ActivePlayer.Money, mPos, mColor, cGameEngine.NUMBER_JUSTIFICATION.Right);
         }
     }
 }

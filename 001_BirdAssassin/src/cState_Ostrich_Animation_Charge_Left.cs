@@ -28,7 +28,7 @@ namespace Bird_Assassin
             mWalkingFrames[4] = lAni.GetFrameRectangle(4);
             mWalkingFrames[5] = lAni.GetFrameRectangle(5);
 
-            mStateId = (int)BIRD_STATES.OSTRICH_ANIMATION_CHARGE_LEFT;
+            mStateId = (int)BIRD_STATES.AnimationChargeLeft;
 
             mBird = Bird;
         }

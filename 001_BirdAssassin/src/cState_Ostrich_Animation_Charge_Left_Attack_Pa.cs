@@ -39,7 +39,7 @@ namespace Bird_Assassin
 
 
 
-            mStateId = (int)cBird.BIRD_ANIMATION_STATE.STATE_OSTRICH_ANIMATION_CHARGE_LEFT_ATTACK_PA;
+            mStateId = (int)BIRD_STATES.ChargingLeftToAttackPa;
             mBird = Bird;
         }
 
@@ -76,7 +76,7 @@ namespace Bird_Assassin
             // until the bounce settles.
             if (mTimeInState.TotalMilliseconds <= 0f && mBounceDirection==0)
             {
-                mParentStateMachine.SetStateById((int)cBird.BIRD_ANIMATION_STATE.STATE_OSTRICH_ANIMATION_ATTACK);
+                mParentStateMachine.SetStateById((int)BIRD_STATES.AttackingLeftPa);
             }
 
         }

@@ -13,7 +13,7 @@ namespace Bird_Assassin
         public cState_Ostrich_Attack_Left(cBird Bird)
         {
             // The damage check, the eating sound and the 20-tick pause all happen once, on entry.
-            mStateId = (int)Constants.BIRD.OSTRICH_FLY_LEFT.STATE_ATTACK;
+            mStateId = (int)BIRD_STATES.AttackingLeft;
             mBird = Bird;
 
             mAttack = cGameEngine.Content.Load<Texture2D>("Birds/Ostrich/Ostrich_Attack");
@@ -46,7 +46,7 @@ namespace Bird_Assassin
                     // Dont move.
                     case 0:
                         {
-                            mParentStateMachine.SetStateById((int)Constants.BIRD.OSTRICH_FLY_LEFT.STATE_STOP_AND_SEARCH);
+                            mParentStateMachine.SetStateById((int)BIRD_STATES.WalkingRight);
                             break;
                         }
 

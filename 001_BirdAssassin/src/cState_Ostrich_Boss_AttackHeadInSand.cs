@@ -50,7 +50,7 @@ namespace Bird_Assassin
             mHeadSide.MaxSimultaniousAnimations = 1;
             mHeadSide.Initialize();
 
-            mStateId = (int)Global.BIRD_STATES.BOSS_ATTACK_HEAD_IN_SAND;
+            mStateId = (int)BIRD_STATES.OstrichBossHeadInSand;
             mBird = Bird;
 
         }
@@ -182,18 +182,18 @@ namespace Bird_Assassin
                             // chicken spawn, charge and bomb laying.
                             int tRGen = cGameEngine.RandomNum(0, 2);
                             if (tRGen == 0)
-                                mParentStateMachine.SetStateById((int)Global.BIRD_STATES.BOSS_SPAWN_CHICKENS);
+                                mParentStateMachine.SetStateById((int)BIRD_STATES.OstrichBossCallInOtherBirds);
                             if (tRGen == 1)
                             {
                                 // The charge goes toward the player's side of the boss.
                                 if (Global.ActivePlayer.PositionCenterX < mBird.Position.X)
-                                    mParentStateMachine.SetStateById((int)Global.BIRD_STATES.OSTRICH_CHARGE_RIGHT);
+                                    mParentStateMachine.SetStateById((int)BIRD_STATES.ChargingRight);
                                 else
-                                    mParentStateMachine.SetStateById((int)Global.BIRD_STATES.OSTRICH_CHARGE_LEFT);
+                                    mParentStateMachine.SetStateById((int)BIRD_STATES.ChargingLeft);
 
                             }       
                             if (tRGen == 2)
-                                mParentStateMachine.SetStateById((int)Global.BIRD_STATES.BOSS_BOMB_LAYER);
+                                mParentStateMachine.SetStateById((int)BIRD_STATES.OstrichBossPulloutGun);
                         }
                     }
                 }

@@ -25,7 +25,7 @@ namespace Bird_Assassin
         public cState_Ostrich_Boss_CallInOtherBirds(cBird Bird)
             : base()
         {
-            mStateId = (int)BIRD_STATES.OstrichBossCallingInOtherBirds;
+            mStateId = (int)BIRD_STATES.OstrichBossCallInOtherBirds;
             this.mBird = Bird;
 
             mBirdTexture = GameEngine.cGameEngine.Content.Load<Texture2D>("Birds/Ostrich/Boss/Boss_CallCharge");
@@ -79,10 +79,10 @@ namespace Bird_Assassin
                 switch(BossAttack)
                 {
                 case 0:
-                    mParentStateMachine.SetStateById((int)BIRD_STATES.OstrichBoss_CineMatic);
+                    mParentStateMachine.SetStateById((int)BIRD_STATES.StandingLeft);
                 break;
                 case 1:
-                    mParentStateMachine.SetStateById((int)BIRD_STATES.OstrichBoss_Amorpheous);
+                    mParentStateMachine.SetStateById((int)BIRD_STATES.StandingRight);
                 break;
                 }
             }

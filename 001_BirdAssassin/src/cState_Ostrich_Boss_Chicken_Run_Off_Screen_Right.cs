@@ -30,7 +30,7 @@ namespace Bird_Assassin
             mWalkingFrames[5] = new Rectangle(1950, 0, 390, 390);
 
             
-            mStateId = (int)cPlayer.PLAYER_STATES.KFC_Right; //ID for this state
+            mStateId = (int)BIRD_STATES.ChargingRightOffScreen; //ID for this state
             mBird = Bird; //Pointer in this instance to the bird object
         }
 

@@ -7,7 +7,7 @@ using GameEngine;
 namespace Bird_Assassin
 {
     /// <summary>
-    /// The bird stands for three seconds, then moves to laying an egg.
+    /// The bird stands for three seconds, then runs off the screen to the right.
     /// </summary>
     class cState_Ostrich_Boss_Chicken_StandingLeft : cState_Bird
     {
@@ -32,7 +32,7 @@ namespace Bird_Assassin
 
             if (mTimeInState.TotalMilliseconds <= 0)
             {
-                mParentStateMachine.SetStateById((int)cBird.BIRD_AI_STATE.BIRD_STATE_OSTRICH_BOSS_CHICKEN_LAY_EGG);
+                mParentStateMachine.SetStateById((int)BIRD_STATES.ChargingRightOffScreen);
             }
         }
 

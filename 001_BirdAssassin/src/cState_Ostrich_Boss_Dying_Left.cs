@@ -29,14 +29,14 @@ namespace Bird_Assassin
 		{
 			// Leaving through the dead state runs OnExit, which clears the boss and restores the
 			// level music.
-			mParentStateMachine.SetStateById(cState_BirdDead.mGlobalStateId);
+			mParentStateMachine.SetStateById((int)BIRD_STATES.Dead);
 		}
 
 		public override void
 			OnEnter()
 		{
 			base.OnEnter();
-			mAnimation.Start(mBird.Position, Vector2.Zero, false, ref Def);
+			mAnimation.Start(mBird.Position, Vector2.Zero, false, out Def);
 		}
 
 

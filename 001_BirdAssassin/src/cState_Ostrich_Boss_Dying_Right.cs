@@ -15,7 +15,7 @@ namespace Bird_Assassin
 
         public cState_Ostrich_Boss_Dying_Right(cBird Bird)
         {
-            mStateId = (int)cBird.BIRD_STATES.Ostrich_Boss_Dying_Right;
+            mStateId = (int)BIRD_STATES.DyingRight;
             mBird = Bird;
             // Five frames of 390 by 390, not looping, so the done callback fires when it ends.
             mAnimation.AddAnimationSpriteSheet(GameEngine.cGameEngine.Content.Load<Texture2D>("Birds/Ostrich/Boss/Boss_Death"),
@@ -28,7 +28,7 @@ namespace Bird_Assassin
 
         private void AnimationDone()
         {
-            mParentStateMachine.SetStateById((int)cBird.BIRD_STATES.Ostrich_Boss_Dead_Right);
+            mParentStateMachine.SetStateById((int)BIRD_STATES.Dead);
         }
 
         override public void OnEnter()

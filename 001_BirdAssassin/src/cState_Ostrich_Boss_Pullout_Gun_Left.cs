@@ -18,7 +18,7 @@ namespace Bird_Assassin
 
         public  cState_Ostrich_Boss_Pullout_Gun_Left(cBird_Boss Bird)
 		{
-            mStateId = (int)cGameDefines.STATES.Bird_Offspring_Attack_Left;
+            mStateId = (int)BIRD_STATES.OstrichBossPulloutGun;
             mBird = Bird;
             mAttack = cGameEngine.Content.Load<Texture2D>(
 				"Birds/Ostrich/Boss/Boss_Gun");
@@ -70,7 +70,7 @@ namespace Bird_Assassin
             if (mFrameIndex >= 4)
 			{
                 mFrameIndex = 3;
-				mParentStateMachine.SetStateById((int)cGameDefines.STATES.Bird_Boss_Shooting);
+				mParentStateMachine.SetStateById((int)BIRD_STATES.OstrichBossShootGun);
 			}
 		}
 

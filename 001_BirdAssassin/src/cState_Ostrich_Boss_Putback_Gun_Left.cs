@@ -17,7 +17,7 @@ namespace Bird_Assassin
 
         public cState_Ostrich_Boss_Putback_Gun_Left( cBird_Boss Bird )
         {
-            mStateId = (int)BIRD_STATES.BOSS_PUTBACK_GUN_LEFT;
+            mStateId = (int)BIRD_STATES.OstrichBossPutbackGun;
             mBird = Bird;
             mAttack = cGameEngine.Content.Load<Texture2D>("Birds/Ostrich/Boss/Boss_Gun");
             mAni.AddAnimationSpriteSheet(mAttack, 4, 390, 390, false);
@@ -72,23 +72,23 @@ namespace Bird_Assassin
                 int lMoveState = cGameEngine.RandomNum(0, 2);
                 if (lMoveState == 0)
                 {
-                    mParentStateMachine.SetStateById((int)BIRD_STATES.BOSS_EXPOSED_LEFT);
+                    mParentStateMachine.SetStateById((int)BIRD_STATES.StandingLeft);
                 }
                 else if (lMoveState == 1)
                 {
                     // The walking move always heads toward the side the player is on.
                     if (Global.ActivePlayer.PositionCenterX < mBird.Position.X)
                     {
-                        mParentStateMachine.SetStateById((int)BIRD_STATES.BOSS_WALKING_LEFT);
+                        mParentStateMachine.SetStateById((int)BIRD_STATES.WalkingLeft);
                     }
                     else
                     {
-                        mParentStateMachine.SetStateById((int)BIRD_STATES.BOSS_WALKING_RIGHT);
+                        mParentStateMachine.SetStateById((int)BIRD_STATES.WalkingRight);
                     }
                 }
                 else if (lMoveState == 2)
                 {
-                    mParentStateMachine.SetStateById((int)BIRD_STATES.BOSS_EXPOSED_BODY_LEFT);
+                    mParentStateMachine.SetStateById((int)BIRD_STATES.StandingLeft);
                 }
             }
         }

@@ -6,7 +6,7 @@ namespace Bird_Assassin
 {
     /// <summary>
     /// The boss fires 3 groupings of 3 bullets each, with 10 ticks between shots and 120 ticks
-    /// before each grouping, and then returns to idle.
+    /// before each grouping, and then puts the gun back.
     /// </summary>
     class cState_Ostrich_Boss_Shoot_Gun_Left : cState_Bird_Boss
     {
@@ -37,7 +37,7 @@ namespace Bird_Assassin
 
         public cState_Ostrich_Boss_Shoot_Gun_Left(cBird_Boss Bird)
         {
-            mStateId = (int)Constants.BOSS.STATE_SHOOT.SHOOT_GUN_LEFT;
+            mStateId = (int)BIRD_STATES.OstrichBossShootGun;
             mBird = Bird;
 
             mAttack = cGameEngine.Content.Load<Texture2D>("Birds/Ostrich/Boss/Boss_Gun");
@@ -160,7 +160,7 @@ namespace Bird_Assassin
             // Check if we are done with our crazy little functions.
             if (mGrouping >= 3)
             {
-                mParentStateMachine.SetStateById((int)Constants.BOSS.STATE_GENERIC.STATE_IDLE);
+                mParentStateMachine.SetStateById((int)BIRD_STATES.OstrichBossPutbackGun);
             }
 
             // Update the bullets.

@@ -54,7 +54,7 @@ namespace Bird_Assassin
             base.Update();
 
             // Every spawn setting is applied in OnEnter, so the first update moves straight on.
-            mBird.SM.SetStateById((int)cBird.BIRD_AI_STATE.BIRD_STATE_OSTRICH_BOSS_CHICKEN_SIDE_RIGHT);
+            mBird.SM.SetStateById((int)BIRD_STATES.WalkingLeft);
         }
 
         public override void Draw2D()

@@ -17,7 +17,7 @@ namespace Bird_Assassin
         {
             mWalking = cGameEngine.Content.Load<Texture2D>("Birds/Ostrich/Boss/Boss_Walk");
             mAni.AddAnimationSpriteSheet(mWalking, 6, 390, 390, true);
-            mStateId = (int)Bird_Boss_StateID.WalkLeft;
+            mStateId = (int)BIRD_STATES.WalkingLeft;
             mBird = Bird;
         }
 
@@ -52,13 +52,13 @@ namespace Bird_Assassin
 
             if (mTimeInState.TotalMilliseconds <= 0)
             {
-                mParentStateMachine.SetStateById((int)StateIDs.WalkRight);
+                mParentStateMachine.SetStateById((int)BIRD_STATES.WalkingRight);
             }
 
             // Reaching the left limit turns the boss back right, overriding the timer check above.
             if (mBird.Position.X < mBird.MaxLeft)
             {
-                mParentStateMachine.SetStateById((int)Bird_Boss_StateID.WalkRight);
+                mParentStateMachine.SetStateById((int)BIRD_STATES.WalkingRight);
             }
         }
 

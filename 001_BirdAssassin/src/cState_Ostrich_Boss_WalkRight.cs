@@ -17,7 +17,7 @@ namespace Bird_Assassin
         {
             mWalking = cGameEngine.Content.Load<Texture2D>("Birds/Ostrich/Boss/Boss_Walk");
             mAni.AddAnimationSpriteSheet(mWalking, 6, 390, 390, true);
-            mStateId = (int)Bird_Boss_StateID.WalkRight;
+            mStateId = (int)BIRD_STATES.WalkingRight;
             mBird = Bird;
         }
 
@@ -61,27 +61,27 @@ namespace Bird_Assassin
 
                 if (Rand == 0)
                 {
-                    mParentStateMachine.SetStateById((int)Bird_Boss_StateID.HeadButt_Start);
+                    mParentStateMachine.SetStateById((int)BIRD_STATES.OstrichBossHeadInSand);
                 }
                 else if (Rand == 1)
                 {
                     // The jump goes toward the player's side of the boss.
                     if (Global.ActivePlayer.PositionCenterX < mBird.Position.X)
                     {
-                        mParentStateMachine.SetStateById((int)Bird_Boss_StateID.JumpWalkLeft_Start);
+                        mParentStateMachine.SetStateById((int)BIRD_STATES.ChargingLeft);
                     }
                     else
                     {
-                        mParentStateMachine.SetStateById((int)Bird_Boss_StateID.JumpWalkRight_Start);
+                        mParentStateMachine.SetStateById((int)BIRD_STATES.ChargingRight);
                     }
                 }
                 else if (Rand == 2)
                 {
-                    mParentStateMachine.SetStateById((int)Bird_Boss_StateID.LayEggs);
+                    mParentStateMachine.SetStateById((int)BIRD_STATES.OstrichBossCallInOtherBirds);
                 }
                 else if (Rand == 3)
                 {
-                    mParentStateMachine.SetStateById((int)Bird_Boss_StateID.SpitEggsSpiral);
+                    mParentStateMachine.SetStateById((int)BIRD_STATES.OstrichBossPulloutGun);
                 }
             }
 
@@ -89,7 +89,7 @@ namespace Bird_Assassin
             // action chosen above in the same frame.
             if (mBird.Position.X > mBird.MaxRight)
             {
-                mParentStateMachine.SetStateById((int)Bird_Boss_StateID.WalkLeft);
+                mParentStateMachine.SetStateById((int)BIRD_STATES.WalkingLeft);
             }
         }
 

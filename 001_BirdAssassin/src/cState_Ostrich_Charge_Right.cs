@@ -22,7 +22,7 @@ namespace Bird_Assassin
         {
             mWalking = cGameEngine.Content.Load<Texture2D>("Birds/Ostrich/Ostrich_Charge");
             Ani.AddAnimationSpriteSheet(mWalking, 6, 200, 200, true);
-            mStateId = (int)Bird_States.Ostrich_Charge_Right; mBird = Bird;
+            mStateId = (int)BIRD_STATES.ChargingRight; mBird = Bird;
         }
 
         public override void OnEnter()
@@ -51,7 +51,7 @@ namespace Bird_Assassin
 
             if (mBounceDirection == 0 && Vector2.Distance(Global.ActivePlayer.PositionCenter, mBird.Position) < mBird.AttackRangeToStartAttack)
             {
-                mParentStateMachine.SetStateById((int)Bird_States.Ostrich_Attack_Beak_Right);
+                mParentStateMachine.SetStateById((int)BIRD_STATES.AttackingRight);
             }
             else if (mTimeInState.TotalMilliseconds <= 0 && mBounceDirection == 0)
             {
@@ -61,13 +61,13 @@ namespace Bird_Assassin
                 switch (rand)
                 {
                     case 0:
-                        mParentStateMachine.SetStateById((int)Bird_States.Ostrich_Attack_Kick_Beak_Left);
+                        mParentStateMachine.SetStateById((int)BIRD_STATES.AttackingLeft);
                         break;
                     case 1:
-                        mParentStateMachine.SetStateById((int)Bird_States.Ostrich_Charge_Left);
+                        mParentStateMachine.SetStateById((int)BIRD_STATES.ChargingLeft);
                         break;
                     case 2:
-                        mParentStateMachine.SetStateById((int)Bird_States.Ostrich_Run_Right);
+                        mParentStateMachine.SetStateById((int)BIRD_STATES.WalkingRight);
                         break;
                 }
             }

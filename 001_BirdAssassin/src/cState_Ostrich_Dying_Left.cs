@@ -16,7 +16,7 @@ namespace Bird_Assassin
 
         public cState_Ostrich_Dying_Left(cBird Bird)
         {
-            mStateId = (int)Bird_States.Ostrich_Dying_Left;
+            mStateId = (int)BIRD_STATES.DyingLeft;
             mBird = Bird;
 
             mAnimation.AddAnimationSpriteSheet(cGameEngine.Content.Load<Texture2D>("Birds/Ostrich/Ostrich_Dying"), 4, 200, 200, false);
@@ -29,14 +29,14 @@ namespace Bird_Assassin
         private void AnimationDone()
         {
             // The dead state takes over when the animation finishes.
-            mParentStateMachine.SetStateById((int)Bird_States.Ostrich_Dead);
+            mParentStateMachine.SetStateById((int)BIRD_STATES.Dead);
         }
 
         public override void OnEnter()
         {
             base.OnEnter();
             // Def receives the running animation so Update can move it with the bird.
-            mAnimation.Start(mBird.Position, Vector2.Zero, false ,ref Def);
+            mAnimation.Start(mBird.Position, Vector2.Zero, false ,out Def);
         }
 
         public override void Update()

@@ -11,7 +11,7 @@ namespace Bird_Assassin
         
         public cState_Ostrich_Dying_Right(cBird Bird)
         {
-            mStateId = (int)Global.BIRD_STATES.OSTRICH_DYING_RIGHT;
+            mStateId = (int)BIRD_STATES.DyingRight;
             mBird = Bird;
 
             // Four 200-pixel frames, shown for 5 updates each, then AnimationDone moves the bird
@@ -19,7 +19,7 @@ namespace Bird_Assassin
             mAnimation.AddAnimationSpriteSheet(cGameEngine.Content.Load<Texture2D>("Birds/Ostrich/Ostrich_Dying"), 4, 200, 200, false);
             // The handler is added once in the constructor; adding it in OnEnter would stack a
             // handler for each death.
-            mAnimation.AnimationDoneProcedure += AnimationDone;
+            mAnimation.AnimationDoneProcedure = AnimationDone;
             mAnimation.FrameDelay = 5;
             mAnimation.Initialize();
         
@@ -28,7 +28,7 @@ namespace Bird_Assassin
 
         void AnimationDone()
         {
-            mParentStateMachine.SetStateById((int)Global.BIRD_STATES.DEAD);
+            mParentStateMachine.SetStateById((int)BIRD_STATES.Dead);
         }
 
         public override void OnEnter()

@@ -45,7 +45,7 @@ namespace Bird_Assassin
             base.OnEnter();
             mFrameIndex = 0;
 
-            // 4750 ms is the time before the switch to WalkingLeftExitScreen in Update.
+            // 4750 ms is the time before the switch to WalkingLeft in Update.
             mTimeInState = new TimeSpan(0, 0, 0, 0, 4750);
         }
 
@@ -64,7 +64,7 @@ namespace Bird_Assassin
                 mFrameIndex = 0;
 
             if (mTimeInState.TotalMilliseconds <= 0)
-                mParentStateMachine.SetStateById((int)BIRD_STATES.WalkingLeftExitScreen);
+                mParentStateMachine.SetStateById((int)BIRD_STATES.WalkingLeft);
         }
 
         public override void Draw2D()

@@ -28,9 +28,7 @@ namespace Bird_Assassin
             // Six 200x200 frames; the frame wrap in Update depends on this count.
             Ani.AddAnimationSpriteSheet(mWalking, 6, 200, 200, true);
 
-            // This state registers under the left-attack id, so SetStateById for eAttackLeft lands
-            // here.
-            mStateId = (int)cBird.BIRD_STATE.eAttackLeft;
+            mStateId = (int)BIRD_STATES.WalkingLeft;
 
             mBird = Bird;
         }
@@ -74,21 +72,21 @@ namespace Bird_Assassin
                     //victory lap
                     case 0:
                         {
-                            mParentStateMachine.SetStateById((int)cBird.BIRD_STATE.eVictoryLap);
+                            mParentStateMachine.SetStateById((int)BIRD_STATES.WalkingRight);
                         }
                         break;
 
                     //shoot a laser 1
                     case 1:
                         {
-                            mParentStateMachine.SetStateById((int)cBird.BIRD_STATE.eOstrichBossShoot1);
+                            mParentStateMachine.SetStateById((int)BIRD_STATES.StandingLeft);
                         }
                         break;
 
                     //shoot a laser 2
                     case 2:
                         {
-                            mParentStateMachine.SetStateById((int)cBird.BIRD_STATE.eOstrichBossShoot2);
+                            mParentStateMachine.SetStateById((int)BIRD_STATES.StandingRight);
                         }
                         break;
                 }

@@ -63,7 +63,7 @@ namespace Bird_Assassin
 				switch (cGameEngine.RandomNum(0, 2))
 				{
 					case 0:
-						mParentStateMachine.SetStateById(cState_Ostrich_Walking_Right.mGlobalStateId);
+						mParentStateMachine.SetStateById((int)BIRD_STATES.WalkingRight);
 						break;
 					case 1:
 						mParentStateMachine.SetStateById(24);

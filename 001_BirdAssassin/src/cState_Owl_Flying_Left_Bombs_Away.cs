@@ -46,7 +46,7 @@ namespace Bird_Assassin
             tR = new Rectangle(tWidth, 0, Bird.BirdGraphic.Height, Bird.BirdGraphic.Height);
             mWalkingFrames[3] = tR;
 
-            mStateId = (int)Global.BIRD_STATES.OWL_FLYING_LEFT_BOMBS_AWAY;
+            mStateId = (int)BIRD_STATES.FlyingLeftBombsAway;
             mBird = Bird;
         }
 
@@ -82,7 +82,7 @@ namespace Bird_Assassin
                 // Distance must be at least the vertical gap, keeping the drop inside the
                 // start-attack range.
                 if (tDistance < mBird.AttackRangeToStartAttack && tDistance >= Global.ActivePlayer.PositionCenterY - mBird.Position.Y)
-                    mParentStateMachine.SetStateById((int)Global.BIRD_STATES.OWL_BOMB_LAYER);
+                    mParentStateMachine.SetStateById((int)BIRD_STATES.FlyingLeftWithBomb);
 
             }
 

@@ -19,7 +19,7 @@ namespace Bird_Assassin
 
         public cState_Owl_Spawn(cBird Bird)
         {
-            mStateId = (int)cStateMachine.STATES.OWL_SPAWN;
+            mStateId = (int)BIRD_STATES.Spawn;
             mBird = Bird;
         }
 
@@ -43,7 +43,7 @@ namespace Bird_Assassin
         {
             base.Update();
             // Changes state on the first update, so the spawn values are set only once per entry.
-            mBird.SM.SetStateById((int)cStateMachine.STATES.OWL_FLY_LEFT);
+            mBird.SM.SetStateById((int)BIRD_STATES.FlyingLeftWithBomb);
         }
 
         public override void Draw2D()

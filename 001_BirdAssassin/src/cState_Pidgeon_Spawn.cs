@@ -10,7 +10,7 @@ namespace Bird_Assassin
     {
         public cState_Pidgeon_Spawn( cBird Bird )
         {
-            mStateId = (int)BIRD_STATES.PIGEON_SPAWN;
+            mStateId = (int)BIRD_STATES.Spawn;
             mBird = Bird;
         }
 
@@ -33,11 +33,11 @@ namespace Bird_Assassin
             // attack.
             if (mBird.Position.X > 1200)
             {
-                mBird.SM.SetStateById((int)BIRD_STATES.PLAYER_COLLISION);
+                mBird.SM.SetStateById((int)BIRD_STATES.FlyingLeft);
             }
             else
             {
-                mBird.SM.SetStateById((int)BIRD_STATES.PLAYER_SHOOT);
+                mBird.SM.SetStateById((int)BIRD_STATES.FlyingRight);
             }
         }
 

@@ -7,7 +7,7 @@ namespace Bird_Assassin
     {
         public cState_Pidgeon_SuicideBomberAlwaysAttack(cBird Bird)
         {
-            mStateId = (int)Constants.BIRD.SUICIDE_PIDGEON.STATE_FLY_ALWAYS_ATTACK;
+            mStateId = (int)BIRD_STATES.AlwaysAttackingLeft;
             mBird = Bird;
         }
 
@@ -43,7 +43,7 @@ namespace Bird_Assassin
             {
                 // No return follows, so the movement below still runs on this tick and may request
                 // the explode state as well.
-                mParentStateMachine.SetStateById((int)Constants.BIRD.SUICIDE_PIDGEON.STATE_DIE);
+                mParentStateMachine.SetStateById((int)BIRD_STATES.ExplodeInAir);
             }
 
             // If we aren't close to the bottom of the screen, keep flying towards the bottom.
@@ -67,7 +67,7 @@ namespace Bird_Assassin
             {
                 // At Y 657 or below the bird explodes rather than passing the bottom of the
                 // screen.
-                mParentStateMachine.SetStateById((int)Constants.BIRD.SUICIDE_PIDGEON.STATE_EXPLODE);
+                mParentStateMachine.SetStateById((int)BIRD_STATES.Explode);
             }
         }
 

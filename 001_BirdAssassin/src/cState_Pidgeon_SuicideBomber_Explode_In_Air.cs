@@ -47,7 +47,7 @@ namespace Bird_Assassin
 			OnEnter()
 		{
 			base.OnEnter();
-			mAnimation.Start(mBird.Position, Vector2.Zero, false, ref mDef);
+			mAnimation.Start(mBird.Position, Vector2.Zero, false, out mDef);
 			mDamagedBirds = false;
 			
 			cGameEngine.AudioManager.PlayQuick("fx_Explode_A");

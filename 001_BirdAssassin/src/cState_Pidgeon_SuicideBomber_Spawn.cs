@@ -14,7 +14,7 @@ namespace Bird_Assassin
     {
         public cState_Pidgeon_SuicideBomber_Spawn(cBird Bird)
         {
-            mStateId = (int)cBird.STATE.Pidgeon_SuicideBomberAttack_Spawn;
+            mStateId = (int)BIRD_STATES.Spawn;
 
             mBird = Bird;
         }
@@ -42,7 +42,7 @@ namespace Bird_Assassin
             base.Update();
 
             // Spawn lasts only one update and then hands over to the always-attack state.
-            mBird.SM.SetStateById((int)cBird.STATE.Pidgeon_SuicideBomberAlwaysAttack);
+            mBird.SM.SetStateById((int)BIRD_STATES.AlwaysAttackingLeft);
         }
 
         public override void Draw2D()

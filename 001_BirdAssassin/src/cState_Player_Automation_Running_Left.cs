@@ -14,7 +14,7 @@ namespace Bird_Assassin
         public cState_Player_Automation_Running_Left(cPlayer Player)
         {
             // Automated left run used while the player is not in control.
-            mStateId = (int)cPlayer.ePLAYERSTATE.eAutomationRunningLeft;
+            mStateId = (int)cPlayer.STATES_PLAYER_AUTOMATION.RunningLeft;
             mPlayer = Player;
             
         }

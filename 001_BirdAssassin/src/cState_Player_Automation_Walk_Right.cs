@@ -13,7 +13,7 @@ namespace Bird_Assassin
 
         public cState_Player_Automation_Walk_Right(cPlayer Player)
         {
-            mStateId = (int)cState_Player.PLAYER_STATES.WALK;
+            mStateId = (int)cPlayer.STATES_PLAYER_AUTOMATION.WalkingRight;
             mPlayer = Player;
         }
 

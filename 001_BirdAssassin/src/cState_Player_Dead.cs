@@ -83,7 +83,7 @@ namespace Bird_Assassin
         {
             base.OnExit();
 
-            cGameEngine.FormManager.TransitionToNewForm("Dead", cFormManager.FORM_TRANSITIONS.Instant);
+            cGameEngine.FormManager.TransitionToNewForm("Dead", cFormManager.FORM_TRANSITIONS.ftNone);
         }
 
         public override void Draw2D()
@@ -91,7 +91,7 @@ namespace Bird_Assassin
             base.Draw2D();
 
             // The body faces the same way as the player, drawn around the chest point.
-            if (mPlayer.Facing == cPlayer.FACING.Left)
+            if (mPlayer.Facing == cPlayer.PLAYER_FACING.Left)
             {
                 cGameEngine.SpriteBatch.Draw(mDead, mPlayer.PositionCenter + mPosOffset, null, Color.White, 0, mPlayer.PlayerChestCenterPos, 1.0f, SpriteEffects.None, 0);
             }

@@ -33,7 +33,7 @@ namespace Bird_Assassin
             mFrame = 0;
             // Stops the round's scrolling while the player dies.
             Global.CurrentRound.SetRoundSpeed(Vector2.Zero); 
-            Global.ActivePlayer.mSMWeapons.SetStateById((int)cPlayer.WEAPON_STATE.DEAD);
+            Global.ActivePlayer.mSMWeapons.SetStateById((int)cState_Weapon.WEAPON_TYPES.None);
         }
         public override void Update()
         {
@@ -51,7 +51,7 @@ namespace Bird_Assassin
             base.Draw2D();
             // The sheet is drawn unflipped when facing left and flipped otherwise, centred on the
             // player's chest.
-            if (Global.ActivePlayer.Facing == FACING.LEFT)
+            if (Global.ActivePlayer.Facing == cPlayer.PLAYER_FACING.Left)
             {
                 cGameEngine.SpriteBatch.Draw(mGraphic, Global.ActivePlayer.PositionCenter, mFrameRects[(int)mFrame], Color.White, 0, Global.ActivePlayer.PlayerChestCenterPos, 1, SpriteEffects.None, 0);
             }

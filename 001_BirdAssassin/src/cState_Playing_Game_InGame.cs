@@ -20,8 +20,8 @@ namespace Bird_Assassin
         public cState_Playing_Game_InGame()
             : base()
         {
-            // The id ties this state to IN_GAME so the state machine can find it.
-            mStateId = (int)cGame.GAME_STATE.IN_GAME;
+            // The id ties this state to InGame so the state machine can find it.
+            mStateId = (int)cPlayer.STATES_PLAYING_GAME.InGame;
         }
         #endregion
         ///////////////////////////////////////////////////////////////////////

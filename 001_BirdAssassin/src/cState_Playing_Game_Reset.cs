@@ -20,7 +20,7 @@ namespace Bird_Assassin
         //----------
         public cState_Playing_Game_Reset()
         {
-            mStateId = (int)cGame.PLAYING_GAME_STATE.Reset;
+            mStateId = (int)cPlayer.STATES_PLAYING_GAME.Reset;
         }
 
         public override void OnEnter()
@@ -54,7 +54,7 @@ namespace Bird_Assassin
                 // The woods music starts only when the walk-in ends.
                 cGameEngine.AudioManager.Play("bg_Woods");
 
-                mParentStateMachine.SetStateById((int)cGame.PLAYING_GAME_STATE.Active);
+                mParentStateMachine.SetStateById((int)cPlayer.STATES_PLAYING_GAME.InGame);
             }
         }
     }

@@ -186,11 +186,11 @@ namespace Bird_Assassin
                 // Round 9 is the last one, so it goes to the ending video instead of the shop.
                 if (Global.CurrentRound.RoundNumber == 9)
                 {
-                    cGameEngine.FormManager.TransitionToNewForm("VideoEnding", cFormManager.FORM_TRANSITIONS.RIGHT_TO_LEFT);
+                    cGameEngine.FormManager.TransitionToNewForm("VideoEnding", cFormManager.FORM_TRANSITIONS.ftFadeOut);
                 }
                 else
                 {
-                    cGameEngine.FormManager.TransitionToNewForm("GunMart", cFormManager.FORM_TRANSITIONS.RIGHT_TO_LEFT);
+                    cGameEngine.FormManager.TransitionToNewForm("GunMart", cFormManager.FORM_TRANSITIONS.ftFadeOut);
                 }
 
             }
@@ -616,19 +616,19 @@ namespace Bird_Assassin
 
             // The numbers are drawn after the overlay so they sit on top of it.
             cGameEngine.SpriteBatch.Draw(mStatsOverlay, new Vector2(128, 75), Color.White);
-            cGameEngine.DrawInt32(mFont, DrawnKills.Chicken, ChickenPos, Color.White, cGameEngine.NUMBER_JUSTIFICATION.LEFT_JUST);
-            cGameEngine.DrawInt32(mFont, DrawnKills.Pidgeon, PidgeonPos, Color.White, cGameEngine.NUMBER_JUSTIFICATION.LEFT_JUST);
-            cGameEngine.DrawInt32(mFont, DrawnKills.Duck, DuckPos, Color.White, cGameEngine.NUMBER_JUSTIFICATION.LEFT_JUST);
-            cGameEngine.DrawInt32(mFont, DrawnKills.Goose, GoosePos, Color.White, cGameEngine.NUMBER_JUSTIFICATION.LEFT_JUST);
+            cGameEngine.DrawInt32(mFont, DrawnKills.Chicken, ChickenPos, Color.White, cGameEngine.NUMBER_JUSTIFICATION.Left);
+            cGameEngine.DrawInt32(mFont, DrawnKills.Pidgeon, PidgeonPos, Color.White, cGameEngine.NUMBER_JUSTIFICATION.Left);
+            cGameEngine.DrawInt32(mFont, DrawnKills.Duck, DuckPos, Color.White, cGameEngine.NUMBER_JUSTIFICATION.Left);
+            cGameEngine.DrawInt32(mFont, DrawnKills.Goose, GoosePos, Color.White, cGameEngine.NUMBER_JUSTIFICATION.Left);
 
-            cGameEngine.DrawInt32(mFont, DrawnKills.Turkey, TurkeyPos, Color.White, cGameEngine.NUMBER_JUSTIFICATION.LEFT_JUST);
-            cGameEngine.DrawInt32(mFont, DrawnKills.Owl, OwlPos, Color.White, cGameEngine.NUMBER_JUSTIFICATION.LEFT_JUST);
-            cGameEngine.DrawInt32(mFont, DrawnKills.Ostrich, OstrichPos, Color.White, cGameEngine.NUMBER_JUSTIFICATION.LEFT_JUST);
+            cGameEngine.DrawInt32(mFont, DrawnKills.Turkey, TurkeyPos, Color.White, cGameEngine.NUMBER_JUSTIFICATION.Left);
+            cGameEngine.DrawInt32(mFont, DrawnKills.Owl, OwlPos, Color.White, cGameEngine.NUMBER_JUSTIFICATION.Left);
+            cGameEngine.DrawInt32(mFont, DrawnKills.Ostrich, OstrichPos, Color.White, cGameEngine.NUMBER_JUSTIFICATION.Left);
 
             // Right-aligned, so the digits stay in place while the totals change.
-            cGameEngine.DrawInt32(mFont, mMoneyBonus, new Vector2(982, 384), Color.White, cGameEngine.NUMBER_JUSTIFICATION.RIGHT_JUST);
-            cGameEngine.DrawInt32(mFont, mMoney, new Vector2(982, 248), Color.White, cGameEngine.NUMBER_JUSTIFICATION.RIGHT_JUST);
-            cGameEngine.DrawInt32(mFont, Global.ActivePlayer.Money, new Vector2(982, 550), Color.White, cGameEngine.NUMBER_JUSTIFICATION.RIGHT_JUST);
+            cGameEngine.DrawInt32(mFont, mMoneyBonus, new Vector2(982, 384), Color.White, cGameEngine.NUMBER_JUSTIFICATION.Right);
+            cGameEngine.DrawInt32(mFont, mMoney, new Vector2(982, 248), Color.White, cGameEngine.NUMBER_JUSTIFICATION.Right);
+            cGameEngine.DrawInt32(mFont, Global.ActivePlayer.Money, new Vector2(982, 550), Color.White, cGameEngine.NUMBER_JUSTIFICATION.Right);
         }
     }
 }

@@ -23,7 +23,7 @@ namespace Bird_Assassin
 
         public cState_SuicideBomber_Explode_On_Ground(cBird Bird)
         {
-            mStateId = (int)Bird_States.SuicideBomber_Explode_On_Ground;
+            mStateId = (int)BIRD_STATES.Explode;
             mBird = Bird;
 
             mAnimation.AddAnimationSpriteSheet(cGameEngine.Content.Load <Texture2D>("Effects/Explosion"), 23, 280, 280, true);
@@ -47,7 +47,7 @@ namespace Bird_Assassin
             // Only one explosion may run at a time, so any leftover one is stopped before the new
             // one starts.
             mAnimation.StopAll();
-            mAnimation.Start(mBird.Position + Offset, Vector2.Zero, false, ref mDef);
+            mAnimation.Start(mBird.Position + Offset, Vector2.Zero, false, out mDef);
             DamagedBirds = false;
             cGameEngine.AudioManager.PlayQuick("fx_Explode_A");
         }

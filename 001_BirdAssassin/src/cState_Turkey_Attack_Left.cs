@@ -53,7 +53,7 @@ namespace Bird_Assassin
 
             cGameEngine.AudioManager.PlayQuick("fx_EatingSound");
 
-            mAnimation.Start(mBird.Position, Vector2.Zero, false, ref Def);
+            mAnimation.Start(mBird.Position, Vector2.Zero, false, out Def);
 
             // Damage is dealt once, when the state is entered, not on each animation frame.
             Global.ActivePlayer.Damage(mBird, mBird.DamageAmount);

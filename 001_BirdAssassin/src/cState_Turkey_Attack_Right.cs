@@ -17,7 +17,7 @@ namespace Bird_Assassin
         //-----------------------
         public cState_Turkey_Attack_Right(cBird Bird)
         {
-            mStateId = (int)cBird.STATE.Attack_Right;
+            mStateId = (int)BIRD_STATES.AttackingRight;
 
             mBird = Bird;
 
@@ -34,16 +34,16 @@ namespace Bird_Assassin
             switch(cGameEngine.RandomNum(0, 3))
             {
                 case 0:
-                    mParentStateMachine.SetStateById((int)cBird.STATE.Standing_Right);
+                    mParentStateMachine.SetStateById((int)BIRD_STATES.StandingRight);
                     break;
                 case 1:
-                    mParentStateMachine.SetStateById((int)cBird.STATE.Standing_Left);
+                    mParentStateMachine.SetStateById((int)BIRD_STATES.StandingLeft);
                     break;
                 case 2:
-                    mParentStateMachine.SetStateById((int)cBird.STATE.Walking_Right);
+                    mParentStateMachine.SetStateById((int)BIRD_STATES.WalkingRight);
                     break;
                 case 3:
-                    mParentStateMachine.SetStateById((int)cBird.STATE.Walking_Left);
+                    mParentStateMachine.SetStateById((int)BIRD_STATES.WalkingLeft);
                     break;
             }
         }
@@ -60,7 +60,7 @@ namespace Bird_Assassin
 
             // Unlike the chicken attack, the old animation is not stopped here, so it relies on
             // MaxSimultaniousAnimations being 1.
-            mAnimation.Start(mBird.Position, Vector2.Zero, 0.0f, false, SpriteEffects.FlipHorizontally, ref Def);
+            mAnimation.Start(mBird.Position, Vector2.Zero, 0.0f, false, SpriteEffects.FlipHorizontally, out Def);
 
             // The damage is applied once, on entry.
             Global.ActivePlayer.Damage(mBird, mBird.DamageAmount);

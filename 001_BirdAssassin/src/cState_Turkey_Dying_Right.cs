@@ -16,7 +16,7 @@ namespace Bird_Assassin
         //============================================================
         public cState_Turkey_Dying_Right(cBird Bird)
         {
-            mStateId = (int)cBird.State_Holder.Turkey_Dying_Right;
+            mStateId = (int)BIRD_STATES.DyingRight;
 
             mBird = Bird;
 
@@ -33,7 +33,7 @@ namespace Bird_Assassin
         {
             // Called by the animation when its last frame has played, so the fade state follows
             // without a separate timer.
-            mParentStateMachine.SetStateById((int)cBird.State_Holder.Turkey_Dying_Fade);
+            mParentStateMachine.SetStateById((int)BIRD_STATES.Dead);
         }
 
         //============================================================
@@ -44,7 +44,7 @@ namespace Bird_Assassin
 
             // Def is filled through the ref argument and is then used to move the playing
             // animation each update.
-            mAnimation.Start(mBird.Position, Vector2.Zero, 0, false, SpriteEffects.FlipVertically, ref Def);
+            mAnimation.Start(mBird.Position, Vector2.Zero, 0, false, SpriteEffects.FlipVertically, out Def);
         }
 
         //============================================================

@@ -13,7 +13,7 @@ namespace Bird_Assassin
 
         public cState_Turkey_Initial_Walking_Left(cBird Bird)
         {
-            mStateId = (int)cBird.BIRD_AI_STATE.BIRD_STATE_TURKEY_INITIAL_WALK_LEFT;
+            mStateId = (int)BIRD_STATES.TurkeyInitialWalkingLeft;
             mBird = Bird;
         }
 
@@ -43,7 +43,7 @@ namespace Bird_Assassin
                 //Check to see if the bird if close enough to the player to start stomping and attacking the base.
                 if (Vector2.Distance(mBird.Position, Global.ActivePlayer.PositionCenter) < mBird.AttackRangeToCauseDamage) 
                 {
-                    mParentStateMachine.SetStateById((int)cBird.BIRD_AI_STATE.BIRD_STATE_TURKEY_STANDING);
+                    mParentStateMachine.SetStateById((int)BIRD_STATES.StandingLeft);
                 }
                 else
                 {
@@ -52,13 +52,13 @@ namespace Bird_Assassin
                     switch (cGameEngine.RandomNum(0, 2))
                     {
                         case 0:
-                            mParentStateMachine.SetStateById((int)cBird.BIRD_AI_STATE.BIRD_STATE_TURKEY_INITIAL_WALKING_RIGHT_STOPING);
+                            mParentStateMachine.SetStateById((int)BIRD_STATES.TurkeyInitialWalkingRight);
                             break;
                         case 1:
-                            mParentStateMachine.SetStateById((int)cBird.BIRD_AI_STATE.BIRD_STATE_TURKEY_INITIAL_RUNNING_LEFT);
+                            mParentStateMachine.SetStateById((int)BIRD_STATES.ChargingLeft);
                             break;
                         case 2:
-                            mParentStateMachine.SetStateById((int)cBird.BIRD_AI_STATE.BIRD_STATE_TURKEY_FYING_LEFT);
+                            mParentStateMachine.SetStateById((int)BIRD_STATES.WalkingLeft);
                             break;
                     }
                 }

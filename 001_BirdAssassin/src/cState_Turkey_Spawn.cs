@@ -37,7 +37,7 @@ namespace Bird_Assassin
             // Since X is always over 1200, the else branch is not taken with this placement.
             if (mBird.Position.X > 1200)
             {
-                mBird.SM.SetStateById((int)cBird.BIRD_AI_STATE.BIRD_STATE_TURKEY_INITIAL_WALK_LEFT);
+                mBird.SM.SetStateById((int)BIRD_STATES.TurkeyInitialWalkingLeft);
             }
             else
             {

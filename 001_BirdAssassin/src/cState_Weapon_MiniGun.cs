@@ -33,7 +33,7 @@ namespace Bird_Assassin
         {
             mPlayer = Player;
 
-            mStateId = (int)cPlayer.WEAPON_STATES.Player_Weapon_MiniGun;
+            mStateId = (int)cState_Weapon.WEAPON_TYPES.MiniGun;
 
             mPlayerChestWeapon = cGameEngine.Content.Load<Texture2D>("GameScreen/Player_Minigun");
 
@@ -110,8 +110,8 @@ namespace Bird_Assassin
         }
         public override void Shoot()
         {
-            // Fires only when the player is ready to fire and on the ground.
-            if (Global.ActivePlayer.ReadyToFire && mPlayer.mPlayer.CurrentState().StateId == (int)cPlayer.PLAYER_STATES.Player_Ground)
+            // Fires only when the player is ready to fire and in the Normal state.
+            if (Global.ActivePlayer.ReadyToFire && mPlayer.mPlayer.CurrentState().StateId == (int)cPlayer.STATES_PLAYER.Normal)
             {
                 base.Shoot();
 

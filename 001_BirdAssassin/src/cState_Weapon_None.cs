@@ -18,7 +18,7 @@ namespace Bird_Assassin
         public cState_Weapon_None(cPlayer Player)
         {
             mPlayer = Player;
-            mStateId = (int) cPlayer.PLAYER_WEAPONS.PLAYER_WEAPONS_NONE;
+            mStateId = (int) cState_Weapon.WEAPON_TYPES.None;
 
             mPlayerChestWeapon = cGameEngine.Content.Load<Texture2D>("GameScreen/Player_NoWeapon");
 

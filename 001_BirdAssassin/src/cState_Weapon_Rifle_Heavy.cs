@@ -100,9 +100,9 @@ namespace Bird_Assassin
 
         public override void Shoot()
         {
-            // Only fires while the player's state machine is in WALK. ReadyToFire enforces the
+            // Only fires while the player's state machine is in Normal. ReadyToFire enforces the
             // firing rate.
-            if (Global.ActivePlayer.ReadyToFire && mPlayer.mPlayer.CurrentState().StateId == (int)cState_Player.PLAYER_STATES.WALK)
+            if (Global.ActivePlayer.ReadyToFire && mPlayer.mPlayer.CurrentState().StateId == (int)cPlayer.STATES_PLAYER.Normal)
             {
                 base.Shoot();
                 cGameEngine.AudioManager.PlayQuick("fx_Rifle_shoot");

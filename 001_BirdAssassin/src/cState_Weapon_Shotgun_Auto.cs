@@ -35,7 +35,7 @@ namespace Bird_Assassin
         {
             mPlayer = Player;
 
-            mStateId = (int)cPlayer.State_Holder.Weapon_Shotgun_Auto;
+            mStateId = (int)cState_Weapon.WEAPON_TYPES.ShotgunAuto;
 
             mPlayerChestWeapon = GameEngine.cGameEngine.Content.Load<Texture2D>("GameScreen/Player_AutoShotgun");
                
@@ -128,8 +128,8 @@ namespace Bird_Assassin
         {
             if (Global.ActivePlayer.ReadyToFire == true)
             {
-                // The shotgun fires only while the player is in Idle_Right.
-                if (mPlayer.mPlayer.CurrentState().StateId == (int)cPlayer.State_Holder.Idle_Right)
+                // The shotgun fires only while the player is in the Normal state.
+                if (mPlayer.mPlayer.CurrentState().StateId == (int)cPlayer.STATES_PLAYER.Normal)
                 {
                     base.Shoot();
 

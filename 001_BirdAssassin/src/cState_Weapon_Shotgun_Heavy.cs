@@ -31,7 +31,7 @@ namespace Bird_Assassin
         {
             mPlayer = Player;
 
-            mStateId = (int)eWeapons.HeavyShotgun;
+            mStateId = (int)cState_Weapon.WEAPON_TYPES.ShotgunHeavy;
 
             //set graphics and bullets
             mPlayerChestWeapon = GameEngine.cGameEngine.Content.Load<Texture2D>("GameScreen/Player_HeavyShotgun");
@@ -131,7 +131,7 @@ namespace Bird_Assassin
         public override void Shoot()
         {
             //check to see if this player can fires
-            if (Global.ActivePlayer.ReadyToFire && mPlayer.mPlayer.CurrentState().StateId == (int)cState_Player.PLAYER_STATES.Movement)
+            if (Global.ActivePlayer.ReadyToFire && mPlayer.mPlayer.CurrentState().StateId == (int)cPlayer.STATES_PLAYER.Normal)
             {
                 // base.Shoot is assumed to start the fire-rate cooldown, so it runs before any
                 // pellets are spawned.

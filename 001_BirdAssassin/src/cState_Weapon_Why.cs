@@ -19,7 +19,7 @@ namespace Bird_Assassin
             : base()
         {
             mPlayer = Player;
-            mStateId = (int)GAME_STATE_IDS.WHY_W;
+            mStateId = (int)cState_Weapon.WEAPON_TYPES.Why;
             mPlayerChestWeapon = cGameEngine.Content.Load<Texture2D>( "GameScreen/Player_WHY" );
 
             FiringRateOrig = new TimeSpan(0, 0, 0, 0, 500);

@@ -47,6 +47,11 @@ namespace GameEngine {
 
         #region General Variables
         public static float Gravity = 2f;
+        /// <summary>
+        /// Size of the fixed scene every form draws in, before it is stretched to the window.
+        /// </summary>
+        public const int SCREEN_W = 1280;
+        public const int SCREEN_H = 720;
         #endregion
 
         #region Input Code 
