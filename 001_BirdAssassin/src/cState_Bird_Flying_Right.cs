@@ -83,7 +83,8 @@ namespace Bird_Assassin
                 mFrameIndex = mFrameCount - mFrameSpeed;
             }
             //---------
-            if (mTimeInState.TotalMilliseconds < 0)
+            // As in the left flight, a gold goose never leaves flight for an attack.
+            if (mTimeInState.TotalMilliseconds < 0 && mBird.GetType() != typeof(cBird_Goose_Gold))
             {
                 // Attack only from above and to the left of the player's centre.
                 if (mBird.Position.Y < Global.ActivePlayer.PositionCenterY)
