@@ -19,6 +19,8 @@ namespace Tests
         public readonly Game1 Game;
         public readonly string StorageFolder;
         public readonly List<string> FormsSeen = new List<string>();
+        internal readonly Global.OPTIONS OptionsAtStart;
+        public readonly string UserGuidAtStart;
 
         public GameFixture()
         {
@@ -28,6 +30,8 @@ namespace Tests
             Directory.SetCurrentDirectory(AppContext.BaseDirectory);
             Game = new Game1();
             RunUntil(() => FormName == "Menu", 600);
+            OptionsAtStart = Global.Options;
+            UserGuidAtStart = cForm_Menu.UserGuid;
         }
 
         public string FormName
@@ -47,6 +51,47 @@ namespace Tests
                     return true;
             }
             return false;
+        }
+
+        /// <summary>The form that takes input: the current form or the popup showing over it.</summary>
+        public cForm TopForm
+        {
+            get
+            {
+                cForm Form = cGameEngine.FormManager.CurrentForm;
+                while (Form.PopUpIsShowing)
+                    Form = Form.mPopup;
+                return Form;
+            }
+        }
+
+        /// <summary>
+        /// A left click at a screen point, as cMouse delivers it: the enabled, visible button of
+        /// the top form under the point is clicked, then one frame runs.
+        /// </summary>
+        public void Click(int X, int Y)
+        {
+            cButton Target = TopForm.Buttons.Find(B => B.Enabled && B.Visible && B.ClickableRegion.Contains(X, Y));
+            if (Target == null)
+                throw new InvalidOperationException("No button at " + X + "," + Y + " on " + TopForm.GetType().Name);
+            TopForm.ButtonsUnSelectAll();
+            Target.Selected = true;
+            Target.Click();
+            Game.RunOneFrame();
+        }
+
+        /// <summary>Switches forms the way the game's own code does, and waits for the switch.</summary>
+        public void GoTo(string FormName)
+        {
+            RunUntil(() => !cGameEngine.FormManager.TransitionInProgress, 120);
+            cGameEngine.FormManager.TransitionToNewForm(FormName, cFormManager.FORM_TRANSITIONS.ftNone);
+            if (!RunUntil(() => this.FormName == FormName, 120))
+                throw new InvalidOperationException("Did not reach " + FormName);
+        }
+
+        public string StorageFile(string Name)
+        {
+            return Path.Combine(StorageFolder, Name);
         }
 
         public void Dispose()
