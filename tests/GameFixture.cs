@@ -1,9 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using Bird_Assassin;
 using GameEngine;
 using Xunit;
+using Xunit.Abstractions;
+using Xunit.Sdk;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
@@ -100,8 +103,26 @@ namespace Tests
         }
     }
 
-    [CollectionDefinition("Game")]
-    public class GameCollection : ICollectionFixture<GameFixture>
+    /// <summary>
+    /// The game tests share one running game, so they run in one class, in name order, and a test
+    /// marked [Trait("Order", "Last")] (leaving the game) after all others.
+    /// </summary>
+    public class GameTestOrderer : ITestCaseOrderer
     {
+        public IEnumerable<TTestCase> OrderTestCases<TTestCase>(IEnumerable<TTestCase> TestCases) where TTestCase : ITestCase
+        {
+            return TestCases.OrderBy(T => T.Traits.ContainsKey("Order") ? 1 : 0).ThenBy(T => T.TestMethod.Method.Name);
+        }
+    }
+
+    [TestCaseOrderer("Tests.GameTestOrderer", "Tests")]
+    public partial class GameTests : IClassFixture<GameFixture>
+    {
+        private readonly GameFixture mGame;
+
+        public GameTests(GameFixture Game)
+        {
+            mGame = Game;
+        }
     }
 }

@@ -9,16 +9,8 @@ using Xunit;
 namespace Tests
 {
     /// <summary>Options and save games through the storage replacement, as the forms use them.</summary>
-    [Collection("Game")]
-    public class StorageTests
+    public partial class GameTests
     {
-        private readonly GameFixture mGame;
-
-        public StorageTests(GameFixture Game)
-        {
-            mGame = Game;
-        }
-
         [Fact]
         public void TheSplashLoadsOptionsAndAMissingFileGivesTheDefaults()
         {

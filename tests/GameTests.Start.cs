@@ -2,16 +2,8 @@ using Xunit;
 
 namespace Tests
 {
-    [Collection("Game")]
-    public class StartTests
+    public partial class GameTests
     {
-        private readonly GameFixture mGame;
-
-        public StartTests(GameFixture Game)
-        {
-            mGame = Game;
-        }
-
         [Fact]
         public void TheGameStartsOnTheSplashAndReachesTheMenu()
         {
