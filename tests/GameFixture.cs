@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using Bird_Assassin;
+using Microsoft.Xna.Framework;
 using GameEngine;
 using Xunit;
 using Xunit.Abstractions;
@@ -90,6 +91,39 @@ namespace Tests
             cGameEngine.FormManager.TransitionToNewForm(FormName, cFormManager.FORM_TRANSITIONS.ftNone);
             if (!RunUntil(() => this.FormName == FormName, 120))
                 throw new InvalidOperationException("Did not reach " + FormName);
+        }
+
+        /// <summary>
+        /// Starts round Number from the Map by clicking its sign, as a player does, and waits for
+        /// the loading popup to hand over to the Game form.
+        /// </summary>
+        public void StartRound(int Number)
+        {
+            GoTo("Map");
+            Vector2 Sign = ((cForm_Map)cGameEngine.FormManager.CurrentForm).Rounds[Number].MapPosition;
+            Click((int)Sign.X + 30, (int)Sign.Y + 60);
+            if (!RunUntil(() => FormName == "Game", 300))
+                throw new InvalidOperationException("Round " + Number + " did not start");
+        }
+
+        /// <summary>
+        /// Carries the player through the round, as walking right does, but 150 pixels a frame
+        /// (less than the end marker and the player are wide together): the round and its
+        /// obstacles move past the player until a form other than Game takes over (the end of the level leads to Stats). It starts once the player has control after the
+        /// walk-in, and keeps the player at full health. Returns the frames it took.
+        /// </summary>
+        public int CrossRound(int MaxFrames)
+        {
+            RunUntil(() => !Global.ActivePlayer.Animating, 300);   // the walk-in of a round start
+            for (int i = 0; i < MaxFrames; i++)
+            {
+                if (FormName != "Game" || cGameEngine.FormManager.TransitionInProgress)
+                    return i;
+                Global.CurrentRound.PositionInRound.X -= 150;
+                Global.ActivePlayer.HitPoints = Global.PlayerHitPointsMax;
+                Game.RunOneFrame();
+            }
+            return MaxFrames;
         }
 
         public string StorageFile(string Name)
