@@ -109,8 +109,9 @@ namespace Tests
         /// <summary>
         /// Carries the player through the round, as walking right does, but 150 pixels a frame
         /// (less than the end marker and the player are wide together): the round and its
-        /// obstacles move past the player until a form other than Game takes over (the end of the level leads to Stats). It starts once the player has control after the
-        /// walk-in, and keeps the player at full health. Returns the frames it took.
+        /// obstacles move past the player until a form other than Game takes over (the end of the
+        /// level leads to Stats). It starts once the player has control after the walk-in, and
+        /// keeps the player at full health. Returns the frames it took.
         /// </summary>
         public int CrossRound(int MaxFrames)
         {
