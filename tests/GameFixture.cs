@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using Microsoft.Xna.Framework.Input;
 using Bird_Assassin;
 using Microsoft.Xna.Framework;
 using GameEngine;
@@ -125,6 +127,31 @@ namespace Tests
                 Game.RunOneFrame();
             }
             return MaxFrames;
+        }
+
+        /// <summary>
+        /// A key press as the keyboard delivers it: the key is down for one frame, then up for
+        /// one (MonoGame's SDL keyboard keeps the pressed keys in a list that its events fill).
+        /// </summary>
+        public void PressKey(Keys Key)
+        {
+            List<Keys> Down = (List<Keys>)typeof(Keyboard).GetField("_keys", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            Down.Add(Key);
+            Game.RunOneFrame();
+            Down.Remove(Key);
+            Game.RunOneFrame();
+        }
+
+        /// <summary>The birds in play, as the bird manager holds them.</summary>
+        internal static List<cBird> ActiveBirds()
+        {
+            return (List<cBird>)typeof(cBirdManager).GetField("mBirdsActiveGround", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+        }
+
+        /// <summary>The obstacles of the round's current obstacle manager.</summary>
+        internal static List<cObstacle> Obstacles()
+        {
+            return (List<cObstacle>)typeof(cObstacleManager).GetField("mObstacles", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Global.CurrentRound.ObstacleManager);
         }
 
         public string StorageFile(string Name)

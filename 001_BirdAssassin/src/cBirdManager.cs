@@ -1153,8 +1153,8 @@ namespace Bird_Assassin
 
         /// <summary>
         /// Casts the bullet's ray against the hit box of each bird still in play and damages up to
-        /// Bullet.MaxBodiesToHit of them. Birds at X of 1300 or more, and birds already in one of
-        /// the dead states listed below, are not tested. Bird.Range is overwritten with the ray
+        /// Bullet.MaxBodiesToHit of them. Birds at X of 1300 or more, and birds already in the
+        /// Dead state, are not tested. Bird.Range is overwritten with the ray
         /// distance so candidates can be compared.
         /// </summary>
         public bool CheckIfHit(cBullet Bullet)
