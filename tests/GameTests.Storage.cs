@@ -32,6 +32,8 @@ namespace Tests
 
             Assert.Equal(GameDifficulty.Normal, Global.Options.Difficulty);
             Assert.NotEqual(Guid, cForm_Menu.UserGuid);
+            Assert.Equal(0.8f, CategoryVolume("Music"));
+            Assert.Equal(1f, CategoryVolume("Speech"));
         }
 
         [Fact]
