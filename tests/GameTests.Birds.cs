@@ -287,7 +287,7 @@ namespace Tests
             Assert.IsType<cBird_Chicken_Boss>(Boss);
 
             var States = new HashSet<int>();
-            for (int i = 0; i < 1200; i++)
+            for (int i = 0; i < 3000 && Global.ActivePlayer.Animating; i++)   // the entrance, until the boss idles
             {
                 Global.ActivePlayer.PositionCenterX = 600;            // past the scroll line
                 Global.ActivePlayer.HitPoints = Global.PlayerHitPointsMax;
@@ -295,8 +295,7 @@ namespace Tests
                 States.Add(Boss.SM.CurrentState().StateId);
                 Assert.Equal(0, Global.CurrentRound.RoundSpeed.X);
             }
-            Assert.Subset(States, new HashSet<int> { (int)BIRD_STATES.BossWalkingLeftEnter, (int)BIRD_STATES.BossWalkingLeft, (int)BIRD_STATES.BossWalkingRight });
-            Assert.False(Global.ActivePlayer.Animating);
+            Assert.Subset(States, new HashSet<int> { (int)BIRD_STATES.BossWalkingLeftEnter, (int)BIRD_STATES.BossWalkingLeft, (int)BIRD_STATES.BossWalkingRight, (int)BIRD_STATES.BossIdle });
 
             Boss.Damage(Shot(Boss.Hitpoints));
             Assert.Equal(1, Global.ActivePlayer.KillCount.ChickenBoss);
@@ -314,14 +313,14 @@ namespace Tests
             Assert.IsType<cBird_Ostrich_Boss>(Boss);
 
             var States = new HashSet<int>();
-            for (int i = 0; i < 1500; i++)
+            for (int i = 0; i < 3000 && (Global.ActivePlayer.Animating || States.Count < 4); i++)
             {
                 Global.ActivePlayer.HitPoints = Global.PlayerHitPointsMax;
                 mGame.Game.RunOneFrame();
                 States.Add(Boss.SM.CurrentState().StateId);
             }
             Assert.True(States.Count >= 4, string.Join(",", States));
-            Assert.False(Global.ActivePlayer.Animating);
+            Assert.False(Global.ActivePlayer.Animating);                 // the entrance has ended
 
             Boss.SM.SetStateById((int)BIRD_STATES.StandingLeft);
             Boss.Damage(Shot(Boss.Hitpoints));

@@ -1641,16 +1641,13 @@ namespace GameEngine {
                     {
                         // Right and center modes keep the sign in Value, so each remainder is
                         // negative for a negative number; Math.Abs turns it into a digit index.
-                        // The loop still runs once, because Value / 10 truncates toward zero and
-                        // the while test then fails, so only the last digit is emitted. For -42
-                        // the loop stores "2" only.
                         int digit = Math.Abs(Value % 10);
                         Value = Value / 10;
                         charBuffer[index] = digits[digit];
                         xposBuffer[index] = Font.MeasureString(digits[digit]).X;
                         CumulativeX += xposBuffer[index];
                         index++;
-                    } while (Value > 0);
+                    } while (Value != 0);
                     // The minus sign is stored after the digits so the reverse loop draws it
                     // first, at the far left. When there is no sign, index is stepped back to the
                     // last stored digit.
@@ -1696,15 +1693,14 @@ namespace GameEngine {
                     do
                     {
                         // As in the right-justified branch, Math.Abs maps the negative remainder
-                        // to a digit index, and a negative Value leaves the loop after one pass
-                        // because the test is Value > 0.
+                        // to a digit index.
                         int digit = Math.Abs(Value % 10);
                         Value = Value / 10;
                         charBuffer[index] = digits[digit];
                         xposBuffer[index] = Font.MeasureString(digits[digit]).X;
                         CumulativeX += xposBuffer[index];
                         index++;
-                    } while (Value > 0);
+                    } while (Value != 0);
 
                     if (originalValue < 0)
                     {

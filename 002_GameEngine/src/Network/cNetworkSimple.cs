@@ -64,11 +64,9 @@ namespace GameEngine.Network
 			{
 				mNetworkSessionProperties = SessionProperties;
 				mNetworkHooks = NetworkHooks;
+				mNetworkState = NETWORD_STATE.CheckingForGamesInProgress;
 				System.Threading.Thread mThread = new System.Threading.Thread(LoadNetworkSessions);
 				mThread.Start();
-				// Set after Start, so a fast search can reach NetworkSessionsLoaded first and then
-				// be overwritten back to CheckingForGamesInProgress.
-				mNetworkState = NETWORD_STATE.CheckingForGamesInProgress;
 			}
 		}
 
