@@ -45,8 +45,9 @@ namespace Tests
             Assert.False(Global.ActivePlayer.MP.LaserSight);
             Assert.Equal(100, Global.ActivePlayer.Money);
             Assert.Equal((int)cState_Weapon.WEAPON_TYPES.RifleLight, Global.ActivePlayer.mSMWeapons.CurrentState().StateId);
-            Assert.False(mGame.RunUntil(() => mGame.FormName == "Map", 150));   // the movie plays
-            Assert.True(mGame.RunUntil(() => mGame.FormName == "Map", 200));
+            TimeSpan MovieStart = cGameEngine.CurrentGameTimeUnPaused;
+            Assert.True(mGame.RunUntil(() => mGame.FormName == "Map", 400));
+            Assert.True((cGameEngine.CurrentGameTimeUnPaused - MovieStart).TotalSeconds >= 3);   // the movie's length
         }
 
         [Fact]
