@@ -113,32 +113,37 @@ namespace Tests
         /// (less than the end marker and the player are wide together): the round and its
         /// obstacles move past the player until a form other than Game takes over (the end of the
         /// level leads to Stats). It starts once the player has control after the walk-in, and
-        /// keeps the player at full health. Returns the frames it took.
+        /// keeps the player at full health.
         /// </summary>
-        public int CrossRound(int MaxFrames)
+        public void CrossRound(int MaxFrames)
         {
             RunUntil(() => !Global.ActivePlayer.Animating, 300);   // the walk-in of a round start
-            for (int i = 0; i < MaxFrames; i++)
+            for (int i = 0; i < MaxFrames && FormName == "Game" && !cGameEngine.FormManager.TransitionInProgress; i++)
             {
-                if (FormName != "Game" || cGameEngine.FormManager.TransitionInProgress)
-                    return i;
                 Global.CurrentRound.PositionInRound.X -= 150;
                 Global.ActivePlayer.HitPoints = Global.PlayerHitPointsMax;
                 Game.RunOneFrame();
             }
-            return MaxFrames;
+        }
+
+        /// <summary>
+        /// The keys held down, as MonoGame's SDL keyboard keeps them in a list that its events
+        /// fill; a test adds and removes keys here as the events would.
+        /// </summary>
+        internal static List<Keys> KeysDown
+        {
+            get { return (List<Keys>)typeof(Keyboard).GetField("_keys", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null); }
         }
 
         /// <summary>
         /// A key press as the keyboard delivers it: the key is down for one frame, then up for
-        /// one (MonoGame's SDL keyboard keeps the pressed keys in a list that its events fill).
+        /// one.
         /// </summary>
         public void PressKey(Keys Key)
         {
-            List<Keys> Down = (List<Keys>)typeof(Keyboard).GetField("_keys", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
-            Down.Add(Key);
+            KeysDown.Add(Key);
             Game.RunOneFrame();
-            Down.Remove(Key);
+            KeysDown.Remove(Key);
             Game.RunOneFrame();
         }
 

@@ -16,11 +16,6 @@ namespace Tests
             get { return (List<cBullet>)typeof(cBulletManager).GetField("mBulletsActive", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null); }
         }
 
-        private static List<Keys> KeysDown
-        {
-            get { return (List<Keys>)typeof(Keyboard).GetField("_keys", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null); }
-        }
-
         private static int HudPickup
         {
             get { return (int)typeof(cHud).GetField("mLastPickupMoney", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Global.Hud); }
@@ -355,7 +350,7 @@ namespace Tests
             cObstacle Sign = GameFixture.Obstacles().Find(O => O is cObstacle_SpawnBird S && S.BirdType == BIRD_TYPE.Truck1);
             Global.CurrentRound.PositionInRound.X = -(Sign.Position.X - 300);
             var States = new List<int>();
-            KeysDown.Add(Keys.D);
+            GameFixture.KeysDown.Add(Keys.D);
             try
             {
                 for (int i = 0; i < 3000 && mGame.FormName == "Game"; i++)
@@ -364,9 +359,9 @@ namespace Tests
                     float Gap = Rock == null ? 1000 : Rock.CollisionRect.X - Global.ActivePlayer.CollisionRect.Right;
                     bool Jump = Gap > 0 && Gap < 30;
                     if (Jump)
-                        KeysDown.Add(Keys.Space);
+                        GameFixture.KeysDown.Add(Keys.Space);
                     mGame.Game.RunOneFrame();
-                    KeysDown.Remove(Keys.Space);
+                    GameFixture.KeysDown.Remove(Keys.Space);
                     Global.ActivePlayer.HitPoints = Math.Max(Global.ActivePlayer.HitPoints, 50);
                     cBird Truck = GameFixture.ActiveBirds().Find(B => B is cBird_Truck);
                     if (Truck != null && (States.Count == 0 || States[States.Count - 1] != Truck.SM.CurrentState().StateId))
@@ -375,7 +370,7 @@ namespace Tests
             }
             finally
             {
-                KeysDown.Remove(Keys.D);
+                GameFixture.KeysDown.Remove(Keys.D);
             }
 
             Assert.Equal(new[] { (int)BIRD_STATES.Spawn, (int)BIRD_STATES.WalkingRight, (int)BIRD_STATES.ChasePlayer, (int)BIRD_STATES.HitRock }, States);
