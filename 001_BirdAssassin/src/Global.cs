@@ -345,14 +345,15 @@ namespace Bird_Assassin
             {
                 try
                 {
-                    // The callback fills Container, which is returned once the wait ends.
-                    IAsyncResult result = StorageDev.BeginOpenContainer("Bird Assassin Data", ContainerOpenCallBack, null);
+                    // Container is filled from EndOpenContainer once the wait ends, then returned.
+                    IAsyncResult result = StorageDev.BeginOpenContainer("Bird Assassin Data", null, null);
 
                     //Run you game logic until the asynchronous call has a completed state.
                     while (!result.IsCompleted)
                     {
                         System.Threading.Thread.Sleep(10);
                     }
+                    Container = StorageDev.EndOpenContainer(result);
                 }
                 catch (Exception Ex)
                 {
