@@ -1203,6 +1203,7 @@ namespace Bird_Assassin
             for (int i = 0; i < mBirdsToHit.Count(); i++)
             {
                 mBirdsToHit[i].Damage(Bullet);
+                Hit = true;
             }
 
             return Hit;
