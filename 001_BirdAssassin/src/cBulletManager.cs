@@ -245,7 +245,7 @@ namespace Bird_Assassin
             //Find In Use and Move back to Inactive Vector
             for (int i = 0; i < mBulletsActive.Count<cBullet>(); i++)
             {
-                if (mBulletsActive[i].InUse == false)
+                if (mBulletsActive[i].InUse == false && !mBulletsInactive.Contains(mBulletsActive[i]))
                 {
                     mBulletsInactive.Add(mBulletsActive.ElementAt<cBullet>(i));
                 }
@@ -267,7 +267,10 @@ namespace Bird_Assassin
             // ElementAt, which makes this loop quadratic in the number of active bullets.
             for (int i = 0; i < NotInUse.Count(); i++)
             {
-                mBulletsInactive.Add(NotInUse.ElementAt(i));
+                if (!mBulletsInactive.Contains(NotInUse.ElementAt(i)))
+                {
+                    mBulletsInactive.Add(NotInUse.ElementAt(i));
+                }
             }
 
             mBulletsActive.RemoveAll(B => B.InUse == false);
