@@ -61,6 +61,8 @@ namespace Bird_Assassin
             {
                 // Every coin returns to the pool here, and then the whole pool is registered with
                 // the obstacle manager.
+                mActiveCoins[Loop].Visible = false;
+                mActiveCoins[Loop].Stopped = true;
                 mInactiveCoins.Add(mActiveCoins[Loop]);
             }
             mActiveCoins.Clear();
