@@ -101,6 +101,7 @@ namespace Bird_Assassin
             Global.ActivePlayer.HudShow = false;
 
 
+            mFrame = 0;
             mPaGhostColor = Color.Transparent;
             mPaGhostPos = new Vector2(564, 463);
 
