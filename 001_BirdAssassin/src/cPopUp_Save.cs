@@ -129,8 +129,10 @@ namespace Bird_Assassin
                 // this pop-up is removed.
                 cGameEngine.InputManager.ButtonJustPressedA[(int)Global.ActivePlayer.ActiveController] = false;
                 cGameEngine.AudioManager.PlayQuick("fx_Menu_Select");
-                Save(SaveGame.FileName);
-                ParentForm.PopUpRemove();
+                if (Save(SaveGame.FileName))
+                {
+                    ParentForm.PopUpRemove();
+                }
             }
         }
 
@@ -226,8 +228,10 @@ namespace Bird_Assassin
                 {
                     cGameEngine.InputManager.ButtonJustPressedA[(int)Global.ActivePlayer.ActiveController] = false;
                     cGameEngine.AudioManager.PlayQuick("fx_Menu_Select");
-                    Save(SaveGame.FileName);
-                    ParentForm.PopUpRemove();
+                    if (Save(SaveGame.FileName))
+                    {
+                        ParentForm.PopUpRemove();
+                    }
                 }
             }
         }
