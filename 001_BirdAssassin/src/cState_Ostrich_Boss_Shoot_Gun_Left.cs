@@ -158,7 +158,7 @@ namespace Bird_Assassin
             }
 
             // Check if we are done with our crazy little functions.
-            if (mGrouping >= 3)
+            if (mGrouping >= 3 && mState == SHOOT_STATE.BetweenGroupings)
             {
                 mParentStateMachine.SetStateById((int)BIRD_STATES.OstrichBossPutbackGun);
             }
