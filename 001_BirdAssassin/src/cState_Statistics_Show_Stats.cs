@@ -136,6 +136,8 @@ namespace Bird_Assassin
             Global.ActivePlayer.KillCount.Pidgeon = 0;
             Global.ActivePlayer.KillCount.Turkey = 0;
             Global.ActivePlayer.KillCount.Coin = 0;
+            Global.ActivePlayer.KillCount.ChickenSuicideBomber = 0;
+            Global.ActivePlayer.KillCount.PidgeonSuicideBomber = 0;
 
             // DrawnKills lives in this state and would otherwise carry over to the next review.
             DrawnKills.Can = 0;
