@@ -78,6 +78,7 @@ namespace GameEngine
                 // when the direction equals Up, because a look-at with up parallel to the view is
                 // degenerate.
                 effect.World = Matrix.Invert(Matrix.CreateLookAt(verts[1].Position, verts[0].Position, (ray.Direction != Vector3.Up) ? Vector3.Up : Vector3.Left));
+                pass.Apply();
                 graphicsDevice.DrawUserIndexedPrimitives(PrimitiveType.LineList, arrowVerts, 0, 5, arrowIndexs, 0, 4);
             }
 
