@@ -210,12 +210,15 @@ namespace GameEngine
 
                 if (Def.StartingAnimation != null)
                 {
-                    // Initialize appends slots rather than resetting them, so every Start grows
-                    // the intro's slot list by its MaxSimultaniousAnimations.
-                    Def.StartingAnimation.Initialize();
+                    // Initialize appends slots rather than resetting them, so it runs only while
+                    // the intro has no slots yet.
+                    if (Def.StartingAnimation.mAnimationDef.Count() == 0)
+                    {
+                        Def.StartingAnimation.Initialize();
+                    }
                     // Started as non-looping so that it stops by itself; the slot's Update polls
                     // for that to move on to Started.
-                    Def.StartingAnimation.Start(Position, Velocity, false);
+                    Def.StartingID = Def.StartingAnimation.Start(Position, Velocity, false);
                     Def.AnimationState = ANIMATION_STATE.StartingAnimation;
                 }
                 else
@@ -223,7 +226,7 @@ namespace GameEngine
                     Def.AnimationState = ANIMATION_STATE.Started;
                 }
 
-                if (Def.EndingAnimation != null)
+                if (Def.EndingAnimation != null && Def.EndingAnimation.mAnimationDef.Count() == 0)
                 {
                     Def.EndingAnimation.Initialize();
                 }
@@ -272,7 +275,7 @@ namespace GameEngine
                 if (mAnimationDef[StartID].EndingAnimation != null)
                 {
                     mAnimationDef[StartID].AnimationState = ANIMATION_STATE.EndingAnimation;
-                    mAnimationDef[StartID].EndingAnimation.Start(mAnimationDef[StartID].Position, mAnimationDef[StartID].Velocity, false);
+                    mAnimationDef[StartID].EndingID = mAnimationDef[StartID].EndingAnimation.Start(mAnimationDef[StartID].Position, mAnimationDef[StartID].Velocity, false);
                 }
                 else
                 {
@@ -293,7 +296,7 @@ namespace GameEngine
                 if (Def.EndingAnimation != null && Def.AnimationState != ANIMATION_STATE.Stopped)
                 {
                     Def.AnimationState = ANIMATION_STATE.EndingAnimation;
-                    Def.EndingAnimation.Start(Def.Position, Def.Velocity, false);
+                    Def.EndingID = Def.EndingAnimation.Start(Def.Position, Def.Velocity, false);
                 }
                 else
                 {
@@ -325,11 +328,28 @@ namespace GameEngine
         public virtual void Update(Vector2 MovementAmount)
         {
             ActiveAnimations = 0;
+            // Each shared intro or outro advances once per tick, however many slots use it.
+            List<cAnimation2D> Updated = new List<cAnimation2D>();
 
             for (int C = 0; C < mAnimationDef.Count(); C++)
             {
                 if (mAnimationDef[C].AnimationState != ANIMATION_STATE.Stopped)
                 {
+                    ANIMATION_DEF Def = mAnimationDef[C];
+                    cAnimation2D Shared = null;
+                    if (Def.AnimationState == ANIMATION_STATE.StartingAnimation)
+                    {
+                        Shared = Def.StartingAnimation;
+                    }
+                    else if (Def.AnimationState == ANIMATION_STATE.EndingAnimation)
+                    {
+                        Shared = Def.EndingAnimation;
+                    }
+                    if (Shared != null && !Updated.Contains(Shared))
+                    {
+                        Updated.Add(Shared);
+                        Shared.Update(MovementAmount);
+                    }
                     mAnimationDef[C].Update(MovementAmount);
                     ActiveAnimations++;
                 }
@@ -367,6 +387,7 @@ namespace GameEngine
         {
             
             ANIMATION_DEF Def;
+            List<cAnimation2D> Drawn = new List<cAnimation2D>();
             for (int C = 0; C < mAnimationDef.Count(); C++)
             {
                 Def = mAnimationDef[C];
@@ -374,11 +395,19 @@ namespace GameEngine
                 // The intro or outro is drawn in place of the main frames while that phase runs.
                 if (Def.AnimationState == ANIMATION_STATE.StartingAnimation && Def.StartingAnimation != null)
                 {
-                    Def.StartingAnimation.Draw();
+                    if (!Drawn.Contains(Def.StartingAnimation))
+                    {
+                        Drawn.Add(Def.StartingAnimation);
+                        Def.StartingAnimation.Draw();
+                    }
                 }
                 else if (Def.AnimationState == ANIMATION_STATE.EndingAnimation && Def.EndingAnimation != null)
                 {
-                    Def.EndingAnimation.Draw();
+                    if (!Drawn.Contains(Def.EndingAnimation))
+                    {
+                        Drawn.Add(Def.EndingAnimation);
+                        Def.EndingAnimation.Draw();
+                    }
                 }
 
                 if (mAnimationDef[C].AnimationState == ANIMATION_STATE.Started && Def.Frame < mGraphics.Count())
@@ -422,6 +451,8 @@ namespace GameEngine
 
             public cAnimation2D StartingAnimation = null;
             public cAnimation2D EndingAnimation = null;
+            public int StartingID = -1;
+            public int EndingID = -1;
 
             public SpriteEffects Effect;
 
@@ -440,7 +471,7 @@ namespace GameEngine
             {
                 if (AnimationState == ANIMATION_STATE.StartingAnimation && StartingAnimation != null)
                 {
-                    StartingAnimation.Update(MovementAmount);
+                    // The shared intro is advanced once per tick by the owning cAnimation2D.
                 }
                 else if (AnimationState == ANIMATION_STATE.StartingAnimation)
                 {
@@ -449,7 +480,7 @@ namespace GameEngine
 
                 if (AnimationState == ANIMATION_STATE.EndingAnimation && EndingAnimation != null)
                 {
-                    EndingAnimation.Update(MovementAmount);
+                    // The shared outro is advanced once per tick by the owning cAnimation2D.
                 }
                 else if (AnimationState == ANIMATION_STATE.EndingAnimation)
                 {
@@ -481,7 +512,7 @@ namespace GameEngine
                                     AnimationState = ANIMATION_STATE.EndingAnimation;
                                     // The outro begins where the slot currently is and keeps its
                                     // velocity.
-                                    EndingAnimation.Start(Position, Velocity, false);
+                                    EndingID = EndingAnimation.Start(Position, Velocity, false);
                                 }
                                 else
                                 {
@@ -503,7 +534,7 @@ namespace GameEngine
 
                 if (AnimationState == ANIMATION_STATE.StartingAnimation && StartingAnimation != null)
                 {
-                    if (StartingAnimation.GetAnimationState() == ANIMATION_STATE.Stopped)
+                    if (StartingAnimation.GetAnimationState(StartingID) == ANIMATION_STATE.Stopped)
                     {
                         AnimationState = ANIMATION_STATE.Started;
                     }
@@ -511,7 +542,7 @@ namespace GameEngine
 
                 if (AnimationState == ANIMATION_STATE.EndingAnimation && EndingAnimation != null)
                 {
-                    if (EndingAnimation.GetAnimationState() == ANIMATION_STATE.Stopped)
+                    if (EndingAnimation.GetAnimationState(EndingID) == ANIMATION_STATE.Stopped)
                     {
                         // Only the parameterless callback runs on this path.
                         AnimationState = ANIMATION_STATE.Stopped;
