@@ -35,7 +35,7 @@ namespace GameEngine
             // pass the sheet width.
             for (C = 0; C < mFrameCount; C++)
             {
-                if ((X + 1) * FrameWidth > Width)
+                if ((X + 1) * FrameWidth + (OnePixelBuffer ? X : 0) > Width)
                 {
                     Y++;
                     X = 0;
