@@ -596,6 +596,11 @@ namespace GameEngine {
                 }
                 catch (Exception e)
                 {
+                    if (Cue != null && !mActiveCues.Contains(Cue))
+                    {
+                        FreeCues.Enqueue(Cue);
+                        Cue = null;
+                    }
                 }
             }
             return Cue;
@@ -607,8 +612,8 @@ namespace GameEngine {
                 cCue Cue = null;
                 try
                 {
-                    // If GetCue or Play throws after the Dequeue, the wrapper is neither added to
-                    // the list nor put back, so the pool shrinks by one.
+                    // If GetCue or Play throws after the Dequeue, the wrapper is not added to
+                    // the list and goes back to the pool instead.
                     Cue = FreeCues.Dequeue();
                     Cue.ObjectID = ObjectID;
                     Cue.AudioCue = mSoundBank.GetCue(CueName);
@@ -618,6 +623,10 @@ namespace GameEngine {
                 }
                 catch (Exception e)
                 {
+                    if (Cue != null && !mActiveCues.Contains(Cue))
+                    {
+                        FreeCues.Enqueue(Cue);
+                    }
                 }
             }
         }
@@ -637,6 +646,10 @@ namespace GameEngine {
                 }
                 catch (Exception e)
                 {
+                    if (Cue != null && !mActiveCues.Contains(Cue))
+                    {
+                        FreeCues.Enqueue(Cue);
+                    }
                 }
             }
         }
