@@ -105,7 +105,7 @@ namespace GameEngine
 			// elsewhere.
 			mPos = mPosOrig;
 			// Clicks only when the parent form allows button navigation.
-			if (cGameEngine.InputManager.MenuJustPressedA && mParentForm.NavigateButtons)
+			if (mSelected && cGameEngine.InputManager.MenuJustPressedA && mParentForm.NavigateButtons)
 			{
 				Click();
 			}
