@@ -167,9 +167,9 @@ namespace GameEngine
 
                 int typetouse = mLastTransition;
 
-                // With only one registered transition the count minus one is zero, so when
-                // mLastTransition is already 0 this loop never ends.
-                while (typetouse == mLastTransition)
+                // With only one registered transition there is nothing else to pick, so the
+                // reroll is skipped and that transition is used again.
+                while (typetouse == mLastTransition && mTransitions.Count() > 1)
                     typetouse = cGameEngine.RandomNum(0, mTransitions.Count() - 1);
 
                 mLastTransition = typetouse;
