@@ -730,10 +730,10 @@ namespace GameEngine
             {
                 if (!PreviousKeyboardState.IsKeyDown(Key))
                 {
-                    // The hook list is enumerated directly. Adding or removing a hook from inside
-                    // a callback changes the List mid-enumeration and throws
-                    // InvalidOperationException.
-                    foreach (iKeyboardHooks KeyboardHooks in mKeyboardHooks)
+                    // The hook list is enumerated from a copy. A hook added or removed from inside
+                    // a callback takes effect from the next key event, and this loop still calls
+                    // every hook that was in the list when it started.
+                    foreach (iKeyboardHooks KeyboardHooks in mKeyboardHooks.ToArray())
                     {
                         // KeyDown and KeyPress fire together on the same transition frame, in that
                         // order, for each hook in the order it was added.
@@ -748,7 +748,7 @@ namespace GameEngine
             {
                 if (PreviousKeyboardState.IsKeyDown(Key))
                 {
-                    foreach (iKeyboardHooks KeyboardHooks in mKeyboardHooks)
+                    foreach (iKeyboardHooks KeyboardHooks in mKeyboardHooks.ToArray())
                     {
                         KeyboardHooks.KeyUp(Key, AsciiChar);
                     }
