@@ -188,7 +188,7 @@ namespace GameEngine
                 // While disabled or unfocused the states are cleared so no press carries over when
                 // input comes back.
                 MS = new MouseState();
-                PreviousMouseState = MS;
+                PreviousMouseState = new MouseState(0, 0, Mouse.GetState().ScrollWheelValue, ButtonState.Released, ButtonState.Released, ButtonState.Released, ButtonState.Released, ButtonState.Released);
                 // Only recentres when the game has focus, so the real pointer is left alone while
                 // the window is in the background.
                 if (Enabled && cGameEngine.mGame.IsActive)
