@@ -40,6 +40,7 @@ namespace GameEngine
             bool ret = false;
             // The MusicGroup argument is ignored; playback always starts with the cue named
             // "smooth".
+            StopMusic();
             mSound = cGameEngine.AudioManager.GetCue("smooth");
             mSound.Play();
             mPlaying = true;
