@@ -265,7 +265,7 @@ namespace GameEngine
                 if (mSounds.Count() > 0)
                 {
                     // Playback begins on the first Update after the phrase is built, and an empty
-                    // phrase stays at -1.
+                    // phrase returns the speaker to idle.
                     mCurrentIndex = 0;
                     // Play index 0
                     cSoundDef d = mSounds[mCurrentIndex];
@@ -273,6 +273,10 @@ namespace GameEngine
 
                     if (d != null)
                         d.SoundCue.Play();
+                }
+                else
+                {
+                    mCurrentIndex = -2;
                 }
                 //======================
             }
