@@ -147,6 +147,16 @@ namespace Tests
             mGame.Game.RunOneFrame();
             Assert.Equal(Global.CoinMoney + Global.MushRoom1Money, Global.CurrentRound.Money);
             Assert.Equal(Global.MushRoom1Money, HudPickup);
+
+            // A coin that a shot duck drops is gone once the round starts again.
+            Func<int> CoinsShown = () => GameFixture.Obstacles().FindAll(O => O is cObstacle_Coin && O.Visible).Count;
+            Global.CurrentRound.Reset();
+            int Coins = CoinsShown();
+            cBird Duck = Global.BirdManager.AllocateDuck();
+            Duck.Damage(Shot(Duck.Hitpoints));
+            Assert.Equal(Coins + 1, CoinsShown());
+            Global.CurrentRound.Reset();
+            Assert.Equal(Coins, CoinsShown());
         }
 
         [Fact]
@@ -316,6 +326,18 @@ namespace Tests
             }
             Assert.True(States.Count >= 4, string.Join(",", States));
             Assert.False(Global.ActivePlayer.Animating);                 // the entrance has ended
+
+            // Three groupings of three shots: each grouping waits 120 updates, then 10 between shots.
+            Boss.SM.SetStateById((int)BIRD_STATES.OstrichBossShootGun);
+            int Updates = 0;
+            while (Boss.SM.CurrentState().StateId == (int)BIRD_STATES.OstrichBossShootGun && Updates < 1000)
+            {
+                Global.ActivePlayer.HitPoints = Global.PlayerHitPointsMax;
+                mGame.Game.RunOneFrame();
+                Updates++;
+            }
+            Assert.Equal(3 * (120 + 2 * 10), Updates);
+            Assert.Equal((int)BIRD_STATES.OstrichBossPutbackGun, Boss.SM.CurrentState().StateId);
 
             Boss.SM.SetStateById((int)BIRD_STATES.StandingLeft);
             Boss.Damage(Shot(Boss.Hitpoints));
