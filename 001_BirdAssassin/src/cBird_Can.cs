@@ -51,9 +51,9 @@ namespace Bird_Assassin
 
         public override void Damage(cBullet Bullet)
         {
-            // Any hit switches straight to the state with id 42, without calling base.Damage, so
+            // Any hit switches straight to CanFall, without calling base.Damage, so
             // hitpoints are not used for the can.
-            SM.SetStateById(42);
+            SM.SetStateById((int)BIRD_STATES.CanFall);
             // The kill is credited to the active player, not to the player who fired the bullet.
             Global.ActivePlayer.KillCount.Can += 1;
             Global.Hud.LastPickupMoney = Global.CanMoney;

@@ -32,12 +32,12 @@ namespace Bird_Assassin
 
         /// <summary>
         /// Damage always lowers hitpoints, but the blow-up happens only when they drop to zero
-        /// while in state 27.
+        /// while in state ChargingLeft.
         /// </summary>
         public override void Damage(cBullet Bullet)
         {
             Hitpoints -= Bullet.Damage;
-            if ((Hitpoints <= 0) && (SM.CurrentState().StateId == 27))
+            if ((Hitpoints <= 0) && (SM.CurrentState().StateId == (int)BIRD_STATES.ChargingLeft))
             {
                 SM.SetStateById((int)BIRD_STATES.Explode);
 
@@ -67,14 +67,14 @@ namespace Bird_Assassin
         public override void Update()
         {
             SM.Update();
-            // Outside state 27 the hitbox is parked at (1600, 1600), off screen, so the bird
+            // Outside state ChargingLeft the hitbox is parked at (1600, 1600), off screen, so the bird
             // cannot be hit again.
-            if (SM.CurrentState().StateId == 27)
+            if (SM.CurrentState().StateId == (int)BIRD_STATES.ChargingLeft)
             {
                 HitBox.X = (int)Position.X - HitBox.Width / 2;
                 HitBox.Y = (int)Position.Y - HitBox.Height / 2;
 
-                // The off-screen release is checked only while in state 27.
+                // The off-screen release is checked only while in state ChargingLeft.
                 if ((Position.X < -500) || (Position.Y > 820) || (Position.Y < -100))
                 {
                     InUse = false;

@@ -49,15 +49,14 @@ namespace Bird_Assassin
                 Bullet.Player.KillCount.Goose++;
                 Bullet.Player.KillCount.TotalAll++;
                 Hitpoints = 0;
-                // The raw ids 1, 2, 4 and 5 are taken as they stand; a state matching neither
-                // group causes no state change.
+                // A state matching neither group causes no state change.
                 if ((SM.CurrentState().StateId == (int)BIRD_STATES.FlyingLeft) ||
-                    (SM.CurrentState().StateId == 1) ||
-                    (SM.CurrentState().StateId == 2))
+                    (SM.CurrentState().StateId == (int)BIRD_STATES.AttackingLeft) ||
+                    (SM.CurrentState().StateId == (int)BIRD_STATES.AttackingLeftEnd))
                     SM.SetStateById((int)BIRD_STATES.FlyingDyingLeft);
                 else if ((SM.CurrentState().StateId == (int)BIRD_STATES.FlyingRight) ||
-                    (SM.CurrentState().StateId == 4) ||
-                    (SM.CurrentState().StateId == 5))
+                    (SM.CurrentState().StateId == (int)BIRD_STATES.AttackingRight) ||
+                    (SM.CurrentState().StateId == (int)BIRD_STATES.AttackingRightEnd))
                     SM.SetStateById((int)BIRD_STATES.FlyingDyingRight);
 
                 // Calc random direction.

@@ -47,24 +47,25 @@ public override void Damage(cBullet Bullet)
 		Bullet.Player.KillCount.Ostrich++;
 		Bullet.Player.KillCount.TotalAll++;
 
-		// When the killing shot lands while the bird is in state 9, 24 or 27, the corpse is set to
-		// face left and state 35 is entered.
-		if (SM.CurrentState().StateId == 9 ||
-			SM.CurrentState().StateId == 24 ||
-			SM.CurrentState().StateId == 27)
+		// When the killing shot lands while the bird is in WalkingLeft, StandingLeft or ChargingLeft,
+		// the corpse is set to face left and DyingLeft is entered.
+		if (SM.CurrentState().StateId == (int)BIRD_STATES.WalkingLeft ||
+			SM.CurrentState().StateId == (int)BIRD_STATES.StandingLeft ||
+			SM.CurrentState().StateId == (int)BIRD_STATES.ChargingLeft)
 		{
 			cState_BirdDead StateBirdDead = (cState_BirdDead)SM.FindState((int)BIRD_STATES.Dead);
 			StateBirdDead.Facing = cPlayer.PLAYER_FACING.Left;
-			SM.SetStateById(35);
+			SM.SetStateById((int)BIRD_STATES.DyingLeft);
 		}
-		// States 11, 25 and 29 mirror the checks above, giving a right-facing corpse and state 36.
-		if (SM.CurrentState().StateId == 11 ||
-			SM.CurrentState().StateId == 25 ||
-			SM.CurrentState().StateId == 29)
+		// WalkingRight, StandingRight and ChargingRight mirror the checks above, giving a right-facing
+		// corpse and DyingRight.
+		if (SM.CurrentState().StateId == (int)BIRD_STATES.WalkingRight ||
+			SM.CurrentState().StateId == (int)BIRD_STATES.StandingRight ||
+			SM.CurrentState().StateId == (int)BIRD_STATES.ChargingRight)
 		{
 			cState_BirdDead StateBirdDead = (cState_BirdDead)SM.FindState((int)BIRD_STATES.Dead);
 			StateBirdDead.Facing = cPlayer.PLAYER_FACING.Right;
-			SM.SetStateById(36);
+			SM.SetStateById((int)BIRD_STATES.DyingRight);
 
 		}
 
@@ -83,21 +84,21 @@ public override void Damage(cBullet Bullet)
 	}
 	else
 	{
-		// States 1 and 4 are not interrupted when the bird is hurt, so a wounded bird in them
-		// keeps its current state.
-		if (SM.CurrentState().StateId != 1 && SM.CurrentState().StateId != 4)
+		// AttackingLeft and AttackingRight are not interrupted when the bird is hurt, so a wounded bird
+		// in them keeps its current state.
+		if (SM.CurrentState().StateId != (int)BIRD_STATES.AttackingLeft && SM.CurrentState().StateId != (int)BIRD_STATES.AttackingRight)
 		{
 			// Turns toward the player; when the player is exactly at the bird's X, neither branch
 			// runs and the state stays as it is.
 			if ((Global.ActivePlayer.PositionCenterX) < Position.X)
 			{
 				
-				SM.SetStateById(27);
+				SM.SetStateById((int)BIRD_STATES.ChargingLeft);
 
 			}
 			if (Global.ActivePlayer.PositionCenterX > Position.X)
 			{
-				SM.SetStateById(29);
+				SM.SetStateById((int)BIRD_STATES.ChargingRight);
 
 			}
 		}

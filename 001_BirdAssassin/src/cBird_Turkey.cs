@@ -63,16 +63,16 @@ namespace Bird_Assassin
 
                 // These state ids pick the death direction: the first set dies facing left, the
                 // second facing right; the dead state is told the facing first so it matches.
-                if ((SM.CurrentState().StateId == 9) || (SM.CurrentState().StateId == 24) || (SM.CurrentState().StateId == 22)
-                    || (SM.CurrentState().StateId == 1) || (SM.CurrentState().StateId == 27))
+                if ((SM.CurrentState().StateId == (int)BIRD_STATES.WalkingLeft) || (SM.CurrentState().StateId == (int)BIRD_STATES.StandingLeft) || (SM.CurrentState().StateId == (int)BIRD_STATES.TurkeyInitialWalkingLeft)
+                    || (SM.CurrentState().StateId == (int)BIRD_STATES.AttackingLeft) || (SM.CurrentState().StateId == (int)BIRD_STATES.ChargingLeft))
                 {
                     cState_BirdDead TempDeadState = (cState_BirdDead)SM.FindState(
                         (int)BIRD_STATES.Dead);
                     TempDeadState.Facing = cPlayer.PLAYER_FACING.Left;
                     SM.SetStateById((int)BIRD_STATES.DyingLeft);
                 }
-                if ((SM.CurrentState().StateId == 11) || (SM.CurrentState().StateId == 25) || (SM.CurrentState().StateId == 23)
-                    || (SM.CurrentState().StateId == 4))
+                if ((SM.CurrentState().StateId == (int)BIRD_STATES.WalkingRight) || (SM.CurrentState().StateId == (int)BIRD_STATES.StandingRight) || (SM.CurrentState().StateId == (int)BIRD_STATES.TurkeyInitialWalkingRight)
+                    || (SM.CurrentState().StateId == (int)BIRD_STATES.AttackingRight))
                 {
                     cState_BirdDead TempDeadState = (cState_BirdDead)SM.FindState(
                         (int)BIRD_STATES.Dead);
@@ -98,8 +98,8 @@ namespace Bird_Assassin
                 // of the listed states.
                 if (Position.X > Global.ActivePlayer.PositionCenterX)
                 {
-                    if ((SM.CurrentState().StateId == 9) || (SM.CurrentState().StateId == 24) || (SM.CurrentState().StateId == 22)
-                        || (SM.CurrentState().StateId == 11) || (SM.CurrentState().StateId == 25) || (SM.CurrentState().StateId == 23))
+                    if ((SM.CurrentState().StateId == (int)BIRD_STATES.WalkingLeft) || (SM.CurrentState().StateId == (int)BIRD_STATES.StandingLeft) || (SM.CurrentState().StateId == (int)BIRD_STATES.TurkeyInitialWalkingLeft)
+                        || (SM.CurrentState().StateId == (int)BIRD_STATES.WalkingRight) || (SM.CurrentState().StateId == (int)BIRD_STATES.StandingRight) || (SM.CurrentState().StateId == (int)BIRD_STATES.TurkeyInitialWalkingRight))
                     {
                         SM.SetStateById((int)BIRD_STATES.ChargingLeft);
                     }

@@ -399,7 +399,7 @@ namespace Bird_Assassin
             //-------------------------------------
             //Playing Game
             //------------------------------------- 
-            mPlayingGame.Add(new cState(-1));
+            mPlayingGame.Add(new cState((int)STATES_PLAYING_GAME.NotInGame));
             mPlayingGame.Add(new cState_Playing_Game_Reset());
             mPlayingGame.Add(new cState_Playing_Game_InGame());
 

@@ -73,7 +73,7 @@ namespace Bird_Assassin
 
             //Configure player.
             mPreviousWeapon = Global.ActivePlayer.mSMWeapons.CurrentState().StateId;
-            Global.ActivePlayer.mSMWeapons.SetStateById(0);
+            Global.ActivePlayer.mSMWeapons.SetStateById((int)cState_Weapon.WEAPON_TYPES.RifleLight);
             IntroMessage = cGameEngine.Content.Load<Texture2D>("BonusRounds/BonusRound_Cans");
 
             //Configure the Cans.

@@ -6,7 +6,7 @@ namespace Bird_Assassin
 {
     /// <summary>
     /// Death animation for a bird facing right, drawn with the sprite sheet flipped; on finish it
-    /// moves to state 39.
+    /// moves to state Dead.
     /// </summary>
     class cState_BirdDying_Right : cState_Bird
     {
@@ -15,7 +15,7 @@ namespace Bird_Assassin
 
         public cState_BirdDying_Right(cBird Bird)
         {
-            mStateId = 34;
+            mStateId = (int)BIRD_STATES.Dying;
             mBird = Bird;
 
             mAnimation.AddAnimationSpriteSheet(cGameEngine.Content.Load<Texture2D>("Birds/Chicken/ChickenDying_Blood"));
@@ -26,7 +26,7 @@ namespace Bird_Assassin
 
         private void AnimationDone()
         {
-            mParentStateMachine.SetStateById(39);
+            mParentStateMachine.SetStateById((int)BIRD_STATES.Dead);
         }
         
         public override void OnEnter()

@@ -10,8 +10,8 @@ namespace Bird_Assassin
     {
         public cState_Bird_Flying_Attack_Right(cBird Bird)
         {
-            // The turkey walking state and others jump here by id 4.
-            mStateId = 4;
+            // The turkey walking state and others jump here as AttackingRight.
+            mStateId = (int)BIRD_STATES.AttackingRight;
 
             mBird = Bird;
         }
@@ -62,9 +62,9 @@ namespace Bird_Assassin
             }
             else
             {
-                // Snaps to the exact height so overshoot does not carry into state 5.
+                // Snaps to the exact height so overshoot does not carry into state AttackingRightEnd.
                 mBird.Position.Y = Global.ActivePlayer.PositionCenterY - 60;
-                mParentStateMachine.SetStateById(5);
+                mParentStateMachine.SetStateById((int)BIRD_STATES.AttackingRightEnd);
             }
         }
 

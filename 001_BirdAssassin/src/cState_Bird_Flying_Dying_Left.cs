@@ -22,7 +22,7 @@ namespace Bird_Assassin
 
         public cState_Bird_Flying_Dying_Left(cBird Bird):base()
         {
-            mStateId = 37;
+            mStateId = (int)BIRD_STATES.FlyingDyingLeft;
 
             mBird = Bird;
 
@@ -80,10 +80,10 @@ namespace Bird_Assassin
                 mFrameIndex = mFrames.Count() - 1;
             }
 
-            // The y value 657 is the ground height where the bird switches to state 39.
+            // The y value 657 is the ground height where the bird switches to state Dead.
             if (mBird.Position.Y >= 657)
             {
-                mParentStateMachine.SetStateById(39);
+                mParentStateMachine.SetStateById((int)BIRD_STATES.Dead);
             }
         }
 

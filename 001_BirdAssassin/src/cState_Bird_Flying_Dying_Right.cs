@@ -23,7 +23,7 @@ namespace Bird_Assassin
 		public 
 			cState_Bird_Flying_Dying_Right(cBird Bird)
 		{
-			mStateId = 38;
+			mStateId = (int)BIRD_STATES.FlyingDyingRight;
 			mBird = Bird;
 
 			int Offset = 0;

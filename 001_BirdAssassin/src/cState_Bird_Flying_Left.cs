@@ -11,7 +11,7 @@ namespace Bird_Assassin
 {
     /// <summary>
     /// Moves the bird left each update and loops through its flying frames. After 500 ms it may
-    /// switch to the left attack (state 1).
+    /// switch to the left attack (state AttackingLeft).
     /// </summary>
     class cState_Bird_Flying_Left : cState_Bird
     {
@@ -41,7 +41,7 @@ namespace Bird_Assassin
                 mFrameCount = 5;
             }
 
-            mStateId = 6; //flying left
+            mStateId = (int)BIRD_STATES.FlyingLeft; //flying left
             mBird = Bird;
         }
 
@@ -88,7 +88,7 @@ namespace Bird_Assassin
 
                     if (distance < mBird.AttackRangeToStartAttack)
                     {
-                        mParentStateMachine.SetStateById(1); //attack left
+                        mParentStateMachine.SetStateById((int)BIRD_STATES.AttackingLeft); //attack left
                     }
                 }
             }

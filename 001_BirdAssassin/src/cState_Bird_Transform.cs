@@ -19,7 +19,7 @@ namespace Bird_Assassin
         {
             // Other states refer to this state by its id; it must stay unique in the bird's state
             // machine.
-            mStateId = 23;
+            mStateId = (int)BIRD_STATES.TurkeyInitialWalkingRight;
 
             mBird = Bird;
         }
@@ -61,11 +61,11 @@ namespace Bird_Assassin
             {
                 float fDist = Vector2.Distance(mBird.Position, Global.ActivePlayer.PositionCenter);
 
-                // Close to the player the bird attacks straight away (state 4) rather than
+                // Close to the player the bird attacks straight away (state AttackingRight) rather than
                 // choosing at random.
                 if (fDist < mBird.AttackRangeToCauseDamage)
                 {
-                    mParentStateMachine.SetStateById(4);
+                    mParentStateMachine.SetStateById((int)BIRD_STATES.AttackingRight);
                 }
                 else 
                 {
@@ -74,15 +74,15 @@ namespace Bird_Assassin
                     switch (cGameEngine.RandomNum(0, 2))
                     {
                         case 0:
-                            mParentStateMachine.SetStateById(9);
+                            mParentStateMachine.SetStateById((int)BIRD_STATES.WalkingLeft);
                             break;
 
                         case 1:
-                            mParentStateMachine.SetStateById(24);
+                            mParentStateMachine.SetStateById((int)BIRD_STATES.StandingLeft);
                             break;
 
                         case 2:
-                            mParentStateMachine.SetStateById(25);
+                            mParentStateMachine.SetStateById((int)BIRD_STATES.StandingRight);
                             break;                           
                     }
                 }
@@ -108,7 +108,7 @@ namespace Bird_Assassin
 
         public cState_Turkey_Dying_Left(cBird Bird)
         {
-            mStateId = 35;
+            mStateId = (int)BIRD_STATES.DyingLeft;
 
             mBird = Bird;
 
@@ -125,7 +125,7 @@ namespace Bird_Assassin
         private void AnimationDone()
         {
             // Moves on only after the dying animation ends.
-            mParentStateMachine.SetStateById(39);
+            mParentStateMachine.SetStateById((int)BIRD_STATES.Dead);
         }
 
         public override void OnEnter()

@@ -7,8 +7,8 @@ using GameEngine;
 namespace Bird_Assassin
 {
     /// <summary>
-    /// Truck exit state (id 11): the player turns to face left and does a scripted jump, then the
-    /// truck drives right for 2.5 s, waits 120 frames and hands over to state 40.
+    /// Truck exit state (WalkingRight): the player turns to face left and does a scripted jump, then
+    /// the truck drives right for 2.5 s, waits 120 frames and hands over to ChasePlayer.
     /// </summary>
     class cState_Bird_Truck_Drive_Right : cState_Bird
     {
@@ -20,7 +20,7 @@ namespace Bird_Assassin
         #region Constructors
         public cState_Bird_Truck_Drive_Right(cBird Bird)
         {
-            mStateId = 11;
+            mStateId = (int)BIRD_STATES.WalkingRight;
             mBird = Bird;
 
             // The RUN prompt is built once here, and OnEnter hides it each time the state starts.
@@ -107,7 +107,7 @@ namespace Bird_Assassin
                 if (mDelay == 120)
                 {
                     cGameEngine.AudioManager.PlayQuick("fx_Auto_Revs");
-                    mParentStateMachine.SetStateById(40);
+                    mParentStateMachine.SetStateById((int)BIRD_STATES.ChasePlayer);
                 }
             }
 

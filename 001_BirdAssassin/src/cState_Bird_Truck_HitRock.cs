@@ -16,7 +16,7 @@ namespace Bird_Assassin
 
         public cState_Bird_Truck_HitRock(cBird Bird)
         {
-            mStateId = 41;
+            mStateId = (int)BIRD_STATES.HitRock;
 
             mBird = Bird;
 

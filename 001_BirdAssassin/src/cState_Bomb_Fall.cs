@@ -11,7 +11,7 @@ namespace Bird_Assassin
         public cState_Bomb_Fall(cBird Bird)
         {
             // 43 is this state's id in the bomb's state machine.
-            mStateId = 43;
+            mStateId = (int)BIRD_STATES.Fall;
             mBirdBomb = (cBird_Bomb)Bird;
         }
 

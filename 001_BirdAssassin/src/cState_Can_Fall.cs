@@ -11,7 +11,7 @@ namespace Bird_Assassin
 
         public cState_Can_Fall(cBird Bird)
         {
-            mStateId = 42;
+            mStateId = (int)BIRD_STATES.CanFall;
 
             mCan = (cBird_Can)Bird;
 

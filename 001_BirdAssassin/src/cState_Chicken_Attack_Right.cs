@@ -14,7 +14,7 @@ namespace Bird_Assassin
 
         public cState_Chicken_Attack_Right(cBird Bird)
         {
-            mStateId = 4;
+            mStateId = (int)BIRD_STATES.AttackingRight;
 
             mBird = Bird;
 
@@ -34,19 +34,19 @@ namespace Bird_Assassin
             switch (Num)
             {
                 case 0:
-                    mParentStateMachine.SetStateById(11);
+                    mParentStateMachine.SetStateById((int)BIRD_STATES.WalkingRight);
                     break;
 
                 case 1:
-                    mParentStateMachine.SetStateById(24);
+                    mParentStateMachine.SetStateById((int)BIRD_STATES.StandingLeft);
                     break;
 
                 case 2:
-                    mParentStateMachine.SetStateById(25);
+                    mParentStateMachine.SetStateById((int)BIRD_STATES.StandingRight);
                     break;
 
                 case 3:
-                    mParentStateMachine.SetStateById(9);
+                    mParentStateMachine.SetStateById((int)BIRD_STATES.WalkingLeft);
                     break;
             }
         }

@@ -21,7 +21,7 @@ namespace Bird_Assassin
             mTextures[1] = cGameEngine.Content.Load<Texture2D>("Birds/Chicken/Boss/ChickenBoss_Charge_02");
             mTextures[2] = cGameEngine.Content.Load<Texture2D>("Birds/Chicken/Boss/ChickenBoss_Charge_03"); 
             
-            mStateId = 18;
+            mStateId = (int)BIRD_STATES.BossChickenCharge;
             mBird = Bird;
 
 

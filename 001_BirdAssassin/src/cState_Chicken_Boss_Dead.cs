@@ -23,7 +23,7 @@ namespace Bird_Assassin
 			cState_Chicken_Boss_Dead(cBird Bird)
 		{
 
-			mStateId = 39;
+			mStateId = (int)BIRD_STATES.Dead;
 			mBird = Bird;
 			CB = mBird as cBird_Chicken_Boss;
 		}

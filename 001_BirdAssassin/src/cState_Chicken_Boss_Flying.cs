@@ -6,7 +6,7 @@ namespace Bird_Assassin
 {
 	/// <summary>
 	/// Chicken boss take-off: rises faster and faster, flaps its wings with sound, and switches to
-	/// state 20 on reaching height 300.
+	/// state BossFall on reaching height 300.
 	/// </summary>
 	class cState_Chicken_Boss_Flying : cState_Bird
 	{
@@ -20,7 +20,7 @@ namespace Bird_Assassin
 		public 
 			cState_Chicken_Boss_Flying(cBird Bird)
 		{
-			mStateId = 19;
+			mStateId = (int)BIRD_STATES.BossFly;
 			mBird = Bird;
 
 			Rectangle mAnimationRectangle = new Rectangle(0, 0, 700, 700);
@@ -73,7 +73,7 @@ namespace Bird_Assassin
 			if (mBird.Position.Y < 300)
 			{
 				mBird.Position.Y = 300;
-				mParentStateMachine.SetStateById(20);
+				mParentStateMachine.SetStateById((int)BIRD_STATES.BossFall);
 			}
 
 		}

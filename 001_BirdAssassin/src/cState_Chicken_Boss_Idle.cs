@@ -14,7 +14,7 @@ namespace Bird_Assassin
 
         public cState_Chicken_Boss_Idle(cBird Bird) : base()
         {
-            mStateId = 12;
+            mStateId = (int)BIRD_STATES.BossIdle;
             mBird = Bird;
 
             // CB is null if the bird is not a chicken boss, and OnExit would then fail.
@@ -35,7 +35,7 @@ namespace Bird_Assassin
             // Leaving idle gives control back to the player and sends the ostrich boss to state
             // 49, marking it no longer in use.
             Global.ActivePlayer.Animating = false;
-            CB.OstrichBoss.SM.SetStateById(49);
+            CB.OstrichBoss.SM.SetStateById((int)BIRD_STATES.OstrichBossStandingLeftWithChickenBoss);
             CB.OstrichBoss.InUse = false;
         }
 
@@ -45,21 +45,21 @@ namespace Bird_Assassin
 
             if(mTimeInState.TotalMilliseconds <= 0)
             {
-                // States 19 and 15 are chosen only on 0 and 1. Any other value goes to 18,
-                // whatever the upper bound of RandomNum.
+                // BossFly and BossWalkingLeft are chosen only on 0 and 1. Any other value goes to
+                // BossChickenCharge, whatever the upper bound of RandomNum.
                 int val = cGameEngine.RandomNum(0, 2);
 
                 if (val == 0)
                 {
-                    mParentStateMachine.SetStateById(19);
+                    mParentStateMachine.SetStateById((int)BIRD_STATES.BossFly);
                 }
                 else if (val == 1)
                 {
-                    mParentStateMachine.SetStateById(15);
+                    mParentStateMachine.SetStateById((int)BIRD_STATES.BossWalkingLeft);
                 }
                 else
                 {
-                    mParentStateMachine.SetStateById(18);
+                    mParentStateMachine.SetStateById((int)BIRD_STATES.BossChickenCharge);
                 }
             }
         }

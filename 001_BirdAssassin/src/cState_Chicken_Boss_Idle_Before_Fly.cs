@@ -5,15 +5,15 @@ using GameEngine;
 namespace Bird_Assassin
 {
     /// <summary>
-    /// Chicken boss pause before flight, state id 13. How long it lasts depends on difficulty, then
-    /// it moves at random to state 19 or state 15.
+    /// Chicken boss pause before flight, BossIdleBeforeFly. How long it lasts depends on difficulty,
+    /// then it moves at random to BossFly or BossWalkingLeft.
     /// </summary>
     class cState_Chicken_Boss_Idle_Before_Fly : cState_Bird
     {
         public cState_Chicken_Boss_Idle_Before_Fly(cBird Bird)
             : base()
         {
-            mStateId = 13;
+            mStateId = (int)BIRD_STATES.BossIdleBeforeFly;
             mBird = Bird;
         }
 
@@ -50,10 +50,10 @@ namespace Bird_Assassin
                 switch (cGameEngine.RandomNum(0, 1))
                 {
                     case 0:
-                        mParentStateMachine.SetStateById(19);
+                        mParentStateMachine.SetStateById((int)BIRD_STATES.BossFly);
                         break;
                     case 1:
-                        mParentStateMachine.SetStateById(15);
+                        mParentStateMachine.SetStateById((int)BIRD_STATES.BossWalkingLeft);
                         break;
                 }
             }

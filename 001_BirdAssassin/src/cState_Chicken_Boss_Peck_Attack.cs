@@ -26,7 +26,7 @@ namespace Bird_Assassin
             mTextures[5] = cGameEngine.Content.Load<Texture2D>("Birds/Chicken/Boss/ChickenBoss_Attack_06");
             mTextures[6] = cGameEngine.Content.Load<Texture2D>("Birds/Chicken/Boss/ChickenBoss_Attack_07");
 
-            mStateId = 17;
+            mStateId = (int)BIRD_STATES.BossPeckAttack;
             mBird = Bird;
         }
 
@@ -60,7 +60,7 @@ namespace Bird_Assassin
             if (mFrame == 7)
             {
 
-                mParentStateMachine.SetStateById(16);
+                mParentStateMachine.SetStateById((int)BIRD_STATES.BossWalkingRight);
             }
 
             if (mFrame == 3)

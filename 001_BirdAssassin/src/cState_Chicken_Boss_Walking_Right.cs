@@ -16,7 +16,7 @@ namespace Bird_Assassin
         public cState_Chicken_Boss_Walking_Right(cBird Bird)
             : base()
         {
-            mStateId = 16;
+            mStateId = (int)BIRD_STATES.BossWalkingRight;
             this.mBird = Bird;
         }
         public override void OnEnter()

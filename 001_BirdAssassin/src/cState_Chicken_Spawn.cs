@@ -6,7 +6,7 @@ using GameEngine;
 namespace Bird_Assassin
 {
     /// <summary>
-    /// Chicken spawn, id 32: places the bird off screen to the right and hands off to walking left
+    /// Chicken spawn state: places the bird off screen to the right and hands off to walking left
     /// on the first update.
     /// </summary>
     class cState_Chicken_Spawn : cState_Bird
@@ -18,7 +18,7 @@ namespace Bird_Assassin
         public cState_Chicken_Spawn(cBird Bird)
             : base()
         {
-            mStateId = 32;
+            mStateId = (int)BIRD_STATES.Spawn;
             this.mBird = Bird;
 
             mAnimationSpawn.AddFrame(cGameEngine.Content.Load<Texture2D>("Birds/Chicken/Chicken"));

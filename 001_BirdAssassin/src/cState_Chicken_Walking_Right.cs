@@ -7,7 +7,7 @@ using GameEngine;
 namespace Bird_Assassin
 {
     /// <summary>
-    /// Chicken hopping right, id 11: it moves forward only while airborne.
+    /// Chicken hopping right, WalkingRight: it moves forward only while airborne.
     /// </summary>
     class cState_Chicken_Walking_Right : cState_Bird
     {
@@ -18,7 +18,7 @@ namespace Bird_Assassin
         public cState_Chicken_Walking_Right(cBird Bird)
             : base()
         {
-            mStateId = 11;
+            mStateId = (int)BIRD_STATES.WalkingRight;
             this.mBird = Bird;
         }
         public override void Update()

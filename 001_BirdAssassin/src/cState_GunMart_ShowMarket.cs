@@ -31,7 +31,7 @@ namespace Bird_Assassin
         public cState_GunMart_ShowMarket()
         {
                 //positive value, state_gunmart_showmarket
-                this.mStateId = 2;
+                this.mStateId = (int)cForm_GunMart.STATE_GUNMART.ShowMarket;
                 
                 mTruck = cGameEngine.Content.Load<Texture2D>("Marketplace/Marketplace_Car");
                 mMarketBackground = cGameEngine.Content.Load<Texture2D>("Marketplace/Marketplace_MenuOverlay");

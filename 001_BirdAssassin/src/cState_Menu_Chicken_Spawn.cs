@@ -16,7 +16,7 @@ namespace Bird_Assassin
         public cState_Menu_Chicken_Spawn(cBird Bird)
         {
             // 32 is this state's id in the menu chicken's state machine.
-            mStateId = 32;
+            mStateId = (int)BIRD_STATES.Spawn;
             mBird = Bird;
 
             mAnimationSpawn.AddFrame(cGameEngine.Content.Load<Microsoft.Xna.Framework.Graphics.Texture2D>("Birds/Chicken/Chicken"));

@@ -17,7 +17,7 @@ namespace Bird_Assassin
 		public 
 			cState_Menu_Chicken_Stand_Right(cBird Bird)
 		{
-			mStateId = 25;
+			mStateId = (int)BIRD_STATES.StandingRight;
 			mBird = Bird;
 		}
 

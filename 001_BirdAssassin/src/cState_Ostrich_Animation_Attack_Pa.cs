@@ -21,7 +21,7 @@ namespace Bird_Assassin
         {
             mAttack = cGameEngine.Content.Load<Texture2D>(@"Birds/Ostrich/Ostrich_Attack");
 
-            mStateId = 3;
+            mStateId = (int)BIRD_STATES.AttackingLeftPa;
 
             mBird = Bird;
         }
@@ -39,10 +39,10 @@ namespace Bird_Assassin
             base.Update();
 
             // It waits for both the timer to run out and any bounce to finish before switching to
-            // state 30 and starting the blood effect.
+            // state ChargingRightWithPaHead and starting the blood effect.
             if ((mTimeInState.TotalMilliseconds <= 0) && (mBounceDirection == 0))
             {
-                mParentStateMachine.SetStateById(30);
+                mParentStateMachine.SetStateById((int)BIRD_STATES.ChargingRightWithPaHead);
                 Global.BloodAnimation.Start(new Vector2(673, 533), Vector2.Zero, -0.2f, true);
             }
         }

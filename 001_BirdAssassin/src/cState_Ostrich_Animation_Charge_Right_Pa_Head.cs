@@ -7,8 +7,8 @@ using GameEngine;
 namespace Bird_Assassin
 {
     /// <summary>
-    /// Ostrich charging right while carrying a head (state id 30). It runs at triple speed for 2000
-    /// ms, then picks a random follow-up animation.
+    /// Ostrich charging right while carrying a head (ChargingRightWithPaHead). It runs at triple
+    /// speed for 2000 ms, then picks a random follow-up animation.
     /// </summary>
     class cState_Ostrich_Animation_Charge_Right_Pa_Head : cState_Bird
     {
@@ -31,7 +31,7 @@ namespace Bird_Assassin
 
             //X-Position = Width / Frame
 
-            mStateId = 30;
+            mStateId = (int)BIRD_STATES.ChargingRightWithPaHead;
             mBird = Bird;
         }
 
@@ -67,15 +67,15 @@ namespace Bird_Assassin
                     switch((int)cGameEngine.RandomNum(0, 2))
                     {
                         case 0:
-                            mParentStateMachine.SetStateById(11);
+                            mParentStateMachine.SetStateById((int)BIRD_STATES.WalkingRight);
                             return;
                         
                         case 1:
-                            mParentStateMachine.SetStateById(24);
+                            mParentStateMachine.SetStateById((int)BIRD_STATES.StandingLeft);
                             return;
                         
                         case 2:
-                            mParentStateMachine.SetStateById(25);
+                            mParentStateMachine.SetStateById((int)BIRD_STATES.StandingRight);
                             return;
                         
                     }        

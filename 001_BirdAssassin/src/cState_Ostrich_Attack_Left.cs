@@ -53,22 +53,20 @@ namespace Bird_Assassin
                     // Attack left.
                     case 1:
                         {
-                            // The raw ids 24, 25 and 9 are taken as they stand; only case 0 uses a
-                            // named constant.
-                            mParentStateMachine.SetStateById(24);
+                            mParentStateMachine.SetStateById((int)BIRD_STATES.StandingLeft);
                             break;
                         }
                     // Attack right.
                     case 2:
                         {
-                            mParentStateMachine.SetStateById(25);
+                            mParentStateMachine.SetStateById((int)BIRD_STATES.StandingRight);
                             break;
                         }
 
                     // Move forward.
                     case 3:
                         {
-                            mParentStateMachine.SetStateById(9);
+                            mParentStateMachine.SetStateById((int)BIRD_STATES.WalkingLeft);
                             break;
                         }
                 }

@@ -16,7 +16,7 @@ namespace Bird_Assassin
         #region "Creation"
         public cState_Ostrich_Attack_Right(cBird Bird)
         {
-            mStateId = 4;
+            mStateId = (int)BIRD_STATES.AttackingRight;
             mBird = Bird;
             mAttack = cGameEngine.Content.Load<Texture2D>("Birds/Ostrich/Ostrich_Attack");
         }
@@ -48,16 +48,16 @@ namespace Bird_Assassin
                 switch (Ran)
                 {
                     case 0:
-                        mParentStateMachine.SetStateById(11);
+                        mParentStateMachine.SetStateById((int)BIRD_STATES.WalkingRight);
                         break;
                     case 1:
-                        mParentStateMachine.SetStateById(24);
+                        mParentStateMachine.SetStateById((int)BIRD_STATES.StandingLeft);
                         break;
                     case 2:
-                        mParentStateMachine.SetStateById(25);
+                        mParentStateMachine.SetStateById((int)BIRD_STATES.StandingRight);
                         break;
                     case 3:
-                        mParentStateMachine.SetStateById(9);
+                        mParentStateMachine.SetStateById((int)BIRD_STATES.WalkingLeft);
                         break;
                 }
             }

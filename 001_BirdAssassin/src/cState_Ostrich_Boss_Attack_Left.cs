@@ -7,8 +7,8 @@ using Microsoft.Xna.Framework.Graphics;
 namespace Bird_Assassin
 {
     /// <summary>
-    /// Left-facing ostrich boss attack with state id 1. It hits once on entry, then after 20
-    /// updates moves at random to state 11 or state 9.
+    /// Left-facing ostrich boss attack, AttackingLeft. It hits once on entry, then after 20 updates
+    /// moves at random to WalkingRight or WalkingLeft.
     /// </summary>
     class cState_Ostrich_Boss_Attack_Left : cState_Bird_Boss
     {
@@ -18,7 +18,7 @@ namespace Bird_Assassin
         public cState_Ostrich_Boss_Attack_Left(cBird_Boss Bird)
             : base()
         {
-            mStateId = 1;
+            mStateId = (int)BIRD_STATES.AttackingLeft;
             mBird = Bird;
             mAttack = cGameEngine.Content.Load<Texture2D>("Birds/Ostrich/Boss/Boss_Attack");
         }
@@ -60,10 +60,10 @@ namespace Bird_Assassin
                 switch (cGameEngine.RandomNum(0, 1))
                 {
                     case 0:
-                        mParentStateMachine.SetStateById(11);
+                        mParentStateMachine.SetStateById((int)BIRD_STATES.WalkingRight);
                         break;
                     case 1:
-                        mParentStateMachine.SetStateById(9);
+                        mParentStateMachine.SetStateById((int)BIRD_STATES.WalkingLeft);
                         break;
                 }
             }

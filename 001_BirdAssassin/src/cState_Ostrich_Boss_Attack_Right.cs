@@ -18,7 +18,7 @@ namespace Bird_Assassin
 		public 
 			cState_Ostrich_Boss_Attack_Right(cBird_Boss Bird)
 		{
-			mStateId = 4;
+			mStateId = (int)BIRD_STATES.AttackingRight;
 			mBird = Bird;
 			mAttack = cGameEngine.Content.Load<Texture2D>("Birds/Ostrich/Boss/Boss_Attack");
 		}
@@ -56,15 +56,15 @@ namespace Bird_Assassin
 			if (mDelay <= 0)
 			{
 
-				// Randomly picks state 11 or state 9 when the delay ends.
+				// Randomly picks state WalkingRight or state WalkingLeft when the delay ends.
 				switch (cGameEngine.RandomNum(0, 1))
 				{
 					case 0:
-						mParentStateMachine.SetStateById(11);
+						mParentStateMachine.SetStateById((int)BIRD_STATES.WalkingRight);
 						break;
 
 					case 1:
-						mParentStateMachine.SetStateById(9);
+						mParentStateMachine.SetStateById((int)BIRD_STATES.WalkingLeft);
 						break;
 
 				}

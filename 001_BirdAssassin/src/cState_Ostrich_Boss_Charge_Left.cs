@@ -7,8 +7,8 @@ using GameEngine;
 namespace Bird_Assassin
 {
     /// <summary>
-    /// Boss charge (id 27): the bird runs left at 3 times its speed. It drops to state 1 when the
-    /// player is near, or goes to state 11 past MaxLeft or when the timer ends, but only while
+    /// Boss charge (ChargingLeft): the bird runs left at 3 times its speed. It drops to AttackingLeft
+    /// when the player is near, or goes to WalkingRight past MaxLeft or when the timer ends, but only while
     /// mBounceDirection is 0.
     /// </summary>
     class cState_Ostrich_Boss_Charge_Left : cState_Bird_Boss
@@ -25,7 +25,7 @@ namespace Bird_Assassin
             mAni.AddAnimationSpriteSheet(mWalking, 6, 390, 390, true);
 
 
-            mStateId = 27;
+            mStateId = (int)BIRD_STATES.ChargingLeft;
             mBird = Bird;
         }
 
@@ -64,14 +64,14 @@ namespace Bird_Assassin
             //If player gets too close - then lose load charging
             if ((mBounceDirection == 0) && (Vector2.Distance(Global.ActivePlayer.PositionCenter, mBird.Position) < 150))
             {
-                mParentStateMachine.SetStateById(1);
+                mParentStateMachine.SetStateById((int)BIRD_STATES.AttackingLeft);
                 return;
             }
 
             //Run off
             if ((mBird.Position.X < mBird.MaxLeft) && (mBounceDirection == 0))
             {
-                mParentStateMachine.SetStateById(11);
+                mParentStateMachine.SetStateById((int)BIRD_STATES.WalkingRight);
                 return;
             }
 
@@ -82,7 +82,7 @@ namespace Bird_Assassin
                 int Num = cGameEngine.RandomNum(0, 0);
                 if (Num == 0)
                 {
-                    mParentStateMachine.SetStateById(11);
+                    mParentStateMachine.SetStateById((int)BIRD_STATES.WalkingRight);
                 }
                 
             }

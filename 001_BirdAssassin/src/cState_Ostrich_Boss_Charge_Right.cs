@@ -19,7 +19,7 @@ namespace Bird_Assassin
             mWalking = cGameEngine.Content.Load<Texture2D>("Birds/Ostrich/Boss/Boss_Charge");
             mAni.AddAnimationSpriteSheet(mWalking, 6, 390, 390, true);
 
-            mStateId = 29;
+            mStateId = (int)BIRD_STATES.ChargingRight;
 
             mBird = Bird;
         }
@@ -64,20 +64,20 @@ namespace Bird_Assassin
 
             if (mBounceDirection == 0 && Vector2.Distance(Global.ActivePlayer.PositionCenter, mBird.Position) < 150)
             {
-                mParentStateMachine.SetStateById(4);
+                mParentStateMachine.SetStateById((int)BIRD_STATES.AttackingRight);
             }
             else if (mBird.Position.X > mBird.MaxRight && mBounceDirection == 0)
             {
-                mParentStateMachine.SetStateById(9);
+                mParentStateMachine.SetStateById((int)BIRD_STATES.WalkingLeft);
             }
             else if (mTimeInState.TotalMilliseconds <= 0 && mBounceDirection==0)
             {
                 // A range of 0 to 0 always gives 0, so running out of time always ends the charge
-                // in state 9.
+                // in state WalkingLeft.
                 int r = cGameEngine.RandomNum( 0, 0);
                 if (r == 0)
                 {
-                    mParentStateMachine.SetStateById(9);
+                    mParentStateMachine.SetStateById((int)BIRD_STATES.WalkingLeft);
                 }
             }
         }

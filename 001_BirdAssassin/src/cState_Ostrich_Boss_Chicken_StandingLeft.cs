@@ -13,7 +13,7 @@ namespace Bird_Assassin
     {
         public cState_Ostrich_Boss_Chicken_StandingLeft(cBird Bird)
         {
-            mStateId = 49;
+            mStateId = (int)BIRD_STATES.OstrichBossStandingLeftWithChickenBoss;
             mBird = Bird;
 
         }

@@ -6,8 +6,9 @@ using GameEngine;
 namespace Bird_Assassin
 {
     /// <summary>
-    /// Boss walking state (id 48). It enters from off screen on the right, walks left and hands
-    /// over to state 49 when its timer runs out.
+    /// Boss walking state (OstrichBossWalkingLeftWithChickenBoss). It enters from off screen on the
+    /// right, walks left and hands over to OstrichBossStandingLeftWithChickenBoss when its timer runs
+    /// out.
     /// </summary>
     class cState_Ostrich_Boss_Chicken_WalkingLeft : cState_Bird
     {
@@ -22,7 +23,7 @@ namespace Bird_Assassin
         {
             mWalking = cGameEngine.Content.Load<Texture2D>("Birds/Ostrich/Boss/Boss_Walk");
             mAni.AddAnimationSpriteSheet(mWalking, 6, 390, 390, true);
-            mStateId = 48;
+            mStateId = (int)BIRD_STATES.OstrichBossWalkingLeftWithChickenBoss;
             mBird = Bird;
         }
 
@@ -58,7 +59,7 @@ namespace Bird_Assassin
 
             if (mTimeInState.TotalMilliseconds <= 0)
             {
-                mParentStateMachine.SetStateById(49);
+                mParentStateMachine.SetStateById((int)BIRD_STATES.OstrichBossStandingLeftWithChickenBoss);
             }
         }
 

@@ -16,7 +16,7 @@ namespace Bird_Assassin
 		public 
 			cState_Ostrich_Boss_Dying_Left(cBird Bird)
 		{
-			mStateId = 35;
+			mStateId = (int)BIRD_STATES.DyingLeft;
 			mBird = Bird;
 			mAnimation.AddAnimationSpriteSheet(cGameEngine.Content.Load<Texture2D>("Birds/Ostrich/Boss/Boss_Death"), 5, 390, 390, false);
 			mAnimation.AnimationDoneProcedure = AnimationDone;

@@ -12,7 +12,7 @@ namespace Bird_Assassin
     {
         public cState_Ostrich_Boss_Spawn(cBird Bird)
         {
-            mStateId = 32;
+            mStateId = (int)BIRD_STATES.Spawn;
             mBird = Bird;
 
         }

@@ -11,7 +11,7 @@ namespace Bird_Assassin
     {
         public cState_Ostrich_Boss_Standing_Left(cBird Bird)
         {
-            mStateId = 24;
+            mStateId = (int)BIRD_STATES.StandingLeft;
 
             mBird = (cBird_Boss)Bird;
         }
@@ -40,16 +40,17 @@ namespace Bird_Assassin
             mBird.mBodyHitbox.X = mBird.Position.X - 75;
             mBird.mBodyHitbox.Y = mBird.Position.Y - 91;
 
-            // Contact range overrides the timer, and the side the player is on picks state 4 or 1.
+            // Contact range overrides the timer, and the side the player is on picks AttackingRight or
+            // AttackingLeft.
             if (Vector2.Distance(mBird.Position, Global.ActivePlayer.PositionCenter) < mBird.AttackRangeToCauseDamage)
             {
                 if (Global.ActivePlayer.PositionCenterX >= mBird.Position.X)
                 {
-                    mParentStateMachine.SetStateById(4);
+                    mParentStateMachine.SetStateById((int)BIRD_STATES.AttackingRight);
                 }
                 else
                 {
-                    mParentStateMachine.SetStateById(1);
+                    mParentStateMachine.SetStateById((int)BIRD_STATES.AttackingLeft);
                 }
             }
 
@@ -61,28 +62,28 @@ namespace Bird_Assassin
                 int r = cGameEngine.RandomNum(0, 3);
                 if (r == 0)
                 {
-                    mParentStateMachine.SetStateById(47);
+                    mParentStateMachine.SetStateById((int)BIRD_STATES.OstrichBossHeadInSand);
                 }
                 else if (r == 1)
                 {
                     // The charge runs toward the player, left (27) or right (29).
                     if (Global.ActivePlayer.PositionCenterX < mBird.Position.X)
                     {
-                        mParentStateMachine.SetStateById(27);
+                        mParentStateMachine.SetStateById((int)BIRD_STATES.ChargingLeft);
                     }
                     else
                     {
-                        mParentStateMachine.SetStateById(29);
+                        mParentStateMachine.SetStateById((int)BIRD_STATES.ChargingRight);
                     }
                     
                 }
                 else if (r == 2)
                 {
-                    mParentStateMachine.SetStateById(46);
+                    mParentStateMachine.SetStateById((int)BIRD_STATES.OstrichBossCallInOtherBirds);
                 }
                 else if (r == 3)
                 {
-                    mParentStateMachine.SetStateById(50);
+                    mParentStateMachine.SetStateById((int)BIRD_STATES.OstrichBossPulloutGun);
                 }
             }    
         }

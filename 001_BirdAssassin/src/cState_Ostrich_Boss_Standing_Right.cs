@@ -11,7 +11,7 @@ namespace Bird_Assassin
     {
         public cState_Ostrich_Boss_Standing_Right(cBird_Boss Bird)
         {
-            mStateId = 25;
+            mStateId = (int)BIRD_STATES.StandingRight;
 
             mBird = Bird;
 
@@ -47,11 +47,11 @@ namespace Bird_Assassin
             {
                 if (Global.ActivePlayer.PositionCenterX >= mBird.Position.X)
                 {
-                    mParentStateMachine.SetStateById(4);
+                    mParentStateMachine.SetStateById((int)BIRD_STATES.AttackingRight);
                 }
                 else
                 {
-                    mParentStateMachine.SetStateById(1);
+                    mParentStateMachine.SetStateById((int)BIRD_STATES.AttackingLeft);
                 }
             }
 
@@ -62,11 +62,11 @@ namespace Bird_Assassin
                 switch (cGameEngine.RandomNum(0, 1))
                 {
                     case 0:
-                        mParentStateMachine.SetStateById(9);
+                        mParentStateMachine.SetStateById((int)BIRD_STATES.WalkingLeft);
                         break;
 
                     case 1:
-                        mParentStateMachine.SetStateById(11);
+                        mParentStateMachine.SetStateById((int)BIRD_STATES.WalkingRight);
                         break;
                 }
             }

@@ -9,7 +9,7 @@ using GameEngine;
 namespace Bird_Assassin
 {
     /// <summary>
-    /// Ostrich charge state, id 27: runs left at three times the bird's speed for 1.5 seconds of
+    /// Ostrich charge state, ChargingLeft: runs left at three times the bird's speed for 1.5 seconds of
     /// hops, then picks another state.
     /// </summary>
     class cState_Ostrich_Charge_Left : cState_Bird
@@ -23,7 +23,7 @@ namespace Bird_Assassin
         {
             mWalking = cGameEngine.Content.Load<Texture2D>("Birds/Ostrich/Ostrich_Charge");
             Ani.AddAnimationSpriteSheet(mWalking, 6, 200, 200, true);
-            mStateId = 27;
+            mStateId = (int)BIRD_STATES.ChargingLeft;
             this.mBird = Bird;
         }
         public override void OnEnter()
@@ -49,7 +49,7 @@ namespace Bird_Assassin
             // state mid-air.
             if (mBounceDirection == 0 && Vector2.Distance(Global.ActivePlayer.PositionCenter, mBird.Position) < mBird.AttackRangeToStartAttack)
             {
-                mParentStateMachine.SetStateById(1);
+                mParentStateMachine.SetStateById((int)BIRD_STATES.AttackingLeft);
             }
             else
             {
@@ -60,15 +60,15 @@ namespace Bird_Assassin
                     switch (cGameEngine.RandomNum(0, 2))
                     {
                         case 0:
-                            mParentStateMachine.SetStateById(11);
+                            mParentStateMachine.SetStateById((int)BIRD_STATES.WalkingRight);
                             break;
 
                         case 1:
-                            mParentStateMachine.SetStateById(24);
+                            mParentStateMachine.SetStateById((int)BIRD_STATES.StandingLeft);
                             break;
 
                         case 2:
-                            mParentStateMachine.SetStateById(25);
+                            mParentStateMachine.SetStateById((int)BIRD_STATES.StandingRight);
                             break;
                     }
                 }

@@ -4,15 +4,15 @@ using GameEngine;
 namespace Bird_Assassin
 {
     /// <summary>
-    /// Ostrich spawn state, id 32. It places the bird and loads its stats for the current
-    /// difficulty, then hands over to state 9 or state 11 on its first update.
+    /// Ostrich spawn state. It places the bird and loads its stats for the current
+    /// difficulty, then hands over to WalkingLeft or WalkingRight on its first update.
     /// </summary>
     class cState_Ostrich_Spawn : cState_Bird
     {
         public cState_Ostrich_Spawn(cBird Bird)
             : base()
         {
-            mStateId = 32;
+            mStateId = (int)BIRD_STATES.Spawn;
             mBird = Bird;
         }
 
@@ -37,14 +37,14 @@ namespace Bird_Assassin
         {
             base.Update();
 
-            // Spawns to the right of x 1200 go to state 9, the rest go to state 11.
+            // Spawns to the right of x 1200 go to state WalkingLeft, the rest go to state WalkingRight.
             if (mBird.Position.X > 1200)
             {
-                mBird.SM.SetStateById(9);
+                mBird.SM.SetStateById((int)BIRD_STATES.WalkingLeft);
             }
             else
             {
-                mBird.SM.SetStateById(11);
+                mBird.SM.SetStateById((int)BIRD_STATES.WalkingRight);
             }
         }
 

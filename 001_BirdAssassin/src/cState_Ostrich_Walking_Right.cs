@@ -25,7 +25,7 @@ namespace Bird_Assassin
 			// Six-frame walk sheet with 200 by 200 cells.
 			Ani.AddAnimationSpriteSheet(mWalking, 6, 200, 200, true);
 
-			mStateId = 11;
+			mStateId = (int)BIRD_STATES.WalkingRight;
 
 			mBird = Bird;
 
@@ -58,19 +58,19 @@ namespace Bird_Assassin
 			if (mTimeInState.TotalMilliseconds <= 0)
 			{
 
-				// RandomNum(0, 2) picks one of three outcomes: walking right again, state 24 or
-				// state 25.
+				// RandomNum(0, 2) picks one of three outcomes: walking right again, state StandingLeft or
+				// state StandingRight.
 				switch (cGameEngine.RandomNum(0, 2))
 				{
 					case 0:
 						mParentStateMachine.SetStateById((int)BIRD_STATES.WalkingRight);
 						break;
 					case 1:
-						mParentStateMachine.SetStateById(24);
+						mParentStateMachine.SetStateById((int)BIRD_STATES.StandingLeft);
 						break;
 
 					case 2:
-						mParentStateMachine.SetStateById(25);
+						mParentStateMachine.SetStateById((int)BIRD_STATES.StandingRight);
 						break;
 				}
 

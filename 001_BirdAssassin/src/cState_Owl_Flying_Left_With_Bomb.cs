@@ -7,7 +7,7 @@ namespace Bird_Assassin
 {
     /// <summary>
     /// Owl carrying a bomb. After half a second it drops the bomb when above and ahead of the
-    /// player, then changes to state 6.
+    /// player, then changes to state FlyingLeft.
     /// </summary>
     class cState_Owl_Flying_Left_With_Bomb : cState_Bird
     {
@@ -22,7 +22,7 @@ namespace Bird_Assassin
         {
             mFlying = cGameEngine.Content.Load<Texture2D>(@"Birds/Owl/Owl_Flight_Bomb");
             mAni.AddAnimationSpriteSheet(mFlying, 4, 250, 250, true);
-            mStateId = 8;
+            mStateId = (int)BIRD_STATES.FlyingLeftWithBomb;
 
             mBird = Bird;
         }
@@ -77,7 +77,7 @@ namespace Bird_Assassin
                                         mBird.Position + new Vector2(22, 37),
                                         new Vector2(-mBird.Speed, 0));
 
-                        mParentStateMachine.SetStateById(6);
+                        mParentStateMachine.SetStateById((int)BIRD_STATES.FlyingLeft);
                     }
                 }
             }

@@ -9,7 +9,7 @@ namespace Bird_Assassin
 	{
 		public cState_Pidgeon_SuicideBomber_AttackLeft(cBird Bird)
 		{
-			mStateId = 1;
+			mStateId = (int)BIRD_STATES.AttackingLeft;
             mBird = Bird;
 		}
 
@@ -33,10 +33,10 @@ namespace Bird_Assassin
 
             if (mBird.HitBox.Intersects(Global.ActivePlayer.CollisionRect))
             {
-                mParentStateMachine.SetStateById(45);
+                mParentStateMachine.SetStateById((int)BIRD_STATES.ExplodeInAir);
             }
 			
-            // The dive ends once Y reaches 657, which switches to state 44.
+            // The dive ends once Y reaches 657, which switches to state Explode.
             if (mBird.Position.Y < 657)
             {
                 if (!Global.ActivePlayer.MP.SonicEmiter)
@@ -54,7 +54,7 @@ namespace Bird_Assassin
             }           
             else
             {
-                mParentStateMachine.SetStateById(44);
+                mParentStateMachine.SetStateById((int)BIRD_STATES.Explode);
             }
 		}
 		

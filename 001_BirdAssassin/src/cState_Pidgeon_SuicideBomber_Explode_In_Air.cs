@@ -22,7 +22,7 @@ namespace Bird_Assassin
 		public
 			cState_Pidgeon_SuicideBomber_Explode_In_Air(cBird Bird)
 		{
-			  mStateId = 45;
+			  mStateId = (int)BIRD_STATES.ExplodeInAir;
 
 			  mBird = Bird;
 			// The air explosion uses a 23-frame sheet of 280 by 280 cells.

@@ -32,7 +32,7 @@ namespace Bird_Assassin
                 mFrameCount = 5;
             }
                         	
-			mStateId = 6; 
+			mStateId = (int)BIRD_STATES.FlyingLeft; 
 			
 			mBird = Bird;
         }
@@ -76,7 +76,7 @@ namespace Bird_Assassin
             // the end this frame.
             if (mBird.HitBox.Intersects(Global.ActivePlayer.CollisionRect))
             {
-                mParentStateMachine.SetStateById(45);
+                mParentStateMachine.SetStateById((int)BIRD_STATES.ExplodeInAir);
             }
 
             if (mTimeInState.TotalMilliseconds < 0)
@@ -87,7 +87,7 @@ namespace Bird_Assassin
                 // vertical gap to the player.
                 if (Distance < mBird.AttackRangeToStartAttack && Distance >= Global.ActivePlayer.PositionCenterY - mBird.Position.Y)
                 {
-                    mParentStateMachine.SetStateById(1);
+                    mParentStateMachine.SetStateById((int)BIRD_STATES.AttackingLeft);
                 }
             }
 		}

@@ -22,7 +22,7 @@ namespace Bird_Assassin
 
         public cState_Player_Dead(cPlayer Player)
         {
-            mStateId = 2;
+            mStateId = (int)cPlayer.STATES_PLAYER.Dead;
 
             mPlayer = Player;
 

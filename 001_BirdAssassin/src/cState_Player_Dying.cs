@@ -6,7 +6,7 @@ using GameEngine;
 namespace Bird_Assassin
 {
     /// <summary>
-    /// Death animation: five 240×240 frames in one row, then state 2.
+    /// Death animation: five 240×240 frames in one row, then state Dead.
     /// </summary>
     class cState_Player_Dying : cState
     {
@@ -17,7 +17,7 @@ namespace Bird_Assassin
         float mFrameSpeed = 0.25F;
         public cState_Player_Dying(cPlayer Player)
         {
-            this.mStateId = 1;
+            this.mStateId = (int)cPlayer.STATES_PLAYER.Dying;
             this.mPlayer = Player;
             mFrameRects[0] = new Rectangle(0 * 240, 0, 240, 240);
             mFrameRects[1] = new Rectangle(1 * 240, 0, 240, 240);
@@ -43,7 +43,7 @@ namespace Bird_Assassin
             mFrame += mFrameSpeed;
             if (mFrame >= 5)
             {
-                mParentStateMachine.SetStateById(2);
+                mParentStateMachine.SetStateById((int)cPlayer.STATES_PLAYER.Dead);
             }
         }
         public override void Draw2D()

@@ -10,7 +10,7 @@ using GameEngine;
 namespace Bird_Assassin
 {
     /// <summary>
-    /// Player state with id 0, which draws the legs and the rotated chest over the base state
+    /// The Normal player state, which draws the legs and the rotated chest over the base state
     /// drawing.
     /// </summary>
     class cState_Player_Normal : cState
@@ -21,7 +21,7 @@ namespace Bird_Assassin
 
         public cState_Player_Normal(cPlayer Player)
         {
-            mStateId = 0;
+            mStateId = (int)cPlayer.STATES_PLAYER.Normal;
             mPlayer = Player;
         }
 

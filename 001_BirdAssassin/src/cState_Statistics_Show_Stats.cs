@@ -59,7 +59,7 @@ namespace Bird_Assassin
 
         public cState_Statistics_Show_Stats(cForm_RoundReview Form)
         {
-            mStateId = 1;
+            mStateId = (int)cForm_RoundReview.STATES_STATS_SCREEN.ShowStats;
             mForm = Form;
 
             mStatsOverlay = cGameEngine.Content.Load<Texture2D>("StatisticsScreen/Statistics_Overlay");

@@ -5,7 +5,7 @@ using GameEngine;
 namespace Bird_Assassin
 {
     /// <summary>
-    /// Truck slides in from the right edge at 10 px per update, then waits before state 1.
+    /// Truck slides in from the right edge at 10 px per update, then waits before state ShowStats.
     /// </summary>
     class cState_Statistics_Truck_Enter : cState
     {
@@ -13,7 +13,7 @@ namespace Bird_Assassin
         int mDelay;
         public cState_Statistics_Truck_Enter(cForm_RoundReview Form)
         {
-            this.mStateId = 0;
+            this.mStateId = (int)cForm_RoundReview.STATES_STATS_SCREEN.TruckEnter;
             this.mForm = Form;
         }
         public override void OnEnter()
@@ -42,12 +42,12 @@ namespace Bird_Assassin
             // It passes 615 after 67 steps from 1280 and is clamped there.
             if (mForm.TruckPos.X < 615)
             {
-                // The wait counts only once the truck is parked: 60 updates, then state 1.
+                // The wait counts only once the truck is parked: 60 updates, then state ShowStats.
                 mDelay++;
                 mForm.TruckPos.X = 615;
                 if (mDelay == 60)
                 {
-                    mParentStateMachine.SetStateById(1);
+                    mParentStateMachine.SetStateById((int)cForm_RoundReview.STATES_STATS_SCREEN.ShowStats);
                 }
             }
         }

@@ -12,7 +12,7 @@ namespace Bird_Assassin
 
         public cState_Turkey_Attack_Left(cBird Bird)
         {
-            mStateId = 1;
+            mStateId = (int)BIRD_STATES.AttackingLeft;
             mBird = Bird;
 
             mAnimation.AddAnimationSpriteSheet(cGameEngine.Content.Load<Texture2D>(@"Birds/Turkey/Turkey_Attack"), 12, 200, 200, true);
@@ -30,19 +30,19 @@ namespace Bird_Assassin
             switch (cGameEngine.RandomNum(0, 3))
             {
                 case 0:
-                    mParentStateMachine.SetStateById(11);
+                    mParentStateMachine.SetStateById((int)BIRD_STATES.WalkingRight);
                     break;
 
                 case 1:
-                    mParentStateMachine.SetStateById(24);
+                    mParentStateMachine.SetStateById((int)BIRD_STATES.StandingLeft);
                     break;
 
                 case 2:
-                    mParentStateMachine.SetStateById(25);
+                    mParentStateMachine.SetStateById((int)BIRD_STATES.StandingRight);
                     break;
 
                 case 3:
-                    mParentStateMachine.SetStateById(9);
+                    mParentStateMachine.SetStateById((int)BIRD_STATES.WalkingLeft);
                     break;
             }
         }

@@ -11,7 +11,7 @@ namespace Bird_Assassin
     {
         public cState_Turkey_Spawn(cBird Bird)
         {
-            mStateId = 32;
+            mStateId = (int)BIRD_STATES.Spawn;
             mBird = Bird;
         }
 
@@ -41,7 +41,7 @@ namespace Bird_Assassin
             }
             else
             {
-                mBird.SM.SetStateById(23);
+                mBird.SM.SetStateById((int)BIRD_STATES.TurkeyInitialWalkingRight);
             }
         }
 

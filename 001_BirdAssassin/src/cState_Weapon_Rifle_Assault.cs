@@ -26,7 +26,7 @@ namespace Bird_Assassin
         public cState_Weapon_Rifle_Assault(cPlayer Player) // Class Constructor
         {
             mPlayer = Player;
-            mStateId = 2;
+            mStateId = (int)WEAPON_TYPES.RifleAssault;
             mPlayerChestWeapon = cGameEngine.Content.Load<Texture2D>("GameScreen/Player_AssaultRifle");
 
             // Muzzle positions for the right-facing sprite, one per aim step, running from (79,27)
@@ -112,7 +112,7 @@ namespace Bird_Assassin
         {
             // Fires only once the fire-rate timer allows it and while the inner state reports id
             // 0. Any other inner state blocks the shot even when the trigger is held.
-            if (Global.ActivePlayer.ReadyToFire && mPlayer.mPlayer.CurrentState().StateId == 0)
+            if (Global.ActivePlayer.ReadyToFire && mPlayer.mPlayer.CurrentState().StateId == (int)cPlayer.STATES_PLAYER.Normal)
             {
                 base.Shoot();
                 cGameEngine.AudioManager.PlayQuick("fx_Rifle_shoot");

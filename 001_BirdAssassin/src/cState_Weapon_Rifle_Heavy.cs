@@ -22,7 +22,7 @@ namespace Bird_Assassin
         public cState_Weapon_Rifle_Heavy(cPlayer Player)
         {
             mPlayer = Player;
-            mStateId = 1;
+            mStateId = (int)WEAPON_TYPES.RifleHeavy;
 
             mPlayerChestWeapon = cGameEngine.Content.Load<Texture2D>("GameScreen/Player_Rifle");
 

@@ -23,7 +23,7 @@ namespace Bird_Assassin
 			cState_Weapon_Rifle_Light(cPlayer Player)
 		{
 			mPlayer = Player;
-			mStateId = 0;
+			mStateId = (int)WEAPON_TYPES.RifleLight;
 
 			mPlayerChestWeapon = (Microsoft.Xna.Framework.Graphics.Texture2D)cGameEngine.Content.Load<Texture2D>("GameScreen/Player_LightRifle");
 
@@ -122,7 +122,7 @@ namespace Bird_Assassin
 		{
 			// Fires only when the player is ready and the player's own state machine is in state
 			// 0.
-			if (Global.ActivePlayer.ReadyToFire && mPlayer.mPlayer.CurrentState().StateId == 0)
+			if (Global.ActivePlayer.ReadyToFire && mPlayer.mPlayer.CurrentState().StateId == (int)cPlayer.STATES_PLAYER.Normal)
 			{
 				
 				base.Shoot();
