@@ -564,12 +564,12 @@ namespace Bird_Assassin
             {
                 string fileName = "Content/TruckPath.dat";
                 FileStream inFile = System.IO.File.Open(fileName, FileMode.Open, FileAccess.Read);
-                BinaryReader writer = new BinaryReader(inFile);
+                BinaryReader reader = new BinaryReader(inFile);
 
-                while (writer.BaseStream.Position < writer.BaseStream.Length)
+                while (reader.BaseStream.Position < reader.BaseStream.Length)
                 {
-                    float x = (float)writer.ReadInt32();
-                    float y = (float)writer.ReadInt32();
+                    float x = (float)reader.ReadInt32();
+                    float y = (float)reader.ReadInt32();
 
                     if (mTruckPath.Count > 0)
                     {
@@ -581,14 +581,14 @@ namespace Bird_Assassin
 
 
                     // Each record stores two points; the second one is skipped.
-                    if (writer.BaseStream.Position >= writer.BaseStream.Length)
+                    if (reader.BaseStream.Position >= reader.BaseStream.Length)
                         break;
 
-                    x = (float)writer.ReadInt32();
-                    y = (float)writer.ReadInt32();
+                    x = (float)reader.ReadInt32();
+                    y = (float)reader.ReadInt32();
                 }
 
-                writer.Close();
+                reader.Close();
                 inFile.Dispose();
             }
             catch (Exception ex)

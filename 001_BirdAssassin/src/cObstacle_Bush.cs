@@ -59,10 +59,10 @@ namespace Bird_Assassin
 
             if (Unit.GetType() == typeof(cPlayer))
             {
-                cPlayer Fred = Unit as cPlayer;
+                cPlayer Player = Unit as cPlayer;
                 cGameEngine.AudioManager.PlayQuick("fx_bush_shaking");
                 // Damage grows with difficulty: index 0 gives 7, 1 gives 14, 2 gives 21.
-                Fred.Damage(this, 7 * ((int)Global.Options.Difficulty + 1));
+                Player.Damage(this, 7 * ((int)Global.Options.Difficulty + 1));
                 // A hit during the wiggle deals damage but does not restart the animation.
                 if (!mShowAnimation)
                 {

@@ -57,13 +57,13 @@ namespace Bird_Assassin
 
             }
 
-            //Collision between CreatureCoin and ObjectTelephonePole
+            //Collision between a coin and the telephone pole
             else if (Unit.GetType() == typeof(cObstacle_Coin))
             {
-                cObstacle_Coin Creature;
-                Creature = (cObstacle_Coin)Unit;
+                cObstacle_Coin Coin;
+                Coin = (cObstacle_Coin)Unit;
 
-                Vector2 Depth = cCollisionRect.GetIntersectionDepth(CollisionRect, Creature.CollisionRect);
+                Vector2 Depth = cCollisionRect.GetIntersectionDepth(CollisionRect, Coin.CollisionRect);
                 float absDepthY = Math.Abs(Depth.Y);
                 float absDepthX = Math.Abs(Depth.X);
 
@@ -75,21 +75,21 @@ namespace Bird_Assassin
                     // frame.
                     Depth.X = Depth.X + sign;
 
-                    Creature.Position.X -= Depth.X;
+                    Coin.Position.X -= Depth.X;
 
                 }
                 else
                 {
-                    if (Creature.CollisionRect.Bottom < CollisionRect.Bottom)
+                    if (Coin.CollisionRect.Bottom < CollisionRect.Bottom)
                     {
-                        Creature.Position.Y -= Depth.Y;
+                        Coin.Position.Y -= Depth.Y;
                         // Bounce at half speed the other way; once below 0.05 the coin stops.
-                        Creature.Velocity.Y = -0.5f * Creature.Velocity.Y;
+                        Coin.Velocity.Y = -0.5f * Coin.Velocity.Y;
 
-                        if (Math.Abs(Creature.Velocity.Y) < 0.05f)
+                        if (Math.Abs(Coin.Velocity.Y) < 0.05f)
                         {
-                            Creature.Velocity = Vector2.Zero;
-                            Creature.Stopped = true;
+                            Coin.Velocity = Vector2.Zero;
+                            Coin.Stopped = true;
                         }
                     }
                 }

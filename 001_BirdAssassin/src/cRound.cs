@@ -151,15 +151,14 @@ namespace Bird_Assassin
 
             if (Global.Boss == null)
             {
-                // Coin_Platform_MediumY (440) is used here as a horizontal scroll threshold on X.
-                // Past it the world scrolls left instead of the player moving on.
-                if (Global.ActivePlayer.Position.X > Coin_Platform_MediumY)
+                // Past the scroll position the world scrolls left instead of the player moving on.
+                if (Global.ActivePlayer.Position.X > Global.ScrollPos)
                 {
 
                     Vector2 roundSpeed = Vector2.Zero;
                     // Worked example: with the player at X=460 and speed 8, 440-460 = -20 is
                     // clamped to -8. The scroll never outpaces the player.
-                    roundSpeed.X = Coin_Platform_MediumY - Global.ActivePlayer.Position.X;
+                    roundSpeed.X = Global.ScrollPos - Global.ActivePlayer.Position.X;
                     if (roundSpeed.X < -Global.ActivePlayer.Speed)
                     {
                         roundSpeed.X = -Global.ActivePlayer.Speed;

@@ -340,15 +340,15 @@ namespace GameEngine {
 
         public Cue GetCue(string CueName)
         {
-            Cue CurrentlyPlayingCue = null;
+            Cue Cue = null;
             try
             {
-                CurrentlyPlayingCue = mSoundBank.GetCue(CueName);
+                Cue = mSoundBank.GetCue(CueName);
             }
             catch
             {
             }
-            return CurrentlyPlayingCue;
+            return Cue;
         }
 
         public void StopAll()
