@@ -134,30 +134,30 @@ namespace Bird_Assassin
             // Arguments follow the engine's sprite sheet call: texture, frame count, frame width
             // and height, and a looping flag; the other effects use the same order.
             Global.BloodAnimation.AddAnimationSpriteSheet(cGameEngine.Content.Load<Texture2D>("Effects/BloodSplatter_Up"), 7, 200, 200, true); 
-            ((cAnimation2D)Global.BloodAnimation).MaxSimultaniousAnimations = 50; 
-            ((cAnimation2D)Global.BloodAnimation).FrameDelay = 3;
-            ((cAnimation2D)Global.BloodAnimation).Initialize();
+            Global.BloodAnimation.MaxSimultaniousAnimations = 50; 
+            Global.BloodAnimation.FrameDelay = 3;
+            Global.BloodAnimation.Initialize();
 
             // create animation for small player blood
             Global.BloodAnimationSmallPlayer = new cAnimationSpriteSheet2D();
             Global.BloodAnimationSmallPlayer.AddAnimationSpriteSheet(cGameEngine.Content.Load<Texture2D>("Effects/BloodSplatter_Small"), 7, 100, 100, true); 
-            ((cAnimation2D)Global.BloodAnimationSmallPlayer).MaxSimultaniousAnimations = 5; 
-            ((cAnimation2D)Global.BloodAnimationSmallPlayer).FrameDelay = 1;
-            ((cAnimation2D)Global.BloodAnimationSmallPlayer).Initialize();
+            Global.BloodAnimationSmallPlayer.MaxSimultaniousAnimations = 5; 
+            Global.BloodAnimationSmallPlayer.FrameDelay = 1;
+            Global.BloodAnimationSmallPlayer.Initialize();
 
             // create animation for mushroom pick up
             Global.MushroomPickUpEffect = new cAnimationSpriteSheet2D();
             Global.MushroomPickUpEffect.AddAnimationSpriteSheet(cGameEngine.Content.Load<Texture2D>("Effects/MushroomPickup"), 28, 100, 100, false); 
-            ((cAnimation2D)Global.MushroomPickUpEffect).MaxSimultaniousAnimations = 5; 
-            ((cAnimation2D)Global.MushroomPickUpEffect).FrameDelay = 1;
-            ((cAnimation2D)Global.MushroomPickUpEffect).Initialize();
+            Global.MushroomPickUpEffect.MaxSimultaniousAnimations = 5; 
+            Global.MushroomPickUpEffect.FrameDelay = 1;
+            Global.MushroomPickUpEffect.Initialize();
 
             // create animation for coin pick up
             Global.CoinPickUpEffect = new cAnimationSpriteSheet2D();
             Global.CoinPickUpEffect.AddAnimationSpriteSheet(cGameEngine.Content.Load<Texture2D>("Effects/CoinCollection"), 24, 50, 50, false);
-            ((cAnimation2D)Global.CoinPickUpEffect).MaxSimultaniousAnimations = 50;
-            ((cAnimation2D)Global.CoinPickUpEffect).FrameDelay = 4;
-            ((cAnimation2D)Global.CoinPickUpEffect).Initialize();
+            Global.CoinPickUpEffect.MaxSimultaniousAnimations = 50;
+            Global.CoinPickUpEffect.FrameDelay = 4;
+            Global.CoinPickUpEffect.Initialize();
 
 
             // add a form with Name = Splash

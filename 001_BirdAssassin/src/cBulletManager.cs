@@ -162,7 +162,7 @@ namespace Bird_Assassin
         {
             //Start bullets from barrel of gun
             float degrees = MathHelper.ToDegrees(Math.Abs(Angle + (float)Math.PI / 2f));
-            float aimdegfrac = (float)degrees;
+            float aimdegfrac = degrees;
             int aimdegmini = (int)((aimdegfrac - 10f) / 10f);
             int aimdegmaxi = (int)((aimdegfrac - 20f) / 10f);
             aimdegfrac %= 10f;

@@ -90,23 +90,23 @@ namespace Bird_Assassin
 
                 // Bird values come from the table for the current difficulty, so changing
                 // difficulty mid-round would revalue every earlier kill.
-                Global.CurrentRound.Money += Global.ActivePlayer.KillCount.ChickenSuicideBomber * (int)Global.Birds[(int)Global.Options.Difficulty].BirdChickenSuicideBomber.Money;
+                Global.CurrentRound.Money += Global.ActivePlayer.KillCount.ChickenSuicideBomber * Global.Birds[(int)Global.Options.Difficulty].BirdChickenSuicideBomber.Money;
 
-                Global.CurrentRound.Money += Global.ActivePlayer.KillCount.PidgeonSuicideBomber * (int)Global.Birds[(int)Global.Options.Difficulty].BirdPidgeonSuicideBomber.Money;
+                Global.CurrentRound.Money += Global.ActivePlayer.KillCount.PidgeonSuicideBomber * Global.Birds[(int)Global.Options.Difficulty].BirdPidgeonSuicideBomber.Money;
 
-                Global.CurrentRound.Money += Global.ActivePlayer.KillCount.Chicken * (int)Global.Birds[(int)Global.Options.Difficulty].BirdChicken.Money;
+                Global.CurrentRound.Money += Global.ActivePlayer.KillCount.Chicken * Global.Birds[(int)Global.Options.Difficulty].BirdChicken.Money;
 
-                Global.CurrentRound.Money += Global.ActivePlayer.KillCount.Pidgeon * (int)Global.Birds[(int)Global.Options.Difficulty].BirdPidgeon.Money;
+                Global.CurrentRound.Money += Global.ActivePlayer.KillCount.Pidgeon * Global.Birds[(int)Global.Options.Difficulty].BirdPidgeon.Money;
 
-                Global.CurrentRound.Money += Global.ActivePlayer.KillCount.Duck * (int)Global.Birds[(int)Global.Options.Difficulty].BirdDuck.Money;
+                Global.CurrentRound.Money += Global.ActivePlayer.KillCount.Duck * Global.Birds[(int)Global.Options.Difficulty].BirdDuck.Money;
 
-                Global.CurrentRound.Money += Global.ActivePlayer.KillCount.Goose * (int)Global.Birds[(int)Global.Options.Difficulty].BirdGoose.Money;
+                Global.CurrentRound.Money += Global.ActivePlayer.KillCount.Goose * Global.Birds[(int)Global.Options.Difficulty].BirdGoose.Money;
 
-                Global.CurrentRound.Money += Global.ActivePlayer.KillCount.Turkey * (int)Global.Birds[(int)Global.Options.Difficulty].BirdTurkey.Money;
+                Global.CurrentRound.Money += Global.ActivePlayer.KillCount.Turkey * Global.Birds[(int)Global.Options.Difficulty].BirdTurkey.Money;
 
-                Global.CurrentRound.Money += Global.ActivePlayer.KillCount.Owl * (int)Global.Birds[(int)Global.Options.Difficulty].BirdOwl.Money;
+                Global.CurrentRound.Money += Global.ActivePlayer.KillCount.Owl * Global.Birds[(int)Global.Options.Difficulty].BirdOwl.Money;
 
-                Global.CurrentRound.Money += Global.ActivePlayer.KillCount.Ostrich * (int)Global.Birds[(int)Global.Options.Difficulty].BirdOstrich.Money;
+                Global.CurrentRound.Money += Global.ActivePlayer.KillCount.Ostrich * Global.Birds[(int)Global.Options.Difficulty].BirdOstrich.Money;
 
                 Global.CurrentRound.Money += Global.ActivePlayer.KillCount.Mushroom1 * Global.MushRoom1Money;
 
@@ -116,9 +116,9 @@ namespace Bird_Assassin
 
                 Global.CurrentRound.Money += Global.ActivePlayer.KillCount.Coin * Global.CoinMoney;
 
-                Global.CurrentRound.Money += Global.ActivePlayer.KillCount.ChickenBoss * (int)Global.Birds[(int)Global.Options.Difficulty].BirdChickenBoss.Money;
+                Global.CurrentRound.Money += Global.ActivePlayer.KillCount.ChickenBoss * Global.Birds[(int)Global.Options.Difficulty].BirdChickenBoss.Money;
 
-                Global.CurrentRound.Money += Global.ActivePlayer.KillCount.OstrichBoss * (int)Global.Birds[(int)Global.Options.Difficulty].BirdOstrichBoss.Money;
+                Global.CurrentRound.Money += Global.ActivePlayer.KillCount.OstrichBoss * Global.Birds[(int)Global.Options.Difficulty].BirdOstrichBoss.Money;
 
                 Global.CurrentRound.Money += Global.ActivePlayer.KillCount.Can * Global.CanMoney;
             }

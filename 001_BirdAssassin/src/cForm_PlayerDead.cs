@@ -61,8 +61,8 @@ namespace Bird_Assassin
         void Button_Continue(cButton Button)
         {
             Global.BirdManager.DeallocateAll();
-            ((cAnimation2D)Global.BloodAnimation).StopAll();
-            ((cAnimation2D)Global.BloodAnimationSmallPlayer).StopAll();
+            Global.BloodAnimation.StopAll();
+            Global.BloodAnimationSmallPlayer.StopAll();
             
             cGameEngine.AudioManager.PlayQuick("fx_Menu_Select");
             Global.PopUpLoad.Load("Game1.dat");
@@ -95,7 +95,7 @@ namespace Bird_Assassin
             Global.ActivePlayer.HudShow = false;
 
             cMouse.CursorTextureHotSpot = new Vector2(19, 12);
-            cMouse.CursorTexture = (Texture2D)cGameEngine.Content.Load<Texture2D>("Menu/New/Cursor_GunHand");
+            cMouse.CursorTexture = cGameEngine.Content.Load<Texture2D>("Menu/New/Cursor_GunHand");
 
             foreach (cButton TempButton in mButtons)
             {

@@ -81,7 +81,7 @@ namespace Bird_Assassin
             mHealthBarLightRect.Height = 50;
             // For example, 30 of 100 hit points gives a 75-pixel light part and a 175-pixel dark
             // part.
-            mHealthBarLightRect.Width = (int)((float)250 * ((float)Global.ActivePlayer.HitPoints / Global.PlayerHitPointsMax));
+            mHealthBarLightRect.Width = (int)((float)250 * (Global.ActivePlayer.HitPoints / Global.PlayerHitPointsMax));
 
             // Fade out money last pickup
             if (mLastPickupMoneyColor.A > 0)

@@ -19,7 +19,7 @@ namespace Bird_Assassin
             Graphic = cGameEngine.Content.Load<Texture2D>("GameScreen/Obsticles/Coin");
 
             mAni.AddAnimationSpriteSheet(Graphic, 20, 50, 50, false);
-            mFrames = ((cAnimation2D)mAni).FrameCount;
+            mFrames = mAni.FrameCount;
 
             CenterOffset.X = 25;
             CenterOffset.Y = 25;

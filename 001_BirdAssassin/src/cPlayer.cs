@@ -477,7 +477,7 @@ namespace Bird_Assassin
             {
                 // Vibration strength is a tenth of the damage, held to 0.2..1, for example 5
                 // damage gives 0.5 and 30 gives 1; the Ostrich boss always uses 0.75.
-                float vibro = MathHelper.Clamp(((float)Amount / 10), 0.2f, 1);
+                float vibro = MathHelper.Clamp((Amount / 10), 0.2f, 1);
                 if (Bird != null && Bird.GetType() == typeof(cBird_Ostrich_Boss))
                     vibro = 0.75f;
 
@@ -683,7 +683,7 @@ namespace Bird_Assassin
                     // barrel points at the same height after the turn instead of flipping.
                     mAimAngle[(int)mFacing] = -mAimAngle[1];
                 }
-                else if (cGameEngine.InputManager.RightThumbstickX[(int)ActiveController] < -0.5f && (int)mFacing == (int)PLAYER_FACING.Right)
+                else if (cGameEngine.InputManager.RightThumbstickX[(int)ActiveController] < -0.5f && mFacing == PLAYER_FACING.Right)
                 {
                     cMouse.Sleeping = true;
                     mFacing = PLAYER_FACING.Left;

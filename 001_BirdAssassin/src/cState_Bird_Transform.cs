@@ -34,7 +34,7 @@ namespace Bird_Assassin
             // The walk runs 2000 to 3000 ms before the bird may pick another state.
             int iTime = cGameEngine.RandomNum(2000, 3000);
 
-            mTimeInState = mTimeInState.Add(new TimeSpan(0, 0, 0, 0, (int)iTime));
+            mTimeInState = mTimeInState.Add(new TimeSpan(0, 0, 0, 0, iTime));
         }
 
         /// <summary>
@@ -114,9 +114,9 @@ namespace Bird_Assassin
 
             // The dying sheet is loaded per bird instance, when the state is built.
             mAnimation.AddAnimationSpriteSheet(cGameEngine.Content.Load<Texture2D>("Birds/Turkey/Turkey_Dying"), 3, 200, 200, true);
-            ((cAnimation2D)mAnimation).AnimationDoneProcedure = AnimationDone;
-            ((cAnimation2D)mAnimation).FrameDelay = 5;
-            ((cAnimation2D)mAnimation).Initialize();
+            mAnimation.AnimationDoneProcedure = AnimationDone;
+            mAnimation.FrameDelay = 5;
+            mAnimation.Initialize();
         }
 
         /// <summary>
@@ -145,14 +145,14 @@ namespace Bird_Assassin
                 Def.Position = mBird.Position;
             }
 
-            ((cAnimation2D)mAnimation).Update();
+            mAnimation.Update();
         }
 
         public override void Draw2D()
         {
             base.Draw2D();
 
-            ((cAnimation2D)mAnimation).Draw();
+            mAnimation.Draw();
         }
     }
 }

@@ -64,7 +64,7 @@ namespace Bird_Assassin
                 // Until then the ostrich keeps charging and this check repeats on each update.
                 if (mBounceDirection == 0)
                 {
-                    switch((int)cGameEngine.RandomNum(0, 2))
+                    switch(cGameEngine.RandomNum(0, 2))
                     {
                         case 0:
                             mParentStateMachine.SetStateById((int)BIRD_STATES.WalkingRight);

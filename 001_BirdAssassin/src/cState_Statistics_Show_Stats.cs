@@ -83,11 +83,11 @@ namespace Bird_Assassin
 
             //get the extra money for special kills
             mMoneyBonus = 0;
-            mMoneyBonus += (Global.ActivePlayer.KillCount.Can  * (int)Global.CanMoney);
-            mMoneyBonus += (Global.ActivePlayer.KillCount.Mushroom1 * (int)Global.MushRoom1Money);
-            mMoneyBonus += (Global.ActivePlayer.KillCount.Mushroom2 * (int)Global.MushRoom2Money);
-            mMoneyBonus += (Global.ActivePlayer.KillCount.Mushroom3 * (int)Global.MushRoom3Money);
-            mMoneyBonus += (Global.ActivePlayer.KillCount.Coin * (int)Global.CoinMoney);
+            mMoneyBonus += (Global.ActivePlayer.KillCount.Can  * Global.CanMoney);
+            mMoneyBonus += (Global.ActivePlayer.KillCount.Mushroom1 * Global.MushRoom1Money);
+            mMoneyBonus += (Global.ActivePlayer.KillCount.Mushroom2 * Global.MushRoom2Money);
+            mMoneyBonus += (Global.ActivePlayer.KillCount.Mushroom3 * Global.MushRoom3Money);
+            mMoneyBonus += (Global.ActivePlayer.KillCount.Coin * Global.CoinMoney);
 
             mMoneyBonus += (Global.ActivePlayer.KillCount.ChickenBoss * Global.Birds[(int)Global.Options.Difficulty].BirdChickenBoss.Money);
             mMoneyBonus += (Global.ActivePlayer.KillCount.ChickenSuicideBomber * Global.Birds[(int)Global.Options.Difficulty].BirdChickenSuicideBomber.Money);

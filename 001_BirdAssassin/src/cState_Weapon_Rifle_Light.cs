@@ -25,7 +25,7 @@ namespace Bird_Assassin
 			mPlayer = Player;
 			mStateId = (int)WEAPON_TYPES.RifleLight;
 
-			mPlayerChestWeapon = (Microsoft.Xna.Framework.Graphics.Texture2D)cGameEngine.Content.Load<Texture2D>("GameScreen/Player_LightRifle");
+			mPlayerChestWeapon = cGameEngine.Content.Load<Texture2D>("GameScreen/Player_LightRifle");
 
 			//RIGHT MUZZLE POSITIONS
 

@@ -392,7 +392,7 @@ namespace GameEngine {
         {
             Vector2 NewPos = Vector2.Zero;
 
-            double Heading = MathHelper.ToRadians((float)HeadingInDegrees);
+            double Heading = MathHelper.ToRadians(HeadingInDegrees);
 
             NewPos.X = Distance * (float)Math.Cos(Heading) + StartingPosition.X;
             NewPos.Y = Distance * (float)Math.Sin(Heading) + StartingPosition.Y;

@@ -44,8 +44,8 @@ namespace GameEngine
 			mPulseGraphic = Graphic;
 			mRect.Width = mPulseGraphic.Width;
 			mRect.Height = mPulseGraphic.Height;
-			mWidth = (float)mPulseGraphic.Width;
-			mHeight = (float)mPulseGraphic.Height;
+			mWidth = mPulseGraphic.Width;
+			mHeight = mPulseGraphic.Height;
 
 			// Growth is split so the longer side moves 1 pixel per step and the shorter side moves
 			// in proportion; for 200x100 that is X 1 and Y 0.5.

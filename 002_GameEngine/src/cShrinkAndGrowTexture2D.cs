@@ -55,13 +55,13 @@ namespace GameEngine
             // trims 2 from the width and 1 from the height.
             if ( mRect.Width > mRect.Height )
             {
-                mYIncreaseAmount = ( float )mHeight / ( float )mWidth;
+                mYIncreaseAmount = mHeight / mWidth;
                 mXIncreaseAmount = 1;
             }
             else
             {
                 mYIncreaseAmount = 1;
-                mXIncreaseAmount = ( float )mWidth / ( float )mHeight;
+                mXIncreaseAmount = mWidth / mHeight;
             }
             mInitDrawDelay = DrawDelay;
             mInitInflateDelay = InflateDelay;
