@@ -35,7 +35,7 @@ namespace Bird_Assassin
         /// Destination of the final stretch; stays 1280x720 unless the options ask for fullscreen,
         /// then takes the display size.
         /// </summary>
-        public Rectangle Rect = new Rectangle(0, 0, 1280, 720);
+        public Rectangle Rect = new Rectangle(0, 0, cGameEngine.SCREEN_W, cGameEngine.SCREEN_H);
       
         public Game1()
         {
@@ -233,7 +233,7 @@ namespace Bird_Assassin
 
 
             // Must match the 1280x720 scene size that every form draws in.
-            RenderTarget.Initialize(1280, 720);
+            RenderTarget.Initialize(cGameEngine.SCREEN_W, cGameEngine.SCREEN_H);
 
 
             // In windowed style Rect keeps 1280x720; fullscreen stretches to the display, so a

@@ -33,7 +33,7 @@ namespace Bird_Assassin
             PositionDisplay += VelocityDisplay;
 
             // The bullet is released once it goes 50 pixels beyond the 1280x720 play area.
-            if (Position.X > 1280 + 50 || Position.X < 0 - 50 || Position.Y > 720 + 50 || Position.Y < 0 - 50)
+            if (Position.X > cGameEngine.SCREEN_W + 50 || Position.X < 0 - 50 || Position.Y > cGameEngine.SCREEN_H + 50 || Position.Y < 0 - 50)
             {
                 InUse = false;
             }

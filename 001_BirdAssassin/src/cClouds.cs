@@ -39,7 +39,7 @@ namespace Bird_Assassin
                 cCloud tempCloud = new cCloud ();
                 // Starting X is spread across the screen, so the sky is already filled on the
                 // first frame.
-                tempCloud.Position = new Vector2(cGameEngine.RandomNum(-100, 1280), cGameEngine.RandomNum(0, 400));
+                tempCloud.Position = new Vector2(cGameEngine.RandomNum(-100, cGameEngine.SCREEN_W), cGameEngine.RandomNum(0, 400));
                 // The cast to float before dividing avoids integer division. For example, 7 gives
                 // -0.07 px per update.
                 tempCloud.Velocity.X  = -(float)cGameEngine.RandomNum(7, 50) / 100;
@@ -61,7 +61,7 @@ namespace Bird_Assassin
                 {
                     // Re-enters at X 1280 with a new height, speed and texture. The new speed
                     // range reaches -1.0 px per update.
-                    tempCloud.Position = new Vector2(1280, cGameEngine.RandomNum(0, 400));
+                    tempCloud.Position = new Vector2(cGameEngine.SCREEN_W, cGameEngine.RandomNum(0, 400));
                     tempCloud.Velocity.X = -(float)cGameEngine.RandomNum(1, 100) / 100;
                     tempCloud.Cloud = mCloud[cGameEngine.RandomNum(0, 2)];
                 }

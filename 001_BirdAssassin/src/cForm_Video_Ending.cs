@@ -15,7 +15,7 @@ namespace Bird_Assassin
         private VideoPlayer mVideoPlayer;
         private Texture2D mTex;
         private Vector2 mPos = Vector2.Zero;
-        private Rectangle mRect = new Rectangle(0,210,1280,300);
+        private Rectangle mRect = new Rectangle(0,210,cGameEngine.SCREEN_W,300);
 
         private bool mWasPaused;
 

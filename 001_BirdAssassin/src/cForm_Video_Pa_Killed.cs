@@ -21,7 +21,7 @@ namespace Bird_Assassin
         /// <summary>
         /// The frame is drawn stretched into a 1280x300 band starting at y = 210.
         /// </summary>
-        private Rectangle mRect = new Rectangle(0, 210, 1280, 300);
+        private Rectangle mRect = new Rectangle(0, 210, cGameEngine.SCREEN_W, 300);
         private bool mWasPaused = false;
         public cForm_Video_Pa_Killed(String BackgroundName, String FormName)
             : base(BackgroundName, FormName)
@@ -35,7 +35,7 @@ namespace Bird_Assassin
             mVideoPlayer = new VideoPlayer();
             mVideo = cGameEngine.Content.Load<Video>(@"Movies/PaKilled");
             // This centres the video height in 720 pixels, but Draw uses mRect, not mPos.
-            mPos.Y = (720 - mVideo.Height) / 2;
+            mPos.Y = (cGameEngine.SCREEN_H - mVideo.Height) / 2;
         }
 
         override public void Activate()

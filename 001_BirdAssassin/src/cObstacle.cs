@@ -63,7 +63,7 @@ namespace Bird_Assassin
 
                 // Skips drawing unless the object lies within half its width of the 1280-wide
                 // screen, and records the result in VisibleOnScreen.
-                if (OffsetPosition.X >= (0 - (Graphic.Width / 2)) && OffsetPosition.X < (1280 + (Graphic.Width / 2)))
+                if (OffsetPosition.X >= (0 - (Graphic.Width / 2)) && OffsetPosition.X < (cGameEngine.SCREEN_W + (Graphic.Width / 2)))
                 {
                     cGameEngine.SpriteBatch.Draw(Graphic, Position + Round.PositionInRound - CenterOffset, Color.White);
                     VisibleOnScreen = true;

@@ -116,7 +116,7 @@ namespace Bird_Assassin
                 Vector2 OffsetPosition = Position;
                 OffsetPosition += Round.PositionInRound;
 
-                if (OffsetPosition.X >= (0 - (Graphic.Height / 2)) && OffsetPosition.X < (1280 + (Graphic.Height / 2)))
+                if (OffsetPosition.X >= (0 - (Graphic.Height / 2)) && OffsetPosition.X < (cGameEngine.SCREEN_W + (Graphic.Height / 2)))
                 {
                     cGameEngine.SpriteBatch.Draw(Graphic, Position + Round.PositionInRound-CenterOffset, mRects[mFrame], Color.White);
                     VisibleOnScreen = true;

@@ -110,7 +110,7 @@ namespace Bird_Assassin
 
                 // The can is drawn only while its unshifted X is within half the texture width of
                 // the 1280-pixel screen. Otherwise VisibleOnScreen is cleared.
-                if (Position.X >= -Graphic.Width / 2 && Position.X < 1280 + Graphic.Width / 2)
+                if (Position.X >= -Graphic.Width / 2 && Position.X < cGameEngine.SCREEN_W + Graphic.Width / 2)
                 {
                     Position.X -= (int)CenterOffset.X;
                     Position.Y -= (int)CenterOffset.Y;

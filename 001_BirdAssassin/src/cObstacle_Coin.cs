@@ -115,7 +115,7 @@ namespace Bird_Assassin
                 pos += Round.PositionInRound;
                 // Drawing is skipped once the coin is more than half its texture width off either
                 // edge of the 1280-pixel-wide screen.
-                if (pos.X >= -(Graphic.Width / 2) && pos.X < 1280 + Graphic.Width / 2)
+                if (pos.X >= -(Graphic.Width / 2) && pos.X < cGameEngine.SCREEN_W + Graphic.Width / 2)
                 {
                     cGameEngine.SpriteBatch.Draw(Graphic, pos - CenterOffset, mFramesRect[mFrame], ColorShader);
                     VisibleOnScreen = true;

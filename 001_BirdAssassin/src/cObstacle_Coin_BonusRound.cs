@@ -154,7 +154,7 @@ namespace Bird_Assassin
             DestinationRectangle.X = DestinationRectangle.X + (int)(Round.PositionInRound.X);
 
             // See if this object is visible on screen, then draw it
-            if (DestinationRectangle.X >= -Graphic.Width / 2 && DestinationRectangle.X < 1280 + Graphic.Width / 2)
+            if (DestinationRectangle.X >= -Graphic.Width / 2 && DestinationRectangle.X < cGameEngine.SCREEN_W + Graphic.Width / 2)
             {
                 DestinationRectangle.X = DestinationRectangle.X - (int)(CenterOffset.X); // Adjust picture to match with collision box position
                 DestinationRectangle.Y = DestinationRectangle.Y - (int)(CenterOffset.Y); // Adjust picture to match with collision box position

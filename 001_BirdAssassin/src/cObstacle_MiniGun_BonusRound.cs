@@ -104,7 +104,7 @@ namespace Bird_Assassin
                 // reflects only this test.
                 if ((Rect.X >= (float)(-Graphic.Width / 2))
                     &&
-                    (Rect.X < 1280 + (float)(Graphic.Width / 2)))
+                    (Rect.X < cGameEngine.SCREEN_W + (float)(Graphic.Width / 2)))
                 {
                     Rect.X -= (int)this.CenterOffset.X;
                     Rect.Y -= (int)this.CenterOffset.Y;

@@ -125,7 +125,7 @@ namespace Bird_Assassin
             CollisionRect.X = (int)Position.X - 20 + (int)Round.PositionInRound.X;
             CollisionRect.Y = 0;
             CollisionRect.Width = 50;
-            CollisionRect.Height = 720;
+            CollisionRect.Height = cGameEngine.SCREEN_H;
         }
     }
 }

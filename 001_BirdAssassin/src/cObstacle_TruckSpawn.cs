@@ -57,7 +57,7 @@ namespace Bird_Assassin
             CollisionRect.X = (int)Position.X + (int)Round.PositionInRound.X;
             CollisionRect.Y = 0;
             CollisionRect.Width = 100;
-            CollisionRect.Height = 720;
+            CollisionRect.Height = cGameEngine.SCREEN_H;
         }
     }
 }

@@ -230,9 +230,9 @@ namespace Bird_Assassin
         /// </summary>
         public override void Draw()
         {
-            for (int xx = 0; xx < 1280; xx += 64)
+            for (int xx = 0; xx < cGameEngine.SCREEN_W; xx += 64)
             {
-                for (int yy = 0; yy < 720; yy += 64)
+                for (int yy = 0; yy < cGameEngine.SCREEN_H; yy += 64)
                 {
                     cGameEngine.SpriteBatch.Draw(BackgroundTile, new Vector2(xx, yy), Color.White);
                 }

@@ -340,9 +340,9 @@ namespace Bird_Assassin
         public override void Draw(GameTime gameTime)
         {
             // Draw our tiles
-            for (int h = 0; h < 1280; h += 64)
+            for (int h = 0; h < cGameEngine.SCREEN_W; h += 64)
             {
-                for (int v = 0; v < 720; v += 64)
+                for (int v = 0; v < cGameEngine.SCREEN_H; v += 64)
                 {
                     cGameEngine.SpriteBatch.Draw(BackgroundTile, new Vector2(h, v), Color.White);
                 }

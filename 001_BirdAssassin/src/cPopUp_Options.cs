@@ -171,11 +171,11 @@ namespace Bird_Assassin
         public override void Draw(GameTime gameTime)
         {
             //Draw Tiles Background
-            for (int x = 0; x < 1280; x += 64)
+            for (int x = 0; x < cGameEngine.SCREEN_W; x += 64)
             {
                 // 64 px tiles cover the whole 1280x720 screen: 20 across and 12 down, with the
                 // last row running past the bottom edge.
-                for (int y = 0; y < 720; y += 64)
+                for (int y = 0; y < cGameEngine.SCREEN_H; y += 64)
                 {
                     GameEngine.cGameEngine.SpriteBatch.Draw(BackgroundTile, new Vector2(x, y), Color.White);
                 }

@@ -24,7 +24,7 @@ namespace Bird_Assassin
             base.Initialize();
 
             // Centres a 512x256 panel on the 1280x720 screen: (384, 232).
-            mPosition = new Vector2( (1280 - 512) / 2, (720 - 256) / 2 );
+            mPosition = new Vector2( (cGameEngine.SCREEN_W - 512) / 2, (cGameEngine.SCREEN_H - 256) / 2 );
 
             mTileBackground = cGameEngine.Content.Load<Texture2D>( "Menu/New/Tile_Dark" );
 
@@ -156,9 +156,9 @@ namespace Bird_Assassin
         {
             // Draw Background
             // ---------------
-            for (int i = 0; i < 1280; i += 64)
+            for (int i = 0; i < cGameEngine.SCREEN_W; i += 64)
             {
-                for (int j = 0; j < 720; j += 64)
+                for (int j = 0; j < cGameEngine.SCREEN_H; j += 64)
                 {
                     cGameEngine.SpriteBatch.Draw( mTileBackground, new Vector2( i, j ), Color.White );
                 }

@@ -137,9 +137,9 @@ namespace Bird_Assassin
 
             // The dark tile is drawn in 64-pixel steps over the whole 1280 by 720 screen, behind
             // the confirmation text.
-            for (int x = 0; x < 1280; x += 64)
+            for (int x = 0; x < cGameEngine.SCREEN_W; x += 64)
             {
-                for (int y = 0; y < 720; y += 64)
+                for (int y = 0; y < cGameEngine.SCREEN_H; y += 64)
                 {
                     cGameEngine.SpriteBatch.Draw(mTileBackground, new Vector2(x, y), Color.White);
                 }

@@ -240,9 +240,9 @@ namespace Bird_Assassin
         {
             // Fills a 1280x720 screen with 64-pixel tiles, 20 columns by 12 rows, before the base
             // pop-up and overlay draw on top.
-            for (int x = 0; x < 1280; x += 64)
+            for (int x = 0; x < cGameEngine.SCREEN_W; x += 64)
             {
-                for (int y = 0; y < 720; y += 64)
+                for (int y = 0; y < cGameEngine.SCREEN_H; y += 64)
                 {
                     cGameEngine.SpriteBatch.Draw(BackgroundTile, new Vector2(x, y), Color.White);
                 }

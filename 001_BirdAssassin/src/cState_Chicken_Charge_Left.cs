@@ -31,7 +31,7 @@ namespace Bird_Assassin
             // Charges always start at the fixed ground line on the right edge of a 1280-wide
             // screen, wherever the bird was before.
             mBird.Position.Y = 618;
-            mBird.Position.X = 1280;
+            mBird.Position.X = GameEngine.cGameEngine.SCREEN_W;
             mBird.Hitpoints = Global.Birds[(int)Global.Options.Difficulty].BirdChicken.Hitpoints;
         }
 

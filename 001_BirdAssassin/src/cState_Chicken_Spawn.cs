@@ -54,7 +54,7 @@ namespace Bird_Assassin
             mBird.Position.Y = 618;
             // X falls between 1280 and 2560, so the chicken starts past the right edge of a
             // 1280-wide screen.
-            mBird.Position.X = 1280 + cGameEngine.RandomNum(0, 1280);
+            mBird.Position.X = cGameEngine.SCREEN_W + cGameEngine.RandomNum(0, cGameEngine.SCREEN_W);
 
             mBird.Hitpoints = Global.Birds[(int)Global.Options.Difficulty].BirdChicken.Hitpoints;
         }

@@ -54,7 +54,7 @@ namespace Bird_Assassin
             mAnimation.StopAll();
             // The chicken always spawns at Y 668 and at a random X in 0 to 1280.
             mBird.Position.Y = 668;
-            mBird.Position.X = cGameEngine.RandomNum(0, 1280);
+            mBird.Position.X = cGameEngine.RandomNum(0, cGameEngine.SCREEN_W);
             mBird.Hitpoints = Global.Birds[(int)Global.Options.Difficulty].BirdChicken.Hitpoints;
             mAnimationSpawn.Start(mBird.Position, SpawnVelocity, false);
         }

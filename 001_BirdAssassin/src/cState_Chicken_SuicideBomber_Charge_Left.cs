@@ -30,7 +30,7 @@ namespace Bird_Assassin
 
             mBird.Position.Y = 618;
             // Starts off-screen right, between 1280 and 2560, so arrival times vary.
-            mBird.Position.X = 1280 + cGameEngine.RandomNum(0, 1280);
+            mBird.Position.X = cGameEngine.SCREEN_W + cGameEngine.RandomNum(0, cGameEngine.SCREEN_W);
             mBird.Hitpoints = Global.Birds[(int)Global.Options.Difficulty].BirdChickenSuicideBomber.Hitpoints;
             mBird.AttackRangeToCauseDamage = Global.Birds[(int)Global.Options.Difficulty].BirdChickenSuicideBomber.AttackRangeToCauseDamage;
             mBird.AttackRangeToStartAttack = Global.Birds[(int)Global.Options.Difficulty].BirdChickenSuicideBomber.AttackRangeToStartAttack;
@@ -51,7 +51,7 @@ namespace Bird_Assassin
 
             // Squawks only once the bird is on-screen (X below 1280), every mModulator frames.
             if (mFrame % mModulator == 0)
-                if (mBird.Position.X < 1280)
+                if (mBird.Position.X < cGameEngine.SCREEN_W)
                 {
 
                     // Distance is measured on X alone; more than 600 gives the calm call, 300 to

@@ -33,7 +33,7 @@ namespace Bird_Assassin
             mBird.Position.Y = cGameEngine.RandomNum(80, 120);
             // Starts off-screen to the right, between 1380 and 2560, so owls enter at staggered
             // times.
-            mBird.Position.X = (1280 + 100) + cGameEngine.RandomNum(0, 800 + 380);
+            mBird.Position.X = (cGameEngine.SCREEN_W + 100) + cGameEngine.RandomNum(0, 800 + 380);
 
             mBird.DamageAmount = Bird_Assassin.Global.Birds[(int)Bird_Assassin.Global.Options.Difficulty].BirdOwl.Damage;
             mBird.Hitpoints = Bird_Assassin.Global.Birds[(int)Bird_Assassin.Global.Options.Difficulty].BirdOwl.Hitpoints;

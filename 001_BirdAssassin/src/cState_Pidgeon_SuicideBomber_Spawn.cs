@@ -26,7 +26,7 @@ namespace Bird_Assassin
             // The bird appears at a random height, 1280 to 2560 to the right in X, so it flies in
             // from the right.
             mBird.Position.Y = cGameEngine.RandomNum(50, 400);
-            mBird.Position.X = 1280 + cGameEngine.RandomNum(0, 1280);
+            mBird.Position.X = cGameEngine.SCREEN_W + cGameEngine.RandomNum(0, cGameEngine.SCREEN_W);
 
             // Stats are reloaded from the difficulty table on every spawn, so a reused bird does
             // not keep the hitpoints from its last life.

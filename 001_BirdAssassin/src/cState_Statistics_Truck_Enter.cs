@@ -19,7 +19,7 @@ namespace Bird_Assassin
         public override void OnEnter()
         {
             base.OnEnter();
-            mForm.TruckPos.X = 1280;
+            mForm.TruckPos.X = cGameEngine.SCREEN_W;
             mForm.TruckPos.Y = 279;
 
             mForm.TruckVelocity = new Vector2(-10, 0);

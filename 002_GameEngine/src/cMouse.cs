@@ -72,8 +72,8 @@ namespace GameEngine
                 // end of every update.
                 MousePosition.X += (MS.X - CenterScreen.X);
                 MousePosition.Y += (MS.Y - CenterScreen.Y);
-                MousePosition.X = MathHelper.Clamp(MousePosition.X, 0, 1280);
-                MousePosition.Y = MathHelper.Clamp(MousePosition.Y, 0, 720);
+                MousePosition.X = MathHelper.Clamp(MousePosition.X, 0, cGameEngine.SCREEN_W);
+                MousePosition.Y = MathHelper.Clamp(MousePosition.Y, 0, cGameEngine.SCREEN_H);
 
                 if (MS.ScrollWheelValue != PreviousMouseState.ScrollWheelValue)
                 {

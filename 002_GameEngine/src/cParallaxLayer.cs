@@ -74,7 +74,7 @@ namespace GameEngine
             }
             Pos = mPosition;
             Pos.X = ( int )Pos.X;
-            while ( Pos.X < 1280 )
+            while ( Pos.X < cGameEngine.SCREEN_W )
             {
                 cGameEngine.SpriteBatch.Draw( mGraphic, Pos, Color.White );
                 Pos.X += mWidth;

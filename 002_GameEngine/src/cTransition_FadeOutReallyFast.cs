@@ -50,7 +50,7 @@ namespace GameEngine
 			base.Draw(gameTime);
 
 			// The alpha is clamped because the amount can pass the range for one frame.
-			cGameEngine.SpriteBatch.Draw(mFadeOut, new Rectangle(0, 0, 1280, 720),
+			cGameEngine.SpriteBatch.Draw(mFadeOut, new Rectangle(0, 0, cGameEngine.SCREEN_W, cGameEngine.SCREEN_H),
 				new Color(255, 255, 255, (int)MathHelper.Clamp(mFadeAmount, 0, 255))
 				);
 		}
