@@ -244,37 +244,37 @@ namespace Bird_Assassin
             // ducks, 400 geese, 20 turkeys, 20 owls and 20 ostriches), so each live bird can have
             // one burst playing.
             mFeathersPidgeon.AddAnimationSpriteSheet(cGameEngine.Content.Load<Texture2D>("Effects/Feathers/Feathers_Pidgeon"), 30, 100, 100, false);
-            mFeathersPidgeon.MaxSimultaniousAnimations = 750;
+            mFeathersPidgeon.MaxSimultaniousAnimations = MAX_PIDGEON;
             mFeathersPidgeon.FrameDelay = 2;
             mFeathersPidgeon.Initialize();
 
             mFeathersChicken.AddAnimationSpriteSheet(cGameEngine.Content.Load<Texture2D>("Effects/Feathers/Feathers_Chicken"), 30, 100, 100, false);
-            mFeathersChicken.MaxSimultaniousAnimations = 40 ;
+            mFeathersChicken.MaxSimultaniousAnimations = MAX_CHICKENS;
             mFeathersChicken.FrameDelay = 2;
             mFeathersChicken.Initialize();
 
             mFeathersDuck.AddAnimationSpriteSheet(cGameEngine.Content.Load<Texture2D>("Effects/Feathers/Feathers_Duck"), 30, 100, 100, false);
-            mFeathersDuck.MaxSimultaniousAnimations = 400;
+            mFeathersDuck.MaxSimultaniousAnimations = MAX_DUCKS;
             mFeathersDuck.FrameDelay = 2;
             mFeathersDuck.Initialize();
 
             mFeathersGoose.AddAnimationSpriteSheet(cGameEngine.Content.Load<Texture2D>("Effects/Feathers/Feathers_Goose"), 30, 200, 200, false);
-            mFeathersGoose.MaxSimultaniousAnimations = 400;
+            mFeathersGoose.MaxSimultaniousAnimations = MAX_GOOSE;
             mFeathersGoose.FrameDelay = 2;
             mFeathersGoose.Initialize();
 
             mFeathersTurkey.AddAnimationSpriteSheet(cGameEngine.Content.Load<Texture2D>("Effects/Feathers/Feathers_Turkey"), 30, 200, 200, false);
-            mFeathersTurkey.MaxSimultaniousAnimations = 20;
+            mFeathersTurkey.MaxSimultaniousAnimations = MAX_TURKEY;
             mFeathersTurkey.FrameDelay = 2;
             mFeathersTurkey.Initialize();
 
             mFeathersOwl.AddAnimationSpriteSheet(cGameEngine.Content.Load<Texture2D>("Effects/Feathers/Feathers_Owl"), 30, 200, 200, false);
-            mFeathersOwl.MaxSimultaniousAnimations = 20;
+            mFeathersOwl.MaxSimultaniousAnimations = MAX_OWL;
             mFeathersOwl.FrameDelay = 2;
             mFeathersOwl.Initialize();
 
             mFeathersOstrich.AddAnimationSpriteSheet(cGameEngine.Content.Load<Texture2D>("Effects/Feathers/Feathers_Ostrich"), 30, 200, 200, false);
-            mFeathersOstrich.MaxSimultaniousAnimations = 20;
+            mFeathersOstrich.MaxSimultaniousAnimations = MAX_OSTRICH;
             mFeathersOstrich.FrameDelay = 2;
             mFeathersOstrich.Initialize();
 

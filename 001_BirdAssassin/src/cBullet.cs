@@ -39,7 +39,7 @@ namespace Bird_Assassin
             }
 
             // Y 657 marks the ground; bullets stop there.
-            if(Position.Y >= 657){
+            if(Position.Y >= Global.GROUND_Y){
                 InUse = false;
             }
         }

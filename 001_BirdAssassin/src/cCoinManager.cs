@@ -127,9 +127,9 @@ namespace Bird_Assassin
                 Coin.Velocity.X *= 0.99f;
                 Coin.Position += Coin.Velocity;
 
-                if (Coin.Position.Y >= 627)
+                if (Coin.Position.Y >= Global.GROUND_Y_Coin)
                 {
-                    Coin.Position.Y = 627;
+                    Coin.Position.Y = Global.GROUND_Y_Coin;
                     // At the floor line of 627, each bounce reverses the vertical speed and keeps
                     // a third of it. Once it falls below 0.02 the coin settles and stops updating.
                     Coin.Velocity.Y = -(Coin.Velocity.Y / 3.0f);

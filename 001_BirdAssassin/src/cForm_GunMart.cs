@@ -380,7 +380,7 @@ namespace Bird_Assassin
 		                   /// </summary>
 		                   public void HealthJugUsed()
 		                   {
-		                           mItems[7].Purchased = false;
+		                           mItems[(int)MP_ITEMS.HealthJug].Purchased = false;
 		                   }
                        
                            /// <summary>
@@ -396,7 +396,7 @@ namespace Bird_Assassin
                                    
                                            // Set after the loop so the starting rifle ends up
                                            // owned even though the loop cleared it.
-                                           mItems[0].Purchased = true;
+                                           mItems[(int)MP_ITEMS.GunRifleLight].Purchased = true;
                            }
 		       
 		               public override void Activate()

@@ -176,7 +176,7 @@ namespace Bird_Assassin
         public override void Update()
         {
             base.Update();
-            if (mKeyToChange != 0)
+            if (mKeyToChange != KEY_TO_CHANGE.None)
             {
                 KeyboardState state = Keyboard.GetState();
                 List<Keys> pressedKeys = state.GetPressedKeys().ToList();
@@ -269,7 +269,7 @@ namespace Bird_Assassin
 
             // The prompt strip at y 592 is tiled in 128-pixel steps, 10 tiles across the screen
             // width.
-            if (mKeyToChange != 0)
+            if (mKeyToChange != KEY_TO_CHANGE.None)
             {
                 for (int i = 0; i < 1280; i += 128)
                 {

@@ -681,7 +681,7 @@ namespace Bird_Assassin
 
                     // Turning right mirrors the left-facing angle into the right slot, so the
                     // barrel points at the same height after the turn instead of flipping.
-                    mAimAngle[(int)mFacing] = -mAimAngle[1];
+                    mAimAngle[(int)mFacing] = -mAimAngle[(int)PLAYER_FACING.Left];
                 }
                 else if (cGameEngine.InputManager.RightThumbstickX[(int)ActiveController] < -0.5f && mFacing == PLAYER_FACING.Right)
                 {
@@ -690,7 +690,7 @@ namespace Bird_Assassin
                     mAimSpeed = -mAimSpeed;
 
                     // Same mirroring when turning left, taken from the right-facing slot.
-                    mAimAngle[(int)mFacing] = -mAimAngle[0];
+                    mAimAngle[(int)mFacing] = -mAimAngle[(int)PLAYER_FACING.Right];
                 }
                 
                 if (Global.Options.AimStyle == AIM_OPTION.DirectAim)
@@ -704,7 +704,7 @@ namespace Bird_Assassin
 
                         // Keep X just past zero on the facing side so Atan2 cannot give an angle
                         // behind the player; a stick straight up would otherwise flip the aim.
-                        if ((int)mFacing == 0 && dir.X < 0.01f)
+                        if (mFacing == PLAYER_FACING.Right && dir.X < 0.01f)
                             dir.X = 0.01f;
                         else if (mFacing == PLAYER_FACING.Left && dir.X > -0.01f)
                             dir.X = -0.01f;
@@ -713,7 +713,7 @@ namespace Bird_Assassin
                         // axis; the quarter turn below moves it into the horizontal-zero frame
                         // used by mAimAngle.
                         float aimY = (float)Math.Atan2(dir.X, dir.Y);
-                        if ((int)mFacing == 0)
+                        if (mFacing == PLAYER_FACING.Right)
                         { aimY -= (MathHelper.Pi / 2); }
                         else
                         { aimY += (MathHelper.Pi / 2); }

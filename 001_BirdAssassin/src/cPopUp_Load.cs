@@ -433,21 +433,21 @@ namespace Bird_Assassin
                     if (formGunMart != null)
                     {
                         // Update the gun mart items
-                        formGunMart.mItems[0].Purchased = Global.ActivePlayer.MP.GunRifleLight;
-                        formGunMart.mItems[1].Purchased = Global.ActivePlayer.MP.GunRifleHeavy;
-                        formGunMart.mItems[2].Purchased = Global.ActivePlayer.MP.GunRifleAssault;
-                        formGunMart.mItems[14].Purchased = Global.ActivePlayer.MP.ArmorPiercingRounds;
-                        formGunMart.mItems[6].Purchased = Global.ActivePlayer.MP.GunMiniGun;
-                        formGunMart.mItems[5].Purchased = Global.ActivePlayer.MP.GunShotgunAuto;
-                        formGunMart.mItems[4].Purchased = Global.ActivePlayer.MP.GunShotgunHeavy;
-                        formGunMart.mItems[3].Purchased = Global.ActivePlayer.MP.GunShotgunLight;
-                        formGunMart.mItems[7].Purchased = Global.ActivePlayer.MP.HealthJug;
-                        formGunMart.mItems[9].Purchased = Global.ActivePlayer.MP.KevlarVestHeavy;
-                        formGunMart.mItems[8].Purchased = Global.ActivePlayer.MP.KevlarVestLight;
-                        formGunMart.mItems[13].Purchased = Global.ActivePlayer.MP.LaserSight;
-                        formGunMart.mItems[12].Purchased = Global.ActivePlayer.MP.SonicEmiter;
-                        formGunMart.mItems[10].Purchased = Global.ActivePlayer.MP.SpeedLoader;
-                        formGunMart.mItems[11].Purchased = Global.ActivePlayer.MP.SpeedLoaderUltra;
+                        formGunMart.mItems[(int)cForm_GunMart.MP_ITEMS.GunRifleLight].Purchased = Global.ActivePlayer.MP.GunRifleLight;
+                        formGunMart.mItems[(int)cForm_GunMart.MP_ITEMS.GunRifleHeavy].Purchased = Global.ActivePlayer.MP.GunRifleHeavy;
+                        formGunMart.mItems[(int)cForm_GunMart.MP_ITEMS.GunRifleAssault].Purchased = Global.ActivePlayer.MP.GunRifleAssault;
+                        formGunMart.mItems[(int)cForm_GunMart.MP_ITEMS.ArmorPiercingRounds].Purchased = Global.ActivePlayer.MP.ArmorPiercingRounds;
+                        formGunMart.mItems[(int)cForm_GunMart.MP_ITEMS.GunMiniGun].Purchased = Global.ActivePlayer.MP.GunMiniGun;
+                        formGunMart.mItems[(int)cForm_GunMart.MP_ITEMS.GunShotgunAuto].Purchased = Global.ActivePlayer.MP.GunShotgunAuto;
+                        formGunMart.mItems[(int)cForm_GunMart.MP_ITEMS.GunShotgunHeavy].Purchased = Global.ActivePlayer.MP.GunShotgunHeavy;
+                        formGunMart.mItems[(int)cForm_GunMart.MP_ITEMS.GunShotgunLight].Purchased = Global.ActivePlayer.MP.GunShotgunLight;
+                        formGunMart.mItems[(int)cForm_GunMart.MP_ITEMS.HealthJug].Purchased = Global.ActivePlayer.MP.HealthJug;
+                        formGunMart.mItems[(int)cForm_GunMart.MP_ITEMS.KevlarVestHeavy].Purchased = Global.ActivePlayer.MP.KevlarVestHeavy;
+                        formGunMart.mItems[(int)cForm_GunMart.MP_ITEMS.KevlarVestLight].Purchased = Global.ActivePlayer.MP.KevlarVestLight;
+                        formGunMart.mItems[(int)cForm_GunMart.MP_ITEMS.LaserSight].Purchased = Global.ActivePlayer.MP.LaserSight;
+                        formGunMart.mItems[(int)cForm_GunMart.MP_ITEMS.SonicEmiter].Purchased = Global.ActivePlayer.MP.SonicEmiter;
+                        formGunMart.mItems[(int)cForm_GunMart.MP_ITEMS.SpeedLoader].Purchased = Global.ActivePlayer.MP.SpeedLoader;
+                        formGunMart.mItems[(int)cForm_GunMart.MP_ITEMS.SpeedLoaderUltra].Purchased = Global.ActivePlayer.MP.SpeedLoaderUltra;
                     }
 
                     // Clean up

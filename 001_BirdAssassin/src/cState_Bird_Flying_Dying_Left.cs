@@ -81,7 +81,7 @@ namespace Bird_Assassin
             }
 
             // The y value 657 is the ground height where the bird switches to state Dead.
-            if (mBird.Position.Y >= 657)
+            if (mBird.Position.Y >= Global.GROUND_Y)
             {
                 mParentStateMachine.SetStateById((int)BIRD_STATES.Dead);
             }

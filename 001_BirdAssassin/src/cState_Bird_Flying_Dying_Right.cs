@@ -80,7 +80,7 @@ namespace Bird_Assassin
 			}
 
 			// At Y 657 the body has reached the ground and moves to the dead state.
-			if (mBird.Position.Y >= 657)
+			if (mBird.Position.Y >= Global.GROUND_Y)
 			{
 				mParentStateMachine.SetStateById((int)BIRD_STATES.Dead);
 			}

@@ -49,11 +49,11 @@ namespace Bird_Assassin
             mBirdBomb.Angle += mBirdBomb.AngleVelocity;
 
             //Set to hover above water
-            if (mBirdBomb.Position.Y > 657)
+            if (mBirdBomb.Position.Y > Global.GROUND_Y)
             {
                 // The bomb is clamped at y 657 and handed to the explode state, so it never sinks
                 // below the surface.
-                mBirdBomb.Position.Y = 657;
+                mBirdBomb.Position.Y = Global.GROUND_Y;
                 mBirdBomb.SM.SetStateById((int)BIRD_STATES.Explode);
             }
 

@@ -31,7 +31,7 @@ namespace Bird_Assassin
         {
             base.Update();
 
-            if (mCan.Position.Y < 657)
+            if (mCan.Position.Y < Global.GROUND_Y)
             {
                 mCan.AngleSpeed -= 0.001f;
                 mCan.Speed += 0.2f;
@@ -42,9 +42,9 @@ namespace Bird_Assassin
 
             // It lands once it is within 20 pixels of ground level 657, snaps to the ground and
             // frees itself for reuse.
-            if (mCan.Position.Y >= (657 - 20))
+            if (mCan.Position.Y >= (Global.GROUND_Y - 20))
             {
-                mCan.Position.Y = 657; // Ground level
+                mCan.Position.Y = Global.GROUND_Y; // Ground level
                 mCan.InUse = false;
             }
         }

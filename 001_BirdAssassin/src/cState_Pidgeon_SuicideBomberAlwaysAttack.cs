@@ -47,7 +47,7 @@ namespace Bird_Assassin
             }
 
             // If we aren't close to the bottom of the screen, keep flying towards the bottom.
-            if (mBird.Position.Y < 657)
+            if (mBird.Position.Y < Global.GROUND_Y)
             {
                 // Move the bird towards the player, slower while the sonic emitter is active.
                 if (!Global.ActivePlayer.MP.SonicEmiter)

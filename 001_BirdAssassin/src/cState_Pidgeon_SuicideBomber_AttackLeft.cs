@@ -37,7 +37,7 @@ namespace Bird_Assassin
             }
 			
             // The dive ends once Y reaches 657, which switches to state Explode.
-            if (mBird.Position.Y < 657)
+            if (mBird.Position.Y < Global.GROUND_Y)
             {
                 if (!Global.ActivePlayer.MP.SonicEmiter)
                 {

@@ -49,7 +49,7 @@ namespace Bird_Assassin
             }
 
             // Facing 0 draws the chest unflipped; any other facing flips it and shifts the origin.
-            if((int)mPlayer.Facing == 0)
+            if(mPlayer.Facing == cPlayer.PLAYER_FACING.Right)
             {
                 // The chest rotates about PlayerChestCenterPos by the aim angle stored for the
                 // current facing.
