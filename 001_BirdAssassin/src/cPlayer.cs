@@ -340,28 +340,13 @@ namespace Bird_Assassin
             cAnimationSpriteSheet2D legsAnim = new cAnimationSpriteSheet2D();
             legsAnim.AddAnimationSpriteSheet(mPlayerLegs, 7, 240, 240,false);
 
-            Rectangle r;
-
             //Walk Animation
-            r = new Rectangle(0, 0, 240, 240);
             mLegFrames[0] = legsAnim.GetFrameRectangle(0);
-
-            r = new Rectangle(1 * 240, 0, 240, 240);
             mLegFrames[1] = legsAnim.GetFrameRectangle(1);
-
-            r = new Rectangle(2 * 240, 0, 240, 240);
             mLegFrames[2] = legsAnim.GetFrameRectangle(2);
-
-            r = new Rectangle(3 * 240, 0, 240, 240);
             mLegFrames[3] = legsAnim.GetFrameRectangle(3);
-
-            r = new Rectangle(4 * 240, 0, 240, 240);
             mLegFrames[4] = legsAnim.GetFrameRectangle(4);
-
-            r = new Rectangle(5 * 240, 0, 240, 240);
             mLegFrames[5] = legsAnim.GetFrameRectangle(5);
-
-            r = new Rectangle(6 * 240, 0, 240, 240);
             mLegFrames[6] = legsAnim.GetFrameRectangle(6);
 
             //-------------------------------------
@@ -651,9 +636,6 @@ namespace Bird_Assassin
 
             PerformJump();
             #region Leg Frame Increment
-            // Taken before wrapping, so this value can be negative or seven and above; it is not
-            // used later in this method.
-            int CurrentLegFrame = (int)mLegFrameIndex;
             // Wraps the fractional frame into 0..7 for the seven leg frames, for example -0.5
             // becomes 6.5 and 7.2 becomes 0.2.
             if (mLegFrameIndex < 0)
@@ -952,7 +934,7 @@ namespace Bird_Assassin
                     GunIndex = 0;
 
 
-                cState_Weapon wep = mSMWeapons.SetStateById(GunIndex) as cState_Weapon;
+                mSMWeapons.SetStateById(GunIndex);
 
                 if (PreviousWeaponIndex != GunIndex)
                     cGameEngine.AudioManager.PlayQuick("fx_Equip_Weapon");
@@ -984,7 +966,7 @@ namespace Bird_Assassin
                 if (GunIndex == (int)cState_Weapon.WEAPON_TYPES.RifleHeavy && MP.GunRifleHeavy == false)
                     GunIndex--;
 
-                cState_Weapon wep = mSMWeapons.SetStateById(GunIndex) as cState_Weapon;
+                mSMWeapons.SetStateById(GunIndex);
 
                 if (PreviousWeaponIndex != GunIndex)
                     cGameEngine.AudioManager.PlayQuick("fx_Equip_Weapon");
