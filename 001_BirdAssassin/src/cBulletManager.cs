@@ -41,12 +41,12 @@ namespace Bird_Assassin
 
         public void Initialize()
         {
-            Texture2D mBulletGraphic = cGameEngine.Content.Load<Texture2D>("Effects/BulletTrail_01");
+            Texture2D BulletGraphic = cGameEngine.Content.Load<Texture2D>("Effects/BulletTrail_01");
 
             for (int i = 0; i < MAX_BULLETS; i++)
             {
                 cBullet newBullet = new cBullet();
-                newBullet.BulletGraphic = mBulletGraphic;
+                newBullet.BulletGraphic = BulletGraphic;
                 mBulletsInactive.Add(newBullet);
             }
 
@@ -154,8 +154,8 @@ namespace Bird_Assassin
         }
 
         /// <summary>
-        /// Interpolates between barrel offsets stored every 10 degrees of aim. For 35 degrees, maxi
-        /// becomes 2+2=4, mini becomes 1+2=3 and the fraction is 0.5, giving the midpoint of
+        /// Interpolates between barrel offsets stored every 10 degrees of aim. For 35 degrees, high
+        /// becomes 2+2=4, low becomes 1+2=3 and the fraction is 0.5, giving the midpoint of
         /// offsets 4 and 3.
         /// </summary>
         public Vector2 FindBulletStartPosition(cPlayer Player, ref Vector2 Position, ref float Angle)
@@ -163,8 +163,8 @@ namespace Bird_Assassin
             //Start bullets from barrel of gun
             float degrees = MathHelper.ToDegrees(Math.Abs(Angle + (float)Math.PI / 2f));
             float aimdegfrac = degrees;
-            int aimdegmini = (int)((aimdegfrac - 10f) / 10f);
-            int aimdegmaxi = (int)((aimdegfrac - 20f) / 10f);
+            int aimdeghigh = (int)((aimdegfrac - 10f) / 10f);
+            int aimdeglow = (int)((aimdegfrac - 20f) / 10f);
             aimdegfrac %= 10f;
             aimdegfrac /= 10f;
 
@@ -176,29 +176,29 @@ namespace Bird_Assassin
                 // first bands are fixed by hand.
                 if (degrees >= 10 && degrees <= 20f)
                 {
-                    aimdegmaxi = 1;
-                    aimdegmini = 2;
+                    aimdeglow = 1;
+                    aimdeghigh = 2;
                 }
                 else if (degrees > 20 && degrees <= 30f)
                 {
-                    aimdegmaxi = 2;
-                    aimdegmini = 3;
+                    aimdeglow = 2;
+                    aimdeghigh = 3;
                 }
                 else
                 {
-                    aimdegmaxi += 2;
-                    aimdegmini += 2;
+                    aimdeglow += 2;
+                    aimdeghigh += 2;
                 }
 
-                // Under 10 degrees, maxi is (d-20)/10+2, which truncates to 1, so index 1 is used.
-                // The offset lists must hold at least maxi+1 entries or this line throws.
-                OffsetPos = BulletOffsetsRight[aimdegmaxi];
+                // Under 10 degrees, low is (d-20)/10+2, which truncates to 1, so index 1 is used.
+                // The offset lists must hold at least low+1 entries or this line throws.
+                OffsetPos = BulletOffsetsRight[aimdeglow];
 
                 // The upper neighbour is blended in only when it exists; past the end of the table
                 // the single offset is used.
-                if (aimdegmini >= 0 && aimdegmini < BulletOffsetsRight.Count)
+                if (aimdeghigh >= 0 && aimdeghigh < BulletOffsetsRight.Count)
                 {
-                    OffsetPos = BulletOffsetsRight[aimdegmaxi] + (BulletOffsetsRight[aimdegmini] - BulletOffsetsRight[aimdegmaxi]) * aimdegfrac;
+                    OffsetPos = BulletOffsetsRight[aimdeglow] + (BulletOffsetsRight[aimdeghigh] - BulletOffsetsRight[aimdeglow]) * aimdegfrac;
                 }
             }
 
@@ -206,25 +206,25 @@ namespace Bird_Assassin
             {
                 if (degrees >= 10 && degrees <= 20f)
                 {
-                    aimdegmaxi = 1;
-                    aimdegmini = 2;
+                    aimdeglow = 1;
+                    aimdeghigh = 2;
                 }
                 else if (degrees > 20 && degrees <= 30f)
                 {
-                    aimdegmaxi = 2;
-                    aimdegmini = 3;
+                    aimdeglow = 2;
+                    aimdeghigh = 3;
                 }
                 else
                 {
-                    aimdegmaxi += 2;
-                    aimdegmini += 2;
+                    aimdeglow += 2;
+                    aimdeghigh += 2;
                 }
 
-                OffsetPos = BulletOffsetsLeft[aimdegmaxi];
+                OffsetPos = BulletOffsetsLeft[aimdeglow];
 
-                if (aimdegmini >= 0 && aimdegmini < BulletOffsetsLeft.Count)
+                if (aimdeghigh >= 0 && aimdeghigh < BulletOffsetsLeft.Count)
                 {
-                    OffsetPos = BulletOffsetsLeft[aimdegmaxi] + (BulletOffsetsLeft[aimdegmini] - BulletOffsetsLeft[aimdegmaxi]) * aimdegfrac;
+                    OffsetPos = BulletOffsetsLeft[aimdeglow] + (BulletOffsetsLeft[aimdeghigh] - BulletOffsetsLeft[aimdeglow]) * aimdegfrac;
                 }
 
                 // The left table is mirrored across a 240 pixel wide sprite, so X becomes 240 - X.

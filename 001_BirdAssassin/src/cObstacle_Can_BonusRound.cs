@@ -105,16 +105,16 @@ namespace Bird_Assassin
         {
             if (this.Graphic != null)
             {
-                Rectangle Position = new Rectangle((int)this.Position.X, (int)this.Position.Y, 150, 150);
-                Position.X += (int)Round.PositionInRound.X;
+                Rectangle DestinationRectangle = new Rectangle((int)this.Position.X, (int)this.Position.Y, 150, 150);
+                DestinationRectangle.X += (int)Round.PositionInRound.X;
 
                 // The can is drawn only while its unshifted X is within half the texture width of
                 // the 1280-pixel screen. Otherwise VisibleOnScreen is cleared.
-                if (Position.X >= -Graphic.Width / 2 && Position.X < cGameEngine.SCREEN_W + Graphic.Width / 2)
+                if (DestinationRectangle.X >= -Graphic.Width / 2 && DestinationRectangle.X < cGameEngine.SCREEN_W + Graphic.Width / 2)
                 {
-                    Position.X -= (int)CenterOffset.X;
-                    Position.Y -= (int)CenterOffset.Y;
-                    cGameEngine.SpriteBatch.Draw(this.Graphic, Position, mFramesRect[mFrame], Color.White);
+                    DestinationRectangle.X -= (int)CenterOffset.X;
+                    DestinationRectangle.Y -= (int)CenterOffset.Y;
+                    cGameEngine.SpriteBatch.Draw(this.Graphic, DestinationRectangle, mFramesRect[mFrame], Color.White);
                     VisibleOnScreen = true;
                 }
                 else

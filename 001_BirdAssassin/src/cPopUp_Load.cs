@@ -392,10 +392,10 @@ namespace Bird_Assassin
                 try
                 {
                     // Acces the storage
-                    StorageContainer mStorageContainer = Global.ContainerOpen(StorageSelected);
+                    StorageContainer Container = Global.ContainerOpen(StorageSelected);
 
                     // Setup
-                    Stream streamSource = mStorageContainer.OpenFile(FileName, FileMode.Open, FileAccess.Read);
+                    Stream streamSource = Container.OpenFile(FileName, FileMode.Open, FileAccess.Read);
                     BinaryReader binaryReader = new BinaryReader(streamSource);
 
                     // Get some common stuff
@@ -452,7 +452,7 @@ namespace Bird_Assassin
 
                     // Clean up
                     binaryReader.Close();
-                    mStorageContainer.Dispose();
+                    Container.Dispose();
                 }
                 catch (Exception ex)
                 {

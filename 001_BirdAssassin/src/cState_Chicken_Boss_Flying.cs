@@ -23,13 +23,13 @@ namespace Bird_Assassin
 			mStateId = (int)BIRD_STATES.BossFly;
 			mBird = Bird;
 
-			Rectangle mAnimationRectangle = new Rectangle(0, 0, 700, 700);
+			Rectangle FrameRectangle = new Rectangle(0, 0, 700, 700);
 
-			mAnimation.AddFrame(cGameEngine.Content.Load<Texture2D>("Birds/Chicken/Boss/ChickenBoss_Fly_01"), mAnimationRectangle);
-			mAnimation.AddFrame(cGameEngine.Content.Load<Texture2D>("Birds/Chicken/Boss/ChickenBoss_Fly_02"), mAnimationRectangle);
-			mAnimation.AddFrame(cGameEngine.Content.Load<Texture2D>("Birds/Chicken/Boss/ChickenBoss_Fly_03"), mAnimationRectangle);
-			mAnimation.AddFrame(cGameEngine.Content.Load<Texture2D>("Birds/Chicken/Boss/ChickenBoss_Fly_04"), mAnimationRectangle);
-			mAnimation.AddFrame(cGameEngine.Content.Load<Texture2D>("Birds/Chicken/Boss/ChickenBoss_Fly_05"), mAnimationRectangle);
+			mAnimation.AddFrame(cGameEngine.Content.Load<Texture2D>("Birds/Chicken/Boss/ChickenBoss_Fly_01"), FrameRectangle);
+			mAnimation.AddFrame(cGameEngine.Content.Load<Texture2D>("Birds/Chicken/Boss/ChickenBoss_Fly_02"), FrameRectangle);
+			mAnimation.AddFrame(cGameEngine.Content.Load<Texture2D>("Birds/Chicken/Boss/ChickenBoss_Fly_03"), FrameRectangle);
+			mAnimation.AddFrame(cGameEngine.Content.Load<Texture2D>("Birds/Chicken/Boss/ChickenBoss_Fly_04"), FrameRectangle);
+			mAnimation.AddFrame(cGameEngine.Content.Load<Texture2D>("Birds/Chicken/Boss/ChickenBoss_Fly_05"), FrameRectangle);
 
 			// Only one animation instance may run at a time.
 			mAnimation.MaxSimultaniousAnimations = 1;

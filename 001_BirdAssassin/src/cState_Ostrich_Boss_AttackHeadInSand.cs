@@ -14,7 +14,7 @@ namespace Bird_Assassin
         /// </summary>
         const float mFrameSpeed = 0.2f;
 
-        Texture2D mWalking;
+        Texture2D mHeadInSand;
         float mFrameIndex;
         int mDelay;
        
@@ -33,10 +33,10 @@ namespace Bird_Assassin
 
         public cState_Ostrich_Boss_AttackHeadInSand(cBird_Boss Bird)
         {
-            mWalking = cGameEngine.Content.Load<Texture2D>("Birds/Ostrich/Boss/Boss_HeadSand");
+            mHeadInSand = cGameEngine.Content.Load<Texture2D>("Birds/Ostrich/Boss/Boss_HeadSand");
             // Five 390-pixel frames: index 0-3 are the head going into the sand, index 4 is fully
             // buried.
-            mAni.AddAnimationSpriteSheet(mWalking, 5, 390, 390, false);
+            mAni.AddAnimationSpriteSheet(mHeadInSand, 5, 390, 390, false);
         
             mHeadUp.AddAnimationSpriteSheet(cGameEngine.Content.Load<Texture2D>("Birds/Ostrich/Boss/Boss_HeadUp"), 26, 195, 195, true);
             // Both head animations are limited to one instance each, so a new Start replaces the
@@ -256,7 +256,7 @@ namespace Bird_Assassin
             mHeadUp.Draw();
 
            // The body is drawn after the heads, so it covers them where they overlap.
-           cGameEngine.SpriteBatch.Draw(mWalking, mBird.Position - mBird.CenterOffset, 
+           cGameEngine.SpriteBatch.Draw(mHeadInSand, mBird.Position - mBird.CenterOffset, 
                mAni.GetFrameRectangle((int)mFrameIndex), Color.White);
 
 

@@ -18,7 +18,7 @@ namespace Bird_Assassin
         /// Room for five rectangles, but only four are filled and mFrameCount keeps the index below
         /// 4.
         /// </summary>
-        Rectangle[] mWalkingFrames = new Rectangle[5];
+        Rectangle[] mFlyingFrames = new Rectangle[5];
         Vector2 mBombPos = new Vector2(0, 0);
 
 
@@ -32,19 +32,19 @@ namespace Bird_Assassin
             // Frames are square, with each side equal to the texture height, and laid side by side
             // along the strip.
             tR = new Rectangle(0, 0, Bird.BirdGraphic.Height, Bird.BirdGraphic.Height);
-            mWalkingFrames[0] = tR;
+            mFlyingFrames[0] = tR;
             tWidth += Bird.BirdGraphic.Height;
 
             tR = new Rectangle(tWidth, 0, Bird.BirdGraphic.Height, Bird.BirdGraphic.Height);
-            mWalkingFrames[1] = tR;
+            mFlyingFrames[1] = tR;
             tWidth += Bird.BirdGraphic.Height;
 
             tR = new Rectangle(tWidth, 0, Bird.BirdGraphic.Height, Bird.BirdGraphic.Height);
-            mWalkingFrames[2] = tR;
+            mFlyingFrames[2] = tR;
             tWidth += Bird.BirdGraphic.Height;
 
             tR = new Rectangle(tWidth, 0, Bird.BirdGraphic.Height, Bird.BirdGraphic.Height);
-            mWalkingFrames[3] = tR;
+            mFlyingFrames[3] = tR;
 
             mStateId = (int)BIRD_STATES.FlyingLeftBombsAway;
             mBird = Bird;
@@ -94,7 +94,7 @@ namespace Bird_Assassin
 
             cGameEngine.SpriteBatch.Draw(mBird.BirdGraphic,
                 mBird.Position - mBird.CenterOffset,
-                mWalkingFrames[(int)mFrameIndex],
+                mFlyingFrames[(int)mFrameIndex],
                 Color.White);
         }
 

@@ -17,18 +17,18 @@ namespace Bird_Assassin
         /// Room for five frames, though only pigeons use the fifth; other birds loop over the first
         /// four.
         /// </summary>
-        private Rectangle[] mWalkingFrames = new Rectangle[5];
+        private Rectangle[] mFlyingFrames = new Rectangle[5];
         
         public cState_Pidgeon_SuicideBomber_Flying_Left(cBird Bird)
         {
-            mWalkingFrames[0] = Bird.MoveLeft.GetFrameRectangle(0);
-            mWalkingFrames[1] = Bird.MoveLeft.GetFrameRectangle(1);
-            mWalkingFrames[2] = Bird.MoveLeft.GetFrameRectangle(2);
-            mWalkingFrames[3] = Bird.MoveLeft.GetFrameRectangle(3);
+            mFlyingFrames[0] = Bird.MoveLeft.GetFrameRectangle(0);
+            mFlyingFrames[1] = Bird.MoveLeft.GetFrameRectangle(1);
+            mFlyingFrames[2] = Bird.MoveLeft.GetFrameRectangle(2);
+            mFlyingFrames[3] = Bird.MoveLeft.GetFrameRectangle(3);
 
             if (typeof(cBird_Pidgeon) == Bird.GetType())
             {
-                mWalkingFrames[4] = Bird.MoveLeft.GetFrameRectangle(4);
+                mFlyingFrames[4] = Bird.MoveLeft.GetFrameRectangle(4);
                 mFrameCount = 5;
             }
                         	
@@ -96,7 +96,7 @@ namespace Bird_Assassin
 		{
             base.Draw2D();
 
-            cGameEngine.SpriteBatch.Draw(mBird.BirdGraphic, mBird.Position - mBird.CenterOffset, mWalkingFrames[((int)mFrameIndex)], Color.White);
+            cGameEngine.SpriteBatch.Draw(mBird.BirdGraphic, mBird.Position - mBird.CenterOffset, mFlyingFrames[((int)mFrameIndex)], Color.White);
 		}
 	}
 }

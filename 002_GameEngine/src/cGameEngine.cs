@@ -1027,13 +1027,13 @@ namespace GameEngine {
 
             diff.Normalize();
 
-            float differenceDegree = (float)Math.Acos(Vector3.Dot(diff, forward));
+            float differenceAngle = (float)Math.Acos(Vector3.Dot(diff, forward));
 
             Vector3 crossProduct = Vector3.Cross(forward, diff);
 
             crossProduct.Normalize();
 
-            Quaternion q = Quaternion.CreateFromAxisAngle(crossProduct, differenceDegree);
+            Quaternion q = Quaternion.CreateFromAxisAngle(crossProduct, differenceAngle);
 
             Matrix M = Matrix.CreateFromQuaternion(q);
 

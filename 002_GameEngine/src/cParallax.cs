@@ -56,13 +56,13 @@ namespace GameEngine
         /// <param name="SpeedPercentage">0% - 100% - The speed it moves</param>
         public void AddLayer(string LayerGraphicName, int GraphicWidth, Vector2 StartingPosition, float SpeedPercentage)
         {
-            cParallaxLayer mLayer = new cParallaxLayer();
+            cParallaxLayer Layer = new cParallaxLayer();
 
             // The texture is loaded through the shared content manager. Each layer gets this
             // parallax so it can read the overall mSpeed.
-            mLayer.Initalize(cGameEngine.Content.Load<Texture2D>(LayerGraphicName), GraphicWidth, StartingPosition, SpeedPercentage, this);
+            Layer.Initalize(cGameEngine.Content.Load<Texture2D>(LayerGraphicName), GraphicWidth, StartingPosition, SpeedPercentage, this);
 
-            mLayers.Add(mLayer);
+            mLayers.Add(Layer);
         }
 
         public void Update()

@@ -93,9 +93,9 @@ namespace GameEngine.Network
             {
                 // BottomVisibleIndex is exclusive, and rows are placed by their visual slot rather
                 // than by their list index.
-                for (Int32 ListItemCount = TopVisibleIndex; ListItemCount < BottomVisibleIndex; ListItemCount++)
+                for (Int32 ListItemIndex = TopVisibleIndex; ListItemIndex < BottomVisibleIndex; ListItemIndex++)
                 {
-                    ListItem = (cNetworkListItem)mListItems[ListItemCount];
+                    ListItem = (cNetworkListItem)mListItems[ListItemIndex];
                     ListItem.Draw(ListItemVisualIndex);
                     ListItemVisualIndex++;
                 }

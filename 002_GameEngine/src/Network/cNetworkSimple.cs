@@ -65,8 +65,8 @@ namespace GameEngine.Network
 				mNetworkSessionProperties = SessionProperties;
 				mNetworkHooks = NetworkHooks;
 				mNetworkState = NETWORD_STATE.CheckingForGamesInProgress;
-				System.Threading.Thread mThread = new System.Threading.Thread(LoadNetworkSessions);
-				mThread.Start();
+				System.Threading.Thread SearchThread = new System.Threading.Thread(LoadNetworkSessions);
+				SearchThread.Start();
 			}
 		}
 

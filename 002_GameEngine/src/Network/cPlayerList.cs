@@ -110,8 +110,8 @@ namespace GameEngine.Network
             {
                 for ( int i = TopVisibleIndex; i < BottomVisibleIndex; i++ )
                 {
-                    cPlayerListItem MLI = ( cPlayerListItem )mListItems[ i ];
-                    MLI.Draw( DrawIndex );
+                    cPlayerListItem PlayerItem = ( cPlayerListItem )mListItems[ i ];
+                    PlayerItem.Draw( DrawIndex );
                     DrawIndex++;
                 }
             }
