@@ -94,7 +94,7 @@ namespace Bird_Assassin
 
             mFrame++;
             // One sparkle every 10 frames, drifting at 0.5 pixels per tick in a random direction,
-            // stopping once the STATE_FLY_DESTROYED state is reached.
+            // stopping once the Dead state is reached.
             if ((mFrame % 10) == 0)
             {
                 if (SM.CurrentState().StateId != (int)BIRD_STATES.Dead)

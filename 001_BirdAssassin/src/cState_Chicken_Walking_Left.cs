@@ -37,8 +37,7 @@ namespace Bird_Assassin
                 // Resets the bounce so the random turn check below can also fire in this same
                 // frame, after the attack state has been set.
                 mBounceDirection = 0;
-                // A player to the right or level with the chicken leads to ChickenAttackingLeft,
-                // as the state names stand.
+                // A player to the right or level with the chicken leads to AttackingLeft.
                 if (Global.ActivePlayer.PositionCenterX >= mBird.Position.X)
                 {
                     mParentStateMachine.SetStateById((int)BIRD_STATES.AttackingLeft);

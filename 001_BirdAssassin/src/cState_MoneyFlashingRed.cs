@@ -14,7 +14,7 @@ namespace Bird_Assassin
 {
     /// <summary>
     /// Shown while the player lacks money: the amount shakes and alternates between red and white,
-    /// then hands back to MONEY_STATIC.
+    /// then hands back to STATE_MONEY.Normal.
     /// </summary>
     class cState_MoneyFlashingRed : cState
     {

@@ -78,7 +78,7 @@ namespace Bird_Assassin
             //Random Run off
             if ((mTimeInState.TotalMilliseconds <= 0) && (mBounceDirection == 0))
             {
-                // RandomNum(0, 0) is used as given here, so Num is checked against 0.
+                // RandomNum(0, 0) always gives 0, so this branch is always taken.
                 int Num = cGameEngine.RandomNum(0, 0);
                 if (Num == 0)
                 {
