@@ -156,168 +156,168 @@ namespace Bird_Assassin
         {
             //Easy mode stuff
             #region Set Stats for Easy mode
-            Birds[0].BirdPidgeon.Hitpoints = 1;
-            Birds[0].BirdPidgeon.AttackRangeToStartAttack = 200;
-            Birds[0].BirdPidgeon.AttackRangeToCauseDamage = 100;
-            Birds[0].BirdPidgeon.Damage = 1.0f;
-            Birds[0].BirdPidgeon.Speed = 4.0f;
-            Birds[0].BirdPidgeon.Money = 4;
+            Birds[(int)GameDifficulty.Easy].BirdPidgeon.Hitpoints = 1;
+            Birds[(int)GameDifficulty.Easy].BirdPidgeon.AttackRangeToStartAttack = 200;
+            Birds[(int)GameDifficulty.Easy].BirdPidgeon.AttackRangeToCauseDamage = 100;
+            Birds[(int)GameDifficulty.Easy].BirdPidgeon.Damage = 1.0f;
+            Birds[(int)GameDifficulty.Easy].BirdPidgeon.Speed = 4.0f;
+            Birds[(int)GameDifficulty.Easy].BirdPidgeon.Money = 4;
 
-            Birds[0].BirdPidgeonSuicideBomber.Hitpoints = 2;
-            Birds[0].BirdPidgeonSuicideBomber.AttackRangeToStartAttack = 350;
-            Birds[0].BirdPidgeonSuicideBomber.AttackRangeToCauseDamage = 140;
-            Birds[0].BirdPidgeonSuicideBomber.Damage = 20.0f;
-            Birds[0].BirdPidgeonSuicideBomber.Speed = 4.0f;
-            Birds[0].BirdPidgeonSuicideBomber.Money = 8;
-
-
-            Birds[0].BirdChicken.Hitpoints = 1;
-            Birds[0].BirdChicken.AttackRangeToStartAttack = 100;
-            Birds[0].BirdChicken.AttackRangeToCauseDamage = 100;
-            Birds[0].BirdChicken.Damage = 1.0f;
-            Birds[0].BirdChicken.Speed = 2.0f;
-            Birds[0].BirdChicken.Money = 3;
-
-            Birds[0].BirdChickenBoss.Hitpoints = 100;
-            Birds[0].BirdChickenBoss.AttackRangeToStartAttack = 100;
-            Birds[0].BirdChickenBoss.AttackRangeToCauseDamage = 100;
-            Birds[0].BirdChickenBoss.Damage = 10.0f;
-            Birds[0].BirdChickenBoss.Speed = 10.0f;
-            Birds[0].BirdChickenBoss.Money = 3000;
-
-            Birds[0].BirdChickenSuicideBomber.Hitpoints = 3;
-            Birds[0].BirdChickenSuicideBomber.AttackRangeToStartAttack = 100;
-            Birds[0].BirdChickenSuicideBomber.AttackRangeToCauseDamage = 140;
-            Birds[0].BirdChickenSuicideBomber.Damage = 20.0f;
-            Birds[0].BirdChickenSuicideBomber.Speed = 4.0f;
-            Birds[0].BirdChickenSuicideBomber.Money = 5;
-
-            Birds[0].BirdDuck.Hitpoints = 2;
-            Birds[0].BirdDuck.AttackRangeToStartAttack = 300;
-            Birds[0].BirdDuck.AttackRangeToCauseDamage = 100;
-            Birds[0].BirdDuck.Damage = 2.0f;
-            Birds[0].BirdDuck.Speed = 2.0f;
-            Birds[0].BirdDuck.Money = 10;
-
-            Birds[0].BirdGoose.Hitpoints = 3;
-            Birds[0].BirdGoose.AttackRangeToStartAttack = 300;
-            Birds[0].BirdGoose.AttackRangeToCauseDamage = 100;
-            Birds[0].BirdGoose.Damage = 3.0f;
-            Birds[0].BirdGoose.Speed = 3.0f;
-            Birds[0].BirdGoose.Money = 25;
-
-            Birds[0].BirdGooseGold.Hitpoints = 3;
-            Birds[0].BirdGooseGold.AttackRangeToStartAttack = 300;
-            Birds[0].BirdGooseGold.AttackRangeToCauseDamage = 100;
-            Birds[0].BirdGooseGold.Damage = 3.0f;
-            Birds[0].BirdGooseGold.Speed = 3.0f;
-            Birds[0].BirdGooseGold.Money = 25;
-
-            Birds[0].BirdTurkey.Hitpoints = 4;
-            Birds[0].BirdTurkey.AttackRangeToStartAttack = 100;
-            Birds[0].BirdTurkey.AttackRangeToCauseDamage = 100;
-            Birds[0].BirdTurkey.Damage = 3.0f;
-            Birds[0].BirdTurkey.Speed = 4.0f;
-            Birds[0].BirdTurkey.Money = 50;
+            Birds[(int)GameDifficulty.Easy].BirdPidgeonSuicideBomber.Hitpoints = 2;
+            Birds[(int)GameDifficulty.Easy].BirdPidgeonSuicideBomber.AttackRangeToStartAttack = 350;
+            Birds[(int)GameDifficulty.Easy].BirdPidgeonSuicideBomber.AttackRangeToCauseDamage = 140;
+            Birds[(int)GameDifficulty.Easy].BirdPidgeonSuicideBomber.Damage = 20.0f;
+            Birds[(int)GameDifficulty.Easy].BirdPidgeonSuicideBomber.Speed = 4.0f;
+            Birds[(int)GameDifficulty.Easy].BirdPidgeonSuicideBomber.Money = 8;
 
 
-            Birds[0].BirdOwl.Hitpoints = 5;
-            Birds[0].BirdOwl.AttackRangeToStartAttack = 800;
-            Birds[0].BirdOwl.AttackRangeToCauseDamage = 100;
-            Birds[0].BirdOwl.Damage = 5.0f;
-            Birds[0].BirdOwl.Speed = 3.0f;
-            Birds[0].BirdOwl.Money = 80;
+            Birds[(int)GameDifficulty.Easy].BirdChicken.Hitpoints = 1;
+            Birds[(int)GameDifficulty.Easy].BirdChicken.AttackRangeToStartAttack = 100;
+            Birds[(int)GameDifficulty.Easy].BirdChicken.AttackRangeToCauseDamage = 100;
+            Birds[(int)GameDifficulty.Easy].BirdChicken.Damage = 1.0f;
+            Birds[(int)GameDifficulty.Easy].BirdChicken.Speed = 2.0f;
+            Birds[(int)GameDifficulty.Easy].BirdChicken.Money = 3;
 
-            Birds[0].BirdBomb.Hitpoints = 1;
-            Birds[0].BirdBomb.AttackRangeToStartAttack = 200;
-            Birds[0].BirdBomb.AttackRangeToCauseDamage = 140;
-            Birds[0].BirdBomb.Damage = 30.0f;
-            Birds[0].BirdBomb.Speed = 4.0f;
-            Birds[0].BirdBomb.Money = 0;
+            Birds[(int)GameDifficulty.Easy].BirdChickenBoss.Hitpoints = 100;
+            Birds[(int)GameDifficulty.Easy].BirdChickenBoss.AttackRangeToStartAttack = 100;
+            Birds[(int)GameDifficulty.Easy].BirdChickenBoss.AttackRangeToCauseDamage = 100;
+            Birds[(int)GameDifficulty.Easy].BirdChickenBoss.Damage = 10.0f;
+            Birds[(int)GameDifficulty.Easy].BirdChickenBoss.Speed = 10.0f;
+            Birds[(int)GameDifficulty.Easy].BirdChickenBoss.Money = 3000;
 
-            Birds[0].BirdOstrich.Hitpoints = 7;
-            Birds[0].BirdOstrich.AttackRangeToStartAttack = 100;
-            Birds[0].BirdOstrich.AttackRangeToCauseDamage = 100;
-            Birds[0].BirdOstrich.Damage = 4.0f;
-            Birds[0].BirdOstrich.Speed = 4.0f;
-            Birds[0].BirdOstrich.Money = 100;
+            Birds[(int)GameDifficulty.Easy].BirdChickenSuicideBomber.Hitpoints = 3;
+            Birds[(int)GameDifficulty.Easy].BirdChickenSuicideBomber.AttackRangeToStartAttack = 100;
+            Birds[(int)GameDifficulty.Easy].BirdChickenSuicideBomber.AttackRangeToCauseDamage = 140;
+            Birds[(int)GameDifficulty.Easy].BirdChickenSuicideBomber.Damage = 20.0f;
+            Birds[(int)GameDifficulty.Easy].BirdChickenSuicideBomber.Speed = 4.0f;
+            Birds[(int)GameDifficulty.Easy].BirdChickenSuicideBomber.Money = 5;
 
-            Birds[0].BirdOstrichBoss.Hitpoints = 200;
-            Birds[0].BirdOstrichBoss.AttackRangeToStartAttack = 100;
-            Birds[0].BirdOstrichBoss.AttackRangeToCauseDamage = 100;
-            Birds[0].BirdOstrichBoss.Damage = 4.0f;
-            Birds[0].BirdOstrichBoss.Speed = 4.0f;
-            Birds[0].BirdOstrichBoss.Money = 5000;
+            Birds[(int)GameDifficulty.Easy].BirdDuck.Hitpoints = 2;
+            Birds[(int)GameDifficulty.Easy].BirdDuck.AttackRangeToStartAttack = 300;
+            Birds[(int)GameDifficulty.Easy].BirdDuck.AttackRangeToCauseDamage = 100;
+            Birds[(int)GameDifficulty.Easy].BirdDuck.Damage = 2.0f;
+            Birds[(int)GameDifficulty.Easy].BirdDuck.Speed = 2.0f;
+            Birds[(int)GameDifficulty.Easy].BirdDuck.Money = 10;
+
+            Birds[(int)GameDifficulty.Easy].BirdGoose.Hitpoints = 3;
+            Birds[(int)GameDifficulty.Easy].BirdGoose.AttackRangeToStartAttack = 300;
+            Birds[(int)GameDifficulty.Easy].BirdGoose.AttackRangeToCauseDamage = 100;
+            Birds[(int)GameDifficulty.Easy].BirdGoose.Damage = 3.0f;
+            Birds[(int)GameDifficulty.Easy].BirdGoose.Speed = 3.0f;
+            Birds[(int)GameDifficulty.Easy].BirdGoose.Money = 25;
+
+            Birds[(int)GameDifficulty.Easy].BirdGooseGold.Hitpoints = 3;
+            Birds[(int)GameDifficulty.Easy].BirdGooseGold.AttackRangeToStartAttack = 300;
+            Birds[(int)GameDifficulty.Easy].BirdGooseGold.AttackRangeToCauseDamage = 100;
+            Birds[(int)GameDifficulty.Easy].BirdGooseGold.Damage = 3.0f;
+            Birds[(int)GameDifficulty.Easy].BirdGooseGold.Speed = 3.0f;
+            Birds[(int)GameDifficulty.Easy].BirdGooseGold.Money = 25;
+
+            Birds[(int)GameDifficulty.Easy].BirdTurkey.Hitpoints = 4;
+            Birds[(int)GameDifficulty.Easy].BirdTurkey.AttackRangeToStartAttack = 100;
+            Birds[(int)GameDifficulty.Easy].BirdTurkey.AttackRangeToCauseDamage = 100;
+            Birds[(int)GameDifficulty.Easy].BirdTurkey.Damage = 3.0f;
+            Birds[(int)GameDifficulty.Easy].BirdTurkey.Speed = 4.0f;
+            Birds[(int)GameDifficulty.Easy].BirdTurkey.Money = 50;
+
+
+            Birds[(int)GameDifficulty.Easy].BirdOwl.Hitpoints = 5;
+            Birds[(int)GameDifficulty.Easy].BirdOwl.AttackRangeToStartAttack = 800;
+            Birds[(int)GameDifficulty.Easy].BirdOwl.AttackRangeToCauseDamage = 100;
+            Birds[(int)GameDifficulty.Easy].BirdOwl.Damage = 5.0f;
+            Birds[(int)GameDifficulty.Easy].BirdOwl.Speed = 3.0f;
+            Birds[(int)GameDifficulty.Easy].BirdOwl.Money = 80;
+
+            Birds[(int)GameDifficulty.Easy].BirdBomb.Hitpoints = 1;
+            Birds[(int)GameDifficulty.Easy].BirdBomb.AttackRangeToStartAttack = 200;
+            Birds[(int)GameDifficulty.Easy].BirdBomb.AttackRangeToCauseDamage = 140;
+            Birds[(int)GameDifficulty.Easy].BirdBomb.Damage = 30.0f;
+            Birds[(int)GameDifficulty.Easy].BirdBomb.Speed = 4.0f;
+            Birds[(int)GameDifficulty.Easy].BirdBomb.Money = 0;
+
+            Birds[(int)GameDifficulty.Easy].BirdOstrich.Hitpoints = 7;
+            Birds[(int)GameDifficulty.Easy].BirdOstrich.AttackRangeToStartAttack = 100;
+            Birds[(int)GameDifficulty.Easy].BirdOstrich.AttackRangeToCauseDamage = 100;
+            Birds[(int)GameDifficulty.Easy].BirdOstrich.Damage = 4.0f;
+            Birds[(int)GameDifficulty.Easy].BirdOstrich.Speed = 4.0f;
+            Birds[(int)GameDifficulty.Easy].BirdOstrich.Money = 100;
+
+            Birds[(int)GameDifficulty.Easy].BirdOstrichBoss.Hitpoints = 200;
+            Birds[(int)GameDifficulty.Easy].BirdOstrichBoss.AttackRangeToStartAttack = 100;
+            Birds[(int)GameDifficulty.Easy].BirdOstrichBoss.AttackRangeToCauseDamage = 100;
+            Birds[(int)GameDifficulty.Easy].BirdOstrichBoss.Damage = 4.0f;
+            Birds[(int)GameDifficulty.Easy].BirdOstrichBoss.Speed = 4.0f;
+            Birds[(int)GameDifficulty.Easy].BirdOstrichBoss.Money = 5000;
             #endregion
 
             //Normal mode stuff
             #region Set Stats for Normal mode, based off of easy
-            Birds[1] = Birds[0];
+            Birds[(int)GameDifficulty.Normal] = Birds[(int)GameDifficulty.Easy];
 
-            Birds[1].BirdPidgeon.Damage = 2.0f;
-            Birds[1].BirdChicken.Damage = 2.0f;
-            Birds[1].BirdDuck.Damage = 4.0f;
-            Birds[1].BirdGoose.Damage = 5.0f;
-            Birds[1].BirdGooseGold.Damage = 5.0f;
-            Birds[1].BirdTurkey.Damage = 6.0f;
-            Birds[1].BirdOwl.Damage = 8.0f;
-            Birds[1].BirdOstrich.Damage = 8.0f;
+            Birds[(int)GameDifficulty.Normal].BirdPidgeon.Damage = 2.0f;
+            Birds[(int)GameDifficulty.Normal].BirdChicken.Damage = 2.0f;
+            Birds[(int)GameDifficulty.Normal].BirdDuck.Damage = 4.0f;
+            Birds[(int)GameDifficulty.Normal].BirdGoose.Damage = 5.0f;
+            Birds[(int)GameDifficulty.Normal].BirdGooseGold.Damage = 5.0f;
+            Birds[(int)GameDifficulty.Normal].BirdTurkey.Damage = 6.0f;
+            Birds[(int)GameDifficulty.Normal].BirdOwl.Damage = 8.0f;
+            Birds[(int)GameDifficulty.Normal].BirdOstrich.Damage = 8.0f;
 
-            Birds[1].BirdChickenBoss.Hitpoints = 200;
-            Birds[1].BirdChickenBoss.Damage = 20.0f;
+            Birds[(int)GameDifficulty.Normal].BirdChickenBoss.Hitpoints = 200;
+            Birds[(int)GameDifficulty.Normal].BirdChickenBoss.Damage = 20.0f;
 
-            Birds[1].BirdDuck.Hitpoints = 3;
-            Birds[1].BirdGoose.Hitpoints = 4;
-            Birds[1].BirdGooseGold.Hitpoints = 4;
-            Birds[1].BirdTurkey.Hitpoints = 6;
-            Birds[1].BirdOwl.Hitpoints = 8;
-            Birds[1].BirdOstrich.Hitpoints = 10;
-            Birds[1].BirdChickenSuicideBomber.Hitpoints = 3;
-            Birds[1].BirdPidgeonSuicideBomber.Hitpoints = 3;
+            Birds[(int)GameDifficulty.Normal].BirdDuck.Hitpoints = 3;
+            Birds[(int)GameDifficulty.Normal].BirdGoose.Hitpoints = 4;
+            Birds[(int)GameDifficulty.Normal].BirdGooseGold.Hitpoints = 4;
+            Birds[(int)GameDifficulty.Normal].BirdTurkey.Hitpoints = 6;
+            Birds[(int)GameDifficulty.Normal].BirdOwl.Hitpoints = 8;
+            Birds[(int)GameDifficulty.Normal].BirdOstrich.Hitpoints = 10;
+            Birds[(int)GameDifficulty.Normal].BirdChickenSuicideBomber.Hitpoints = 3;
+            Birds[(int)GameDifficulty.Normal].BirdPidgeonSuicideBomber.Hitpoints = 3;
 
-            Birds[1].BirdChicken.Speed = 3.0f;
-            Birds[1].BirdPidgeon.Speed = 5.0f;
-            Birds[1].BirdDuck.Speed = 4.0f;
-            Birds[1].BirdGoose.Speed = 4.0f;
-            Birds[1].BirdGooseGold.Speed = 4.0f;
-            Birds[1].BirdTurkey.Speed = 4.0f;
-            Birds[1].BirdOwl.Speed = 4.0f;
-            Birds[1].BirdChickenSuicideBomber.Speed = 5.0f;
-            Birds[1].BirdPidgeonSuicideBomber.Speed = 5.0f;
-            Birds[1].BirdOstrich.Speed = 5.0f;
+            Birds[(int)GameDifficulty.Normal].BirdChicken.Speed = 3.0f;
+            Birds[(int)GameDifficulty.Normal].BirdPidgeon.Speed = 5.0f;
+            Birds[(int)GameDifficulty.Normal].BirdDuck.Speed = 4.0f;
+            Birds[(int)GameDifficulty.Normal].BirdGoose.Speed = 4.0f;
+            Birds[(int)GameDifficulty.Normal].BirdGooseGold.Speed = 4.0f;
+            Birds[(int)GameDifficulty.Normal].BirdTurkey.Speed = 4.0f;
+            Birds[(int)GameDifficulty.Normal].BirdOwl.Speed = 4.0f;
+            Birds[(int)GameDifficulty.Normal].BirdChickenSuicideBomber.Speed = 5.0f;
+            Birds[(int)GameDifficulty.Normal].BirdPidgeonSuicideBomber.Speed = 5.0f;
+            Birds[(int)GameDifficulty.Normal].BirdOstrich.Speed = 5.0f;
             #endregion
 
             //Hardest mode - Kamikazee missions
             #region Set Stats for Hard mode, based off of normal
-            Birds[2] = Birds[1];
+            Birds[(int)GameDifficulty.Hard] = Birds[(int)GameDifficulty.Normal];
 
-            Birds[2].BirdPidgeon.Damage = 3.0f;
-            Birds[2].BirdChicken.Damage = 3.0f;
-            Birds[2].BirdDuck.Damage = 5.0f;
-            Birds[2].BirdGoose.Damage = 6.0f;
-            Birds[2].BirdGooseGold.Damage = 6.0f;
-            Birds[2].BirdTurkey.Damage = 7.0f;
-            Birds[2].BirdOwl.Damage = 10.0f;
-            Birds[2].BirdOstrich.Damage = 10.0f;
+            Birds[(int)GameDifficulty.Hard].BirdPidgeon.Damage = 3.0f;
+            Birds[(int)GameDifficulty.Hard].BirdChicken.Damage = 3.0f;
+            Birds[(int)GameDifficulty.Hard].BirdDuck.Damage = 5.0f;
+            Birds[(int)GameDifficulty.Hard].BirdGoose.Damage = 6.0f;
+            Birds[(int)GameDifficulty.Hard].BirdGooseGold.Damage = 6.0f;
+            Birds[(int)GameDifficulty.Hard].BirdTurkey.Damage = 7.0f;
+            Birds[(int)GameDifficulty.Hard].BirdOwl.Damage = 10.0f;
+            Birds[(int)GameDifficulty.Hard].BirdOstrich.Damage = 10.0f;
 
 
-            Birds[2].BirdDuck.Hitpoints = 4;
-            Birds[2].BirdGoose.Hitpoints = 6;
-            Birds[2].BirdGooseGold.Hitpoints = 6;
-            Birds[2].BirdTurkey.Hitpoints = 8;
-            Birds[2].BirdOwl.Hitpoints = 10;
-            Birds[2].BirdOstrich.Hitpoints = 14;
-            Birds[2].BirdChickenSuicideBomber.Hitpoints = 4;
+            Birds[(int)GameDifficulty.Hard].BirdDuck.Hitpoints = 4;
+            Birds[(int)GameDifficulty.Hard].BirdGoose.Hitpoints = 6;
+            Birds[(int)GameDifficulty.Hard].BirdGooseGold.Hitpoints = 6;
+            Birds[(int)GameDifficulty.Hard].BirdTurkey.Hitpoints = 8;
+            Birds[(int)GameDifficulty.Hard].BirdOwl.Hitpoints = 10;
+            Birds[(int)GameDifficulty.Hard].BirdOstrich.Hitpoints = 14;
+            Birds[(int)GameDifficulty.Hard].BirdChickenSuicideBomber.Hitpoints = 4;
 
-            Birds[2].BirdChicken.Speed = 4.0f;
-            Birds[2].BirdPidgeon.Speed = 6.0f;
-            Birds[2].BirdDuck.Speed = 4.0f;
-            Birds[2].BirdGoose.Speed = 5.0f;
-            Birds[2].BirdGooseGold.Speed = 5.0f;
-            Birds[2].BirdTurkey.Speed = 5.0f;
-            Birds[2].BirdOwl.Speed = 5.0f;
-            Birds[2].BirdPidgeonSuicideBomber.Speed = 6.0f;
-            Birds[2].BirdOstrich.Speed = 6.0f;
+            Birds[(int)GameDifficulty.Hard].BirdChicken.Speed = 4.0f;
+            Birds[(int)GameDifficulty.Hard].BirdPidgeon.Speed = 6.0f;
+            Birds[(int)GameDifficulty.Hard].BirdDuck.Speed = 4.0f;
+            Birds[(int)GameDifficulty.Hard].BirdGoose.Speed = 5.0f;
+            Birds[(int)GameDifficulty.Hard].BirdGooseGold.Speed = 5.0f;
+            Birds[(int)GameDifficulty.Hard].BirdTurkey.Speed = 5.0f;
+            Birds[(int)GameDifficulty.Hard].BirdOwl.Speed = 5.0f;
+            Birds[(int)GameDifficulty.Hard].BirdPidgeonSuicideBomber.Speed = 6.0f;
+            Birds[(int)GameDifficulty.Hard].BirdOstrich.Speed = 6.0f;
             #endregion
         }
 
