@@ -238,40 +238,19 @@ namespace Bird_Assassin
         }
 
         /// <summary>
-        /// Moves spent bullets back to the inactive list and removes them from the active list.
+        /// Removes spent bullets from the active list. A bullet never leaves the inactive list
+        /// (Allocate takes it by its InUse flag), so clearing InUse is what returns it to the pool.
         /// </summary>
         public void Deallocate()
         {
-            //Find In Use and Move back to Inactive Vector
-            for (int i = 0; i < mBulletsActive.Count<cBullet>(); i++)
-            {
-                if (mBulletsActive[i].InUse == false && !mBulletsInactive.Contains(mBulletsActive[i]))
-                {
-                    mBulletsInactive.Add(mBulletsActive.ElementAt<cBullet>(i));
-                }
-            }
-
             mBulletsActive.RemoveAll(B => B.InUse == false);
         }
 
 
         public void DeallocateAll()
         {
-            // Marks every active bullet spent, so the Where filter below matches the whole active
-            // list.
+            // Marks every active bullet spent, so the RemoveAll below empties the active list.
             mBulletsActive.ForEach(B => B.InUse = false);
-
-            IEnumerable<cBullet> NotInUse = mBulletsActive.Where(B => B.InUse == false);
-
-            // NotInUse is a lazy query over mBulletsActive, re-evaluated on each Count and
-            // ElementAt, which makes this loop quadratic in the number of active bullets.
-            for (int i = 0; i < NotInUse.Count(); i++)
-            {
-                if (!mBulletsInactive.Contains(NotInUse.ElementAt(i)))
-                {
-                    mBulletsInactive.Add(NotInUse.ElementAt(i));
-                }
-            }
 
             mBulletsActive.RemoveAll(B => B.InUse == false);
         }
