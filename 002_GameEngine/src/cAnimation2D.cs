@@ -36,6 +36,13 @@ namespace GameEngine
         /// </summary>
         protected int mFrameDelayOrig = 1;
 
+        /// <summary>
+        /// The shared intros and outros already advanced (in Update) or drawn (in Draw) during the
+        /// current call, so each runs once however many slots use it. Kept to avoid a new list
+        /// on every call.
+        /// </summary>
+        private List<cAnimation2D> mSharedDone = new List<cAnimation2D>();
+
         public delegate void AnimationDoneProc();
         public delegate void AnimationDoneDetailedProc(ANIMATION_DEF Def);
         protected AnimationDoneProc mAnimationDoneProc = null;
@@ -328,8 +335,7 @@ namespace GameEngine
         public virtual void Update(Vector2 MovementAmount)
         {
             ActiveAnimations = 0;
-            // Each shared intro or outro advances once per tick, however many slots use it.
-            List<cAnimation2D> Updated = new List<cAnimation2D>();
+            mSharedDone.Clear();
 
             for (int C = 0; C < mAnimationDef.Count(); C++)
             {
@@ -345,9 +351,9 @@ namespace GameEngine
                     {
                         Shared = Def.EndingAnimation;
                     }
-                    if (Shared != null && !Updated.Contains(Shared))
+                    if (Shared != null && !mSharedDone.Contains(Shared))
                     {
-                        Updated.Add(Shared);
+                        mSharedDone.Add(Shared);
                         Shared.Update(MovementAmount);
                     }
                     mAnimationDef[C].Update(MovementAmount);
@@ -387,7 +393,7 @@ namespace GameEngine
         {
             
             ANIMATION_DEF Def;
-            List<cAnimation2D> Drawn = new List<cAnimation2D>();
+            mSharedDone.Clear();
             for (int C = 0; C < mAnimationDef.Count(); C++)
             {
                 Def = mAnimationDef[C];
@@ -395,17 +401,17 @@ namespace GameEngine
                 // The intro or outro is drawn in place of the main frames while that phase runs.
                 if (Def.AnimationState == ANIMATION_STATE.StartingAnimation && Def.StartingAnimation != null)
                 {
-                    if (!Drawn.Contains(Def.StartingAnimation))
+                    if (!mSharedDone.Contains(Def.StartingAnimation))
                     {
-                        Drawn.Add(Def.StartingAnimation);
+                        mSharedDone.Add(Def.StartingAnimation);
                         Def.StartingAnimation.Draw();
                     }
                 }
                 else if (Def.AnimationState == ANIMATION_STATE.EndingAnimation && Def.EndingAnimation != null)
                 {
-                    if (!Drawn.Contains(Def.EndingAnimation))
+                    if (!mSharedDone.Contains(Def.EndingAnimation))
                     {
-                        Drawn.Add(Def.EndingAnimation);
+                        mSharedDone.Add(Def.EndingAnimation);
                         Def.EndingAnimation.Draw();
                     }
                 }
@@ -469,20 +475,14 @@ namespace GameEngine
             /// </summary>
             public void Update(Vector2 MovementAmount)
             {
-                if (AnimationState == ANIMATION_STATE.StartingAnimation && StartingAnimation != null)
-                {
-                    // The shared intro is advanced once per tick by the owning cAnimation2D.
-                }
-                else if (AnimationState == ANIMATION_STATE.StartingAnimation)
+                // A shared intro or outro is advanced once per tick by the owning cAnimation2D;
+                // a phase without one ends at once.
+                if (AnimationState == ANIMATION_STATE.StartingAnimation && StartingAnimation == null)
                 {
                     AnimationState = ANIMATION_STATE.Started;
                 }
 
-                if (AnimationState == ANIMATION_STATE.EndingAnimation && EndingAnimation != null)
-                {
-                    // The shared outro is advanced once per tick by the owning cAnimation2D.
-                }
-                else if (AnimationState == ANIMATION_STATE.EndingAnimation)
+                if (AnimationState == ANIMATION_STATE.EndingAnimation && EndingAnimation == null)
                 {
                     AnimationState = ANIMATION_STATE.Stopped;
                 }
