@@ -596,7 +596,7 @@ namespace GameEngine {
                 }
                 catch (Exception e)
                 {
-                    if (Cue != null && !mActiveCues.Contains(Cue))
+                    if (Cue != null)
                     {
                         FreeCues.Enqueue(Cue);
                         Cue = null;
@@ -623,7 +623,7 @@ namespace GameEngine {
                 }
                 catch (Exception e)
                 {
-                    if (Cue != null && !mActiveCues.Contains(Cue))
+                    if (Cue != null)
                     {
                         FreeCues.Enqueue(Cue);
                     }
@@ -646,7 +646,7 @@ namespace GameEngine {
                 }
                 catch (Exception e)
                 {
-                    if (Cue != null && !mActiveCues.Contains(Cue))
+                    if (Cue != null)
                     {
                         FreeCues.Enqueue(Cue);
                     }
