@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Reflection;
 using Bird_Assassin;
 using GameEngine;
+using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Xunit;
 
@@ -215,6 +216,20 @@ namespace Tests
                     Bird.Position.X = Global.ActivePlayer.PositionCenterX + 150;
                 Assert.True(mGame.RunUntil(() => Global.ActivePlayer.HitPoints < Global.PlayerHitPointsMax, 900), Bird.GetType().Name + " did no harm");
             }
+
+            // The explosion stays 100 pixels above the bomb that set it off.
+            cBird Bomb = GameFixture.ActiveBirds().Find(B => B is cBird_Bomb);
+            var Blast = (cAnimation2D.ANIMATION_DEF)typeof(cState_Bomb_Explode).GetField("mDef", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Bomb.SM.CurrentState());
+            Assert.Equal(Bomb.Position.Y - 100, Blast.Position.Y);
+
+            // A chicken walking left that the player has passed attacks to its right.
+            Global.BirdManager.DeallocateAll();
+            cBird Chicken = Global.BirdManager.AllocateChicken();
+            mGame.Game.RunOneFrame();
+            Chicken.SM.SetStateById((int)BIRD_STATES.WalkingLeft);
+            Chicken.Position = Global.ActivePlayer.PositionCenter - new Microsoft.Xna.Framework.Vector2(20, 0);
+            Chicken.SM.CurrentState().Update();
+            Assert.Equal((int)BIRD_STATES.AttackingRight, Chicken.SM.CurrentState().StateId);
         }
 
         [Fact]
@@ -225,6 +240,9 @@ namespace Tests
                 (() => Global.BirdManager.AllocateOstrich(), BIRD_STATES.WalkingLeft, BIRD_STATES.DyingLeft),
                 (() => Global.BirdManager.AllocateOstrich(), BIRD_STATES.WalkingRight, BIRD_STATES.DyingRight),
                 (() => Global.BirdManager.AllocateTurkey(), BIRD_STATES.ChargingLeft, BIRD_STATES.DyingLeft),
+                (() => Global.BirdManager.AllocateTurkey(), BIRD_STATES.WalkingRight, BIRD_STATES.DyingRight),
+                (() => Global.BirdManager.AllocateOstrichBoss(BIRD_STATES.Spawn), BIRD_STATES.OstrichBossHeadInSand, BIRD_STATES.DyingLeft),
+                (() => Global.BirdManager.AllocateOstrichBoss(BIRD_STATES.Spawn), BIRD_STATES.AttackingRight, BIRD_STATES.DyingRight),
                 (() => Global.BirdManager.AllocateDuck(), BIRD_STATES.FlyingLeft, BIRD_STATES.FlyingDyingLeft),
                 (() => Global.BirdManager.AllocateDuck(), BIRD_STATES.FlyingRight, BIRD_STATES.FlyingDyingRight) };
 
@@ -236,6 +254,8 @@ namespace Tests
                 Bird.SM.SetStateById((int)C.Facing);
                 Bird.Damage(Shot(1000));
                 Assert.Equal((int)C.Dying, Bird.SM.CurrentState().StateId);
+                if (C.Dying == BIRD_STATES.DyingRight)        // drawn mirrored left to right
+                    Assert.Equal(SpriteEffects.FlipHorizontally, ((cAnimation2D.ANIMATION_DEF)Bird.SM.CurrentState().GetType().GetField("Def", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Bird.SM.CurrentState())).Effect);
                 Assert.True(mGame.RunUntil(() => Bird.SM.CurrentState().StateId == (int)BIRD_STATES.Dead || !Bird.InUse, 600));
             }
         }
@@ -302,6 +322,16 @@ namespace Tests
             }
             Assert.Subset(States, new HashSet<int> { (int)BIRD_STATES.BossWalkingLeftEnter, (int)BIRD_STATES.BossWalkingLeft, (int)BIRD_STATES.BossWalkingRight, (int)BIRD_STATES.BossIdle });
 
+            // The peck's three ground bumps land 275, 375 and 475 pixels left of the boss.
+            cState Peck = Boss.SM.SetStateById((int)BIRD_STATES.BossPeckAttack);
+            float X = Boss.Position.X;
+            while (Boss.SM.CurrentState() == Peck)
+            {
+                Global.ActivePlayer.HitPoints = Global.PlayerHitPointsMax;
+                mGame.Game.RunOneFrame();
+            }
+            Assert.Equal(X - 475, (float)typeof(cState_Chicken_Boss_Peck_Attack).GetField("mXPos", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Peck), 2);
+
             Boss.Damage(Shot(Boss.Hitpoints));
             Assert.Equal(1, Global.ActivePlayer.KillCount.ChickenBoss);
             Assert.True(mGame.RunUntil(() => Global.Boss == null, 300));
@@ -338,6 +368,29 @@ namespace Tests
             }
             Assert.Equal(3 * (120 + 2 * 10), Updates);
             Assert.Equal((int)BIRD_STATES.OstrichBossPutbackGun, Boss.SM.CurrentState().StateId);
+
+            // The right attack's head box is the left one's mirror image about the boss.
+            Boss.SM.SetStateById((int)BIRD_STATES.AttackingLeft).Update();
+            float LeftX = Boss.HitBox.X, LeftY = Boss.HitBox.Y;
+            Boss.SM.SetStateById((int)BIRD_STATES.AttackingRight).Update();
+            Assert.Equal(Boss.Position.X - LeftX, Boss.HitBox.X + Boss.HitBox.Width - Boss.Position.X, 2);
+            Assert.Equal(LeftY, Boss.HitBox.Y);
+
+            // Out of the sand, a charge runs toward the player's side of the boss.
+            Global.ActivePlayer.PositionCenterX = Boss.Position.X - 300;
+            int Charge = -1;
+            BindingFlags Field = BindingFlags.NonPublic | BindingFlags.Instance;
+            for (int i = 0; i < 100 && Charge < 0; i++)
+            {
+                cState Sand = Boss.SM.SetStateById((int)BIRD_STATES.OstrichBossHeadInSand);
+                typeof(cState_Ostrich_Boss_AttackHeadInSand).GetField("mNumberOfAttacksMax", Field).SetValue(Sand, 0);
+                typeof(cState_Ostrich_Boss_AttackHeadInSand).GetField("mDelay", Field).SetValue(Sand, 129);
+                Sand.Update();
+                int Next = Boss.SM.CurrentState().StateId;
+                if (Next == (int)BIRD_STATES.ChargingLeft || Next == (int)BIRD_STATES.ChargingRight)
+                    Charge = Next;
+            }
+            Assert.Equal((int)BIRD_STATES.ChargingLeft, Charge);
 
             Boss.SM.SetStateById((int)BIRD_STATES.StandingLeft);
             Boss.Damage(Shot(Boss.Hitpoints));

@@ -212,6 +212,26 @@ namespace Tests
         }
 
         [Fact]
+        public void ARandomFloatFallsBetweenWholeNumbers()
+        {
+            bool Fraction = false;
+            for (int i = 0; i < 100; i++)
+            {
+                float Num = cGameEngine.RandomNum(0.5f, 2.5f);
+                Assert.InRange(Num, 0.5f, 2.5f);
+                Fraction |= Num - 0.5f != (float)Math.Floor(Num - 0.5f);
+            }
+            Assert.True(Fraction);
+        }
+
+        [Fact]
+        public void GetLinesBreaksAShortTextAtItsLineBreak()
+        {
+            List<string> Lines = cGameEngine.GetLines(cGameEngine.FontFind("K", 20), "Ready\r\nSet", 1000);
+            Assert.Equal(new[] { "Ready", "Set" }, Lines.ConvertAll(L => L.Trim()));
+        }
+
+        [Fact]
         public void TheTextureSpriteSheetAndFontRegistriesFindByNameWhateverTheCase()
         {
             Texture2D Sheet = new Texture2D(cGameEngine.Graphics.GraphicsDevice, 8, 8);

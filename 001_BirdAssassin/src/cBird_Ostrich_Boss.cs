@@ -78,10 +78,13 @@ namespace Bird_Assassin
 
                 Bullet.Player.KillCount.TotalAll += 1;
 
-                // Only the left-facing states listed here pick the left dying state. Attack, spawn
-                // and the head-in-sand and call-in states fall through both checks, so the boss
-                // keeps its current state while the kill is still counted and the money set.
+                // The left-facing states, with spawn and the call-in and head-in-sand states
+                // (drawn facing left), pick the left dying state.
                 if (SM.CurrentState().StateId == (int)BIRD_STATES.WalkingLeft ||
+                    SM.CurrentState().StateId == (int)BIRD_STATES.AttackingLeft ||
+                    SM.CurrentState().StateId == (int)BIRD_STATES.Spawn ||
+                    SM.CurrentState().StateId == (int)BIRD_STATES.OstrichBossCallInOtherBirds ||
+                    SM.CurrentState().StateId == (int)BIRD_STATES.OstrichBossHeadInSand ||
                     SM.CurrentState().StateId == (int)BIRD_STATES.StandingLeft ||
                     SM.CurrentState().StateId == (int)BIRD_STATES.ChargingLeft ||
                     SM.CurrentState().StateId == (int)BIRD_STATES.OstrichBossStandingLeftWithChickenBoss ||
@@ -100,7 +103,9 @@ namespace Bird_Assassin
                 // switched to Dying_Left, this one cannot also fire.
                 if (SM.CurrentState().StateId == (int)BIRD_STATES.StandingRight ||
                     SM.CurrentState().StateId == (int)BIRD_STATES.WalkingRight ||
-                    SM.CurrentState().StateId == (int)BIRD_STATES.ChargingRight)
+                    SM.CurrentState().StateId == (int)BIRD_STATES.ChargingRight ||
+                    SM.CurrentState().StateId == (int)BIRD_STATES.AttackingRight ||
+                    SM.CurrentState().StateId == (int)BIRD_STATES.ChargingRightOffScreen)
                 {
                     cState_BirdDead Dead = (cState_BirdDead)SM.FindState((int)BIRD_STATES.Dead);
                     Dead.Facing = cPlayer.PLAYER_FACING.Right;

@@ -69,7 +69,7 @@ namespace Bird_Assassin
 
             if (mDef != null)
             {
-                mDef.Position = mBird.Position;
+                mDef.Position = mBird.Position + Offset;
                 if (mDef.Frame == 6)
                 {
                     // Frame 6 can last for several updates because of the frame delay of 2, so

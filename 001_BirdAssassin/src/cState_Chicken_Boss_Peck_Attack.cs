@@ -96,10 +96,9 @@ namespace Bird_Assassin
                 mBird.HitBox.Width = 133;
                 mBird.HitBox.Height = 194;
 
-                mXPos -= 100;
-
                 if(mDelay == 6)
                 {
+                    mXPos -= 100;
                     cGroundBump.Start(mXPos);
                 }
             }
@@ -110,10 +109,9 @@ namespace Bird_Assassin
                 mBird.HitBox.Width = 133;
                 mBird.HitBox.Height = 167;
 
-                mXPos -= 100;
-
                 if (mDelay == 6)
                 {
+                    mXPos -= 100;
                     cGroundBump.Start(mXPos);
                 }
             }

@@ -37,14 +37,14 @@ namespace Bird_Assassin
                 // Resets the bounce so the random turn check below can also fire in this same
                 // frame, after the attack state has been set.
                 mBounceDirection = 0;
-                // A player to the right or level with the chicken leads to AttackingLeft.
+                // A player to the right or level with the chicken leads to AttackingRight.
                 if (Global.ActivePlayer.PositionCenterX >= mBird.Position.X)
                 {
-                    mParentStateMachine.SetStateById((int)BIRD_STATES.AttackingLeft);
+                    mParentStateMachine.SetStateById((int)BIRD_STATES.AttackingRight);
                 }
                 else
                 {
-                    mParentStateMachine.SetStateById((int)BIRD_STATES.AttackingRight);
+                    mParentStateMachine.SetStateById((int)BIRD_STATES.AttackingLeft);
                 }
             }
 

@@ -187,9 +187,9 @@ namespace Bird_Assassin
                             {
                                 // The charge goes toward the player's side of the boss.
                                 if (Global.ActivePlayer.PositionCenterX < mBird.Position.X)
-                                    mParentStateMachine.SetStateById((int)BIRD_STATES.ChargingRight);
-                                else
                                     mParentStateMachine.SetStateById((int)BIRD_STATES.ChargingLeft);
+                                else
+                                    mParentStateMachine.SetStateById((int)BIRD_STATES.ChargingRight);
 
                             }       
                             if (tRGen == 2)

@@ -44,9 +44,10 @@ namespace Bird_Assassin
 		{
 			base.Update();
 
-			// The hit boxes are moved every update so they follow the attack pose.
-			mBird.HitBox.X = mBird.Position.X - 145;
-			mBird.HitBox.Y = mBird.Position.Y - 46;
+			// The hit boxes are moved every update so they follow the attack pose, the head box
+			// mirrored from the left attack.
+			mBird.HitBox.X = mBird.Position.X + 146;
+			mBird.HitBox.Y = mBird.Position.Y - 116;
 
 			mBird.mBodyHitbox.X = mBird.Position.X - 75;
 			mBird.mBodyHitbox.Y = mBird.Position.Y - 91;

@@ -29,8 +29,8 @@ namespace Bird_Assassin
         public override void Update()
         {
             base.Update();
-            // Birds still past x 1200 go to the collision attack, and the rest go to the shooting
-            // attack.
+            // OnEnter places the bird past the right edge, so it flies in from the right, as the
+            // other spawn states do; a bird left of x 1200 would fly right.
             if (mBird.Position.X > 1200)
             {
                 mBird.SM.SetStateById((int)BIRD_STATES.FlyingLeft);

@@ -68,18 +68,18 @@ namespace Bird_Assassin
 				{
 
 					mDamagedBirds = true;
-					// Range and damage values come from the chicken bomber table for the current
+					// Range and damage values come from the pigeon bomber table for the current
 					// difficulty.
-					Global.BirdManager.DamageBirdsInRange(mBird.Position, Global.Birds[(int)Global.Options.Difficulty].BirdChickenSuicideBomber.AttackRangeToCauseDamage, Global.Birds[(int)Global.Options.Difficulty].BirdChickenSuicideBomber.Damage);
+					Global.BirdManager.DamageBirdsInRange(mBird.Position, Global.Birds[(int)Global.Options.Difficulty].BirdPidgeonSuicideBomber.AttackRangeToCauseDamage, Global.Birds[(int)Global.Options.Difficulty].BirdPidgeonSuicideBomber.Damage);
 
 					//Is Player in Range of Bomb??
 					float Dist = Vector2.Distance(mBird.Position, Global.ActivePlayer.PositionCenter);
-					if (Dist <= Global.Birds[(int)Global.Options.Difficulty].BirdChickenSuicideBomber.AttackRangeToCauseDamage)
+					if (Dist <= Global.Birds[(int)Global.Options.Difficulty].BirdPidgeonSuicideBomber.AttackRangeToCauseDamage)
 					{
 						// Damage falls off linearly with distance: at half the range
 						// DamagePercentage is 0.5, then it is multiplied by DamageAmount times
 						// (difficulty + 1).
-						float DamagePercentage = 1.0f - (Dist / Global.Birds[(int)Global.Options.Difficulty].BirdChickenSuicideBomber.AttackRangeToCauseDamage);
+						float DamagePercentage = 1.0f - (Dist / Global.Birds[(int)Global.Options.Difficulty].BirdPidgeonSuicideBomber.AttackRangeToCauseDamage);
 						DamagePercentage *= mBird.DamageAmount * ((int)Global.Options.Difficulty + 1);
 
 						Global.ActivePlayer.Damage(mBird, DamagePercentage);

@@ -44,7 +44,7 @@ namespace Bird_Assassin
 
             // Def is filled through the ref argument and is then used to move the playing
             // animation each update.
-            mAnimation.Start(mBird.Position, Vector2.Zero, 0, false, SpriteEffects.FlipVertically, out Def);
+            mAnimation.Start(mBird.Position, Vector2.Zero, 0, false, SpriteEffects.FlipHorizontally, out Def);
         }
 
         //============================================================

@@ -648,7 +648,8 @@ namespace GameEngine {
         }
 
         /// <summary>
-        /// The layer and 2D passes use the caller's translation; the transitions batch runs
+        /// Only the layer pass uses the caller's translation; the 2D passes (buttons, popups and
+        /// the cursor, which the mouse finds in screen coordinates) and the transitions batch run
         /// untranslated.
         /// </summary>
         public static void Draw(GameTime time, Matrix Translation)
@@ -1083,9 +1084,7 @@ namespace GameEngine {
         {
             double num = Rand.NextDouble();
 
-            // Rounding makes this return only whole numbers from min upward. For 0.5 to 2.5 the
-            // results are 0.5, 1.5 or 2.5.
-            float num2 = (float)Math.Round((num * (max - min))) + min;
+            float num2 = (float)(num * (max - min)) + min;
 
             return num2;
         }
@@ -1486,9 +1485,9 @@ namespace GameEngine {
 
             Vector2 CurrentWordSize = new Vector2(0f, 0f);
 
-            // Text that already fits is returned as one line without splitting, and the [h]
-            // markers stay in it.
-            if (MeasuredSize.X > MaxWidth)
+            // Text that already fits and has no line break is returned as one line without
+            // splitting.
+            if (MeasuredSize.X > MaxWidth || Text.Contains("[h]"))
             {
                 String[] Words = SplitIntoWords(Text);
 

@@ -105,7 +105,7 @@ namespace GameEngine
 
         /// <summary>
         /// If a shader is given, it must declare Width and Height parameters, or the indexer fails.
-        /// With 0-sized initialization those parameters receive 0 rather than the back buffer size.
+        /// They receive the size of the target, the back buffer's with 0-sized initialization.
         /// </summary>
         public void StartRender( Color ClearColor, Effect Shader, Matrix Transform )
         {
@@ -113,8 +113,8 @@ namespace GameEngine
             cGameEngine.Graphics.GraphicsDevice.Clear( ClearColor );
             if ( Shader != null )
             {
-                Shader.Parameters[ "Width" ].SetValue( mTargetWidth );
-                Shader.Parameters[ "Height" ].SetValue( mTargetHeight );
+                Shader.Parameters[ "Width" ].SetValue( mRenderTarget.Width );
+                Shader.Parameters[ "Height" ].SetValue( mRenderTarget.Height );
             }
             cGameEngine.SpriteBatch.Begin( SpriteSortMode.Immediate, BlendState.AlphaBlend, null, null, null, Shader, Transform );
         }
