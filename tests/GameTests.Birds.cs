@@ -325,11 +325,7 @@ namespace Tests
             // The peck's three ground bumps land 275, 375 and 475 pixels left of the boss.
             cState Peck = Boss.SM.SetStateById((int)BIRD_STATES.BossPeckAttack);
             float X = Boss.Position.X;
-            while (Boss.SM.CurrentState() == Peck)
-            {
-                Global.ActivePlayer.HitPoints = Global.PlayerHitPointsMax;
-                mGame.Game.RunOneFrame();
-            }
+            Assert.True(mGame.RunUntil(() => { Global.ActivePlayer.HitPoints = Global.PlayerHitPointsMax; return Boss.SM.CurrentState() != Peck; }, 100));
             Assert.Equal(X - 475, (float)typeof(cState_Chicken_Boss_Peck_Attack).GetField("mXPos", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Peck), 2);
 
             Boss.Damage(Shot(Boss.Hitpoints));
